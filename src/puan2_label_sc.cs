@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class puan2_label_sc : MonoBehaviour
+{
+	void OnEnable()
+	{
+	// Registers this popup label with Ana so score can be shown on it.
+	Ana.puan2=gameObject.GetComponentInParent<UILabel>();
+	
+
+	}
+	void Update ()
+	{
+		
+
+	}
+	public void FinishX()
+	{
+
+	// Marks the popup as finished so it can be shown again.
+	Ana.puan2_b=false;		
+	}
+}
