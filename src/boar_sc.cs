@@ -676,12 +676,12 @@ public class boar_sc : MonoBehaviour {
 									// While this boar's strike is running, it stays still for the
 									// first 0.35 s of Ana.darbe_c.
 									if (Ana.darbe_c<0.35f){}else{
-											Vector3 vector1=transform.position+transform.TransformDirection(Vector3.forward*hiz*Time.deltaTime);
+											vector1=transform.position+transform.TransformDirection(Vector3.forward*hiz*Time.deltaTime);
 											transform.position=vector1;
 											ykn_b=true;
 									}
 							}else{
-								Vector3 vector1=transform.position+transform.TransformDirection(Vector3.forward*hiz*Time.deltaTime);
+								vector1=transform.position+transform.TransformDirection(Vector3.forward*hiz*Time.deltaTime);
 								transform.position=vector1;
 								ykn_b=true;
 							}//Yavaslatma/Durma islemi

@@ -164,7 +164,7 @@ public class buffalo_sc : MonoBehaviour
         if (don_b)
         {
             if (rende.isVisible || mode == 0)DonCoz();
-            return;
+            else return;
         }
         else
         {

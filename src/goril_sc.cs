@@ -826,7 +826,7 @@ public class goril_sc : MonoBehaviour
                     {
                         break;
                     }
-                    Vector3 yeni_dusuk = transform.position + transform.TransformDirection(Vector3.forward * hiz * Time.deltaTime);
+                    yeni_dusuk = transform.position + transform.TransformDirection(Vector3.forward * hiz * Time.deltaTime);
                     transform.position = yeni_dusuk;
                     ykn_b = true;
                 }
