@@ -10,8 +10,8 @@ public class Ana : MonoBehaviour {
 
 	//Harita: the map half-size, the edge zone where animals stop or turn, and the outer limit for birds
 	public const float TH=100f;
-	public const float THLIM=90f;
-	public const float THLIMB=115f;
+	public const float THLIM=110f;
+	public const float THLIMB=120f;
 	public const float su_y=1f;			//water level
 	public const float kus_min_y=5f;	//bird height band above the terrain
 	public const float kus_max_y=20f;
@@ -108,7 +108,7 @@ public class Ana : MonoBehaviour {
 		as_muzik=au[1];
 		//
 		m=5;re_b=false;ilk_frame_b=true;game_b=false;lev_i=0;puan=0;select_gold=0;
-		saldiri_var_b=false;zebra_var=false;saldiran_go=null;pause_set_b=false;
+		saldiri_var_b=false;zebra_var=false;saldiran_go=null;pause_set_b=false;puan1_b=puan2_b=puan3_b=false;
 		ctrl_walk_b=ctrl_attack_b=ctrl_paw_b=attack_onceki_b=false;
 		//
 		set_sound=PlayerPrefs.GetFloat("set_sound",1f);

@@ -1,0 +1,190 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The hunt: the level start, each species, the strike on the hunter, and the rules they rest on.</summary>
+public class AvTests : Sahnede
+{
+    public static TheoryData<int> Turler => new TheoryData<int>(Enumerable.Range(0, Sahne.Hayvanlar.Length));
+
+    static Vector3 Ileri(int i) => Av(i).transform.TransformDirection(Vector3.forward);
+
+    /// <summary>The hunter 18 behind animal i: in the chase band, so it doesn't stop to idle.</summary>
+    static void Arkasinda(int i)
+    {
+        var p = Av(i).transform.position - Ileri(i) * 18f;
+        Ana.aaaa.transform.position = new Vector3(p.x, Ana.TerH(p.x, p.z), p.z);
+    }
+
+    /// <summary>Runs up to n frames until the condition holds; whether it did.</summary>
+    bool Ilk(int n, System.Func<bool> kosul)
+    {
+        for (int f = 0; f < n; f++)
+        {
+            sahne.Kare();
+            if (kosul()) return true;
+        }
+        return false;
+    }
+
+    [Fact]
+    public void Start_spawns_level_0s_hunts_on_land_and_they_move()
+    {
+        Komut("frames 1");
+        Assert.True(Ana.game_b);
+        Assert.Equal(0, Ana.lev_i);
+        Assert.Equal(Sahne.Hayvanlar.Length, Ana.gorev_h);
+        var basta = Enumerable.Range(0, Ana.gorev_h).Select(i => Av(i).transform.position).ToArray();
+        foreach (var p in basta)
+        {
+            Assert.True(Ana.TerH(p.x, p.z) > Ana.su_y);
+            Assert.True(Mathf.Abs(p.x) <= Ana.THLIM && Mathf.Abs(p.z) <= Ana.THLIM);
+        }
+        Komut("frames 30");
+        Assert.True(Enumerable.Range(0, Ana.gorev_h).Count(i => Av(i).transform.position.x != basta[i].x || Av(i).transform.position.z != basta[i].z) >= 12);
+    }
+
+    [Theory, MemberData(nameof(Turler))]
+    public void Each_species_is_spawned_wanders_is_shot_dies_pays_counts_and_is_parked(int i)
+    {
+        Komut("frames 1");
+        Assert.IsType(Sahne.Hayvanlar[i].tur, Av(i).GetComponent<MonoBehaviour>());
+        Assert.Equal("renk0", Av(i).GetComponentInChildren<Renderer>().material.mainTexture.name);
+        Assert.True(Av(i).GetComponentInChildren<Collider>().enabled);
+        DigerleriUzak(i);
+        Koy(i, 0f, 40f, 0f);
+        var once = Av(i).transform.position;
+        Komut("frames 20");
+        Assert.NotEqual(once.z, Av(i).transform.position.z);
+
+        uint puan = Ana.puan;
+        Komut("arrow av" + i);
+        uint vurus = (uint)(Kus(i) ? 50 + 2 * Ana.vurus_puan : 10 + Ana.vurus_puan);
+        Assert.Equal(puan + vurus, Ana.puan);
+        Komut("frames 160");
+        Assert.Equal(puan + vurus + (Kus(i) ? 200u : 100u), Ana.puan);
+        Assert.Equal(1, Ana.gorev_c);
+        Assert.True(Parkta(i));
+    }
+
+    [Fact]
+    public void A_close_animal_strikes_the_hunter_once_a_strike_and_strikes_again_after_it_ends()
+    {
+        Komut("frames 1");
+        DigerleriUzak(0);
+        var bas = Ana.aaaaBas.transform.position;
+        Koy(0, bas.x, bas.z + 8f, 180f);
+        var rb = Ana.aaaa.GetComponent<Rigidbody>();
+        int itme = 0, bitis = 0;
+        bool ilk = true;
+        for (int f = 0; f < 150; f++)
+        {
+            var v = rb.velocity;
+            bool vardi = Ana.saldiri_var_b;
+            float c = Ana.darbe_c;
+            sahne.Kare();
+            if (Vector3.Distance(v, rb.velocity) > 0.01f)
+            {
+                itme++;
+                Assert.True(vardi);
+                Assert.Same(Av(0), Ana.saldiran_go);
+            }
+            if (vardi && Ana.saldiri_var_b && Ana.darbe_c < c) bitis++;
+            if (vardi && !Ana.saldiri_var_b) bitis++;
+            if (vardi && Ana.saldiri_var_b && Ana.darbe_c > c && ilk) ilk = false;
+        }
+        Assert.False(ilk);
+        Assert.True(bitis >= 1);
+        Assert.True(itme >= 2);
+    }
+
+    [Fact]
+    public void Distance_bands_near_chase_normal_far_for_every_species()
+    {
+        Komut("frames 1");
+        var yn = Ana.yilannokta.transform.position;
+        foreach (var (d, bant) in new[] { (5f, 1), (20f, 2), (60f, 0), (150f, 3) })
+        {
+            for (int i = 0; i < Sahne.Hayvanlar.Length; i++)
+                Av(i).transform.position = yn + new Vector3(d * 0.6f, 0f, d * 0.8f);
+            sahne.Kare();
+            for (int i = 0; i < Sahne.Hayvanlar.Length; i++) Assert.Equal(bant, Alan(Av(i), "mode_yilana"));
+        }
+    }
+
+    [Fact]
+    public void Near_publishes_the_attacker_and_chase_makes_it_flee()
+    {
+        Komut("frames 1");
+        DigerleriUzak(0);
+        var bas = Ana.aaaaBas.transform.position;
+        Koy(0, bas.x, bas.z + 5f, 180f);
+        Komut("frames 1");
+        Assert.Same(Av(0), Ana.saldiran_go);
+        Assert.True(Ana.zebra_var);
+        Koy(0, bas.x, bas.z + 60f, 0f);
+        Komut("frames 1");
+        Assert.False(Ana.zebra_var);
+
+        Koy(0, bas.x, bas.z + 20f, 180f);
+        Serbest(0);
+        Assert.True(Ilk(60, () => Vector3.Distance(Av(0).transform.position, bas) > 25f));
+    }
+
+    [Fact]
+    public void Ground_animals_turn_back_from_the_map_edge_and_from_water_and_birds_from_the_edge()
+    {
+        Komut("frames 1");
+        for (int i = 0; i < Sahne.Hayvanlar.Length; i++)
+        {
+            Koy(i, Ana.TH + 3f, 10f * i - 70f, 90f);
+            Serbest(i);
+            Arkasinda(i);
+            Assert.True(Ilk(Kus(i) ? 15 : 1, () => Ileri(i).x < 0f), "edge av" + i);
+        }
+        for (int i = 0; i < 10; i++)
+        {
+            DigerleriUzak(i);
+            Koy(i, 26f, -50f, 90f);
+            Serbest(i);
+            Arkasinda(i);
+            Assert.True(Ana.TerHLimitsiz(33f, -50f) < Ana.su_y);
+            var yer = Av(i).transform.position;
+            Komut("frames 1");
+            var ileri = yer + Ileri(i) * 7f;
+            Assert.True(Ana.TerHLimitsiz(ileri.x, ileri.z) >= Ana.su_y, "water av" + i);
+        }
+    }
+
+    [Theory, MemberData(nameof(Turler))]
+    public void Off_screen_an_animal_freezes_thaws_when_seen_and_a_dead_one_still_finishes(int i)
+    {
+        Komut("frames 1");
+        DigerleriUzak(i);
+        Koy(i, 0f, 60f, 0f);
+        var rb = Av(i).GetComponent<Rigidbody>();
+        Komut("see av" + i + " off", "frames 100");
+        Assert.False(rb.useGravity);
+        var p = Av(i).transform.position;
+        Komut("frames 5");
+        Assert.Equal(p, Av(i).transform.position);
+
+        Komut("see av" + i + " on", "frames 1");
+        Assert.True(rb.useGravity);
+
+        Komut("see av" + i + " off", "frames 100", "arrow av" + i, "frames 400");
+        Assert.True(Parkta(i));
+        Assert.Equal(1, Ana.gorev_c);
+    }
+
+    [Fact]
+    public void While_paused_a_birds_death_delay_runs_on_unscaled_time_and_a_ground_animals_does_not()
+    {
+        Komut("frames 1", "click ctrl_pause", "frames 1");
+        Assert.Equal(0f, Time.timeScale);
+        Komut("arrow av10", "arrow av0", "frames 160");
+        Assert.True(Parkta(10));
+        Assert.False(Parkta(0));
+        Assert.Equal(1, Ana.gorev_c);
+    }
+}
