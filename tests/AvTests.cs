@@ -16,16 +16,6 @@ public class AvTests : Sahnede
         Ana.aaaa.transform.position = new Vector3(p.x, Ana.TerH(p.x, p.z), p.z);
     }
 
-    /// <summary>Runs up to n frames until the condition holds; whether it did.</summary>
-    bool Ilk(int n, System.Func<bool> kosul)
-    {
-        for (int f = 0; f < n; f++)
-        {
-            sahne.Kare();
-            if (kosul()) return true;
-        }
-        return false;
-    }
 
     [Fact]
     public void Start_spawns_level_0s_hunts_on_land_and_they_move()
@@ -72,6 +62,7 @@ public class AvTests : Sahnede
     {
         Komut("frames 1");
         DigerleriUzak(0);
+        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
         var bas = Ana.aaaaBas.transform.position;
         Koy(0, bas.x, bas.z + 8f, 180f);
         var rb = Ana.aaaa.GetComponent<Rigidbody>();
@@ -117,6 +108,7 @@ public class AvTests : Sahnede
     {
         Komut("frames 1");
         DigerleriUzak(0);
+        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
         var bas = Ana.aaaaBas.transform.position;
         Koy(0, bas.x, bas.z + 5f, 180f);
         Komut("frames 1");

@@ -31,6 +31,17 @@ public abstract class Sahnede : IDisposable
         foreach (var s in satirlar) sahne.Komut(s);
     }
 
+    /// <summary>Runs up to n frames until the condition holds; whether it did.</summary>
+    protected bool Ilk(int n, System.Func<bool> kosul)
+    {
+        for (int f = 0; f < n; f++)
+        {
+            sahne.Kare();
+            if (kosul()) return true;
+        }
+        return false;
+    }
+
     protected static GameObject Av(int i) => GameObject.Find("av" + i);
 
     protected static object Alan(GameObject go, string ad) =>
