@@ -109,7 +109,6 @@ namespace UnityEngine
         /// <summary>Floats: both ends inclusive.</summary>
         public static float Range(float min, float max) => min + (float)r.NextDouble() * (max - min);
         public static int RandomRange(int min, int max) => Range(min, max);
-        public static float RandomRange(float min, float max) => Range(min, max);
         public static float value => (float)r.NextDouble();
     }
 }
