@@ -278,7 +278,7 @@ public class Sahne
     /// <summary>Ana's state, the HUD labels, and each animal's place and state.</summary>
     public void Goster()
     {
-        cikti.WriteLine($"level {Ana.lev_i} goal {Ana.gorev_c}/{Ana.gorev_h} score {Ana.puan} gold {Ana.select_gold} menu {Ana.m} game {Ana.game_b} timeScale {Time.timeScale} strike {Ana.saldiri_var_b} darbe_c {Ana.darbe_c:F2}");
+        cikti.WriteLine($"level {Ana.lev_i} goal {Ana.gorev_c}/{Ana.gorev_h} score {Ana.puan} gold {Ana.select_gold} menu {Ana.m} game {Ana.game_b} timeScale {Time.timeScale} strike {Ana.saldiri_var_b} darbe_c {Ana.darbe_c:F2} music {Ana.set_music} sound {Ana.set_sound} cam {Ana.set_cam}");
         cikti.WriteLine("labels: " + string.Join(" ", GameObject.all.Select(g => (g.name, l: g.GetComponent<UILabel>())).Where(x => x.l != null).Select(x => $"{x.name}=\"{x.l.text}\"")));
         cikti.WriteLine($"player {Ana.aaaa.transform.position} heading {Ana.aaaa.transform.rotation.eulerAngles.y:F0} radar nearest {Ana.rn[0].mes:F1}");
         for (int i = 0; i < Hayvanlar.Length; i++)
