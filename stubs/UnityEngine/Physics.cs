@@ -55,9 +55,10 @@ namespace UnityEngine
                 float miss2 = o.x * o.x + o.y * o.y + o.z * o.z - along * along;
                 float r2 = c.radius * c.radius;
                 if (miss2 > r2) continue;
+                // As in Unity, a ray that starts inside a collider does not hit it.
+                if (o.magnitude <= c.radius) continue;
                 float d = along - MathF.Sqrt(r2 - miss2);
-                if (d < 0 && o.magnitude > c.radius) continue;
-                d = Math.Max(d, 0);
+                if (d < 0) continue;
                 if (d > maxDistance || (found && d >= hit.distance)) continue;
                 hit.collider = c; hit.distance = d; found = true;
             }
