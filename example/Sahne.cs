@@ -275,12 +275,13 @@ public class Sahne
     static object Alan(object o, string ad) =>
         o.GetType().GetField(ad, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(o);
 
-    /// <summary>Ana's state, the HUD labels, and each animal's place and state.</summary>
+    /// <summary>Ana's state, the HUD labels, the camera, radar and venom follower, and each animal's place and state.</summary>
     public void Goster()
     {
         cikti.WriteLine($"level {Ana.lev_i} goal {Ana.gorev_c}/{Ana.gorev_h} score {Ana.puan} gold {Ana.select_gold} menu {Ana.m} game {Ana.game_b} timeScale {Time.timeScale} strike {Ana.saldiri_var_b} darbe_c {Ana.darbe_c:F2} music {Ana.set_music} sound {Ana.set_sound} cam {Ana.set_cam}");
         cikti.WriteLine("labels: " + string.Join(" ", GameObject.all.Select(g => (g.name, l: g.GetComponent<UILabel>())).Where(x => x.l != null).Select(x => $"{x.name}=\"{x.l.text}\"")));
         cikti.WriteLine($"player {Ana.aaaa.transform.position} heading {Ana.aaaa.transform.rotation.eulerAngles.y:F0} radar nearest {Ana.rn[0].mes:F1}");
+        cikti.WriteLine($"camera {Bul("Main Camera").transform.position} pivot {Bul("kamera").transform.position} radar turn {Bul("radar").transform.rotation.eulerAngles.z:F0} czmini {Bul("czmini").transform.position}");
         for (int i = 0; i < Hayvanlar.Length; i++)
         {
             var mb = GameObject.Find("av" + i).GetComponent<MonoBehaviour>();
