@@ -31,8 +31,8 @@ public class TortoiseCameraScript : MonoBehaviour {
 
         if (Input.GetKey(KeyCode.Mouse1) == true) {
 
-            cameraAngleY += Input.GetAxis("Mouse X");
-            cameraAngleX += Input.GetAxis("Mouse Y");
+            cameraAngleY += Input.GetAxis("Mouse X") * turnSpeed;
+            cameraAngleX = Mathf.Clamp(cameraAngleX + Input.GetAxis("Mouse Y") * turnSpeed, 90f, 270f);
         }
 
         CameraRotationX();
@@ -46,7 +46,7 @@ public class TortoiseCameraScript : MonoBehaviour {
         }
         else if (Input.GetAxis("Mouse ScrollWheel") < -0.001f) {
 
-            cameraDistance -= Time.deltaTime;
+            cameraDistance = Mathf.Max(cameraDistance - Time.deltaTime, 1f);
         }
 
         // The camera sits above and behind the pivot at a 1:2 ratio. A distance of 3 places it at

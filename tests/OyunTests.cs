@@ -215,7 +215,9 @@ public class OyunTests : Sahnede
         Komut("mouse 10 0", "frames 1");
         Assert.Equal(0f, rig.rotation.eulerAngles.y, 2);
         Komut("rmb on", "mouse 10 0", "frames 1");
-        Assert.Equal(350f, rig.rotation.eulerAngles.y, 2);
+        Assert.Equal(358f, rig.rotation.eulerAngles.y, 2);
+        Komut("mouse 0 900", "frames 1");
+        Assert.True(rig.TransformDirection(Vector3.up).y > -0.001f);
         Komut("wheel 1", "frames 1");
         Assert.Equal(3f + Sahne.KARE, kamera.localPosition.y, 4);
         Assert.Equal(-2f * kamera.localPosition.y, kamera.localPosition.z, 4);

@@ -98,6 +98,7 @@ namespace UnityEngine
         public static float Sign(float f) => f >= 0f ? 1f : -1f;
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
+        public static float Clamp(float f, float min, float max) => f < min ? min : f > max ? max : f;
         public static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;
     }
 
