@@ -51,7 +51,7 @@ public class baykus_sc : MonoBehaviour {
 			if ((mode_yilana == 0) || (mode_yilana == 3)) {
 				donma2_t = 0f;
 			}
-			if (mode_yilana == 1) {
+			else if (mode_yilana == 1) {
 				donma2_t = 5f;
 			} else {
 				donma2_t = Ana.donma2_t;
@@ -240,7 +240,7 @@ public class baykus_sc : MonoBehaviour {
 			angle = Ana.aaaaBas.transform.rotation.eulerAngles.y;
 			rand = Random.Range(-75, 75);
 			angle += rand;
-			RotEmirVerEuler(angle, 0f, 0.1f);
+			RotEmirVerEuler(0f, angle, 0.1f);
 			bk = true;
 			bk_c = 0f;
 			bk_t = 0.2f;
@@ -388,6 +388,7 @@ public class baykus_sc : MonoBehaviour {
 			yavaslatma_c += UnityEngine.Time.deltaTime;
 			if (0.5f < yavaslatma_c) {
 				yavaslatma_b = false;
+				yavaslatma_c = 0f;
 			}
 		}
 	}

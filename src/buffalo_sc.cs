@@ -808,6 +808,7 @@ public class buffalo_sc : MonoBehaviour
             if (yavaslatma_c > 0.5f)
             {
                 yavaslatma_b = false;
+                yavaslatma_c = 0.0f;
             }
         }
     }

@@ -799,6 +799,7 @@ public class cheetah_sc : MonoBehaviour {
 			if(yavaslatma_c > 0.5f)
 			{
 				yavaslatma_b = false;
+				yavaslatma_c = 0;
 			}
 		}
 	}

@@ -222,9 +222,7 @@ public class crow2_sc : MonoBehaviour {
 					float don_provisi=0;
 
 					if(mode_yilana==0 || mode_yilana==3)don_provisi=0;
-					// When mode_yilana is 0 or 3 the else still assigns Ana.donma2_t, so the
-					// earlier zero does not hold.
-					if(mode_yilana==1)don_provisi=5;                    //kanca icin donme provisi 5 sn
+					else if(mode_yilana==1)don_provisi=5;                    //kanca icin donme provisi 5 sn
 					else don_provisi=Ana.donma2_t;
 					
 					c_don+=Time.deltaTime;
@@ -429,7 +427,7 @@ return;}//yukari gidiyorsa
 					float a=Ana.aaaaBas.transform.rotation.eulerAngles.y;
 					float rr = UnityEngine.Random.Range(-75,75); 
 					a+=rr;
-					RotEmirVerEuler(a,0,0.1f);
+					RotEmirVerEuler(0,a,0.1f);
 
 					bk=true;
 					bk_c=0;
@@ -591,6 +589,7 @@ return;}//yukari gidiyorsa
 				yavaslatma_c+=Time.deltaTime;
 				if(yavaslatma_c>0.5f){ //fren
 					yavaslatma_b=false;  //fren kullandi fren bitti
+					yavaslatma_c=0;
 				}
 			}
 									

@@ -165,11 +165,11 @@ public class duck_sc : MonoBehaviour
         else if (mode != 0 & !rende.isVisible)
         {
             float dt;
-            // When mode_yilana is 1 the wait is 5 seconds. In every other case the else branch
-            // leaves dt at Ana.donma2_t. The duck is frozen only after it has been off screen, and
-            // still alive, for longer than that wait.
+            // Mid-range or far (mode_yilana 0 or 3) there is no wait; at 1 the wait is 5 seconds;
+            // otherwise it is Ana.donma2_t. The duck is frozen only after it has been off screen,
+            // and still alive, for longer than that wait.
             if (mode_yilana == 0 || mode_yilana == 3) dt = 0;                              //düşük_kapasite_idle
-            if (mode_yilana == 1) dt = 5;
+            else if (mode_yilana == 1) dt = 5;
             else dt = Ana.donma2_t;
             c_don += Time.deltaTime;
             if (c_don > dt)
@@ -356,7 +356,7 @@ public class duck_sc : MonoBehaviour
                 d2 = Random.Range(-75, 75);
                 dx += d2;
 
-                RotEmirVerEuler(dx, 0, 0.1f);
+                RotEmirVerEuler(0, dx, 0.1f);
                 bk = true;
                 bk_c = 0;
                 bk_t = 0.2f; return;
@@ -518,8 +518,7 @@ public class duck_sc : MonoBehaviour
         {
             mov_mode = 1;
             yavaslatma_c += Time.deltaTime;
-            // yavaslatma_c is not reset here, so it counts up from wherever it was left.
-            if (yavaslatma_c > 0.5f) yavaslatma_b = false;
+            if (yavaslatma_c > 0.5f) { yavaslatma_b = false; yavaslatma_c = 0; }
         }
 
     }

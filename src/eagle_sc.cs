@@ -117,7 +117,7 @@ const float LIM_KARADAN = 3f;
 			if(mode_yilana==0 || mode_yilana==3){
 				v_don=0f;
 			}
-			if(mode_yilana==1){
+			else if(mode_yilana==1){
 				v_don=5f;
 			}
 			else{
@@ -293,7 +293,7 @@ const float LIM_KARADAN = 3f;
 	float v_v=Ana.aaaaBas.transform.rotation.eulerAngles.y;
 	float v_d=Random.Range(-75,75);
 	v_v+=v_d;
-	RotEmirVerEuler(v_v,0f,0.1f);
+	RotEmirVerEuler(0f,v_v,0.1f);
 	bk=true;
 	bk_c=0;
 	bk_t=0.2f;

@@ -605,7 +605,7 @@ public class elephant_sc : MonoBehaviour
                         {
                             mov_mode = 1;
                             yavaslatma_c += Time.deltaTime;
-                            if (yavaslatma_c > 0.5f) { yavaslatma_b = false; }
+                            if (yavaslatma_c > 0.5f) { yavaslatma_b = false; yavaslatma_c = 0f; }
                         }
                     }
                 }
@@ -615,7 +615,7 @@ public class elephant_sc : MonoBehaviour
                     {
                         mov_mode = 1;
                         yavaslatma_c += Time.deltaTime;
-                        if (yavaslatma_c > 0.5f) { yavaslatma_b = false; }
+                        if (yavaslatma_c > 0.5f) { yavaslatma_b = false; yavaslatma_c = 0f; }
                     }
                 }
             }

@@ -720,6 +720,7 @@ public class gazelle_sc : MonoBehaviour {
 			yavaslatma_c+=Time.deltaTime;
 			if(yavaslatma_c>0.5f){
 				yavaslatma_b=false;
+				yavaslatma_c=0;
 			}
 		}
 	}

@@ -618,6 +618,7 @@ public class giraffe_sc : MonoBehaviour
 			if(yavaslatma_c > 0.5f)
 			{
 				yavaslatma_b = false;
+				yavaslatma_c = 0;
 			}
 		}
 	}

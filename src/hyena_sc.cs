@@ -523,7 +523,7 @@ public class hyena_sc : MonoBehaviour {
 				if (g < f) { mov_mode = 2; return; }
 			}
 
-		if (yavaslatma_b) { mov_mode = 1; yavaslatma_c += Time.deltaTime; if (yavaslatma_c > 0.5f) yavaslatma_b = false; }
+		if (yavaslatma_b) { mov_mode = 1; yavaslatma_c += Time.deltaTime; if (yavaslatma_c > 0.5f) { yavaslatma_b = false; yavaslatma_c = 0f; } }
 	}
 
 	void Mov() { 

@@ -210,13 +210,11 @@ public class pigeon2_sc : MonoBehaviour
 				// An unseen living bird freezes after a delay set by distance: at once when far or
 				// mid-range, 5 s when very near, Ana.donma2_t otherwise.
 				float xrt;
-				// The mode_yilana==1 test below is a separate if, so its else also overrides the 0
-				// and 3 cases.
 				if(mode_yilana==0 ||mode_yilana==3)
 				{
 				xrt=0.0f;
 				}
-				if(mode_yilana==1)
+				else if(mode_yilana==1)
 				{
 				xrt=5.0f;
 				}
@@ -456,7 +454,7 @@ public class pigeon2_sc : MonoBehaviour
 	gerai=Ana.aaaaBas.transform.rotation.eulerAngles.y;
 	temp=Random.Range(-75, 75);
 	gerai=gerai+temp;
-	RotEmirVerEuler(gerai, 0.0f,  0.1f);
+	RotEmirVerEuler(0.0f, gerai,  0.1f);
 	bk=true;	
 	bk_c=0.0f;
 	bk_t=0.2f;
@@ -663,6 +661,7 @@ else
 	if(yavaslatma_c>0.5f)
 	{
 	yavaslatma_b=false;
+	yavaslatma_c=0.0f;
 	}
 	}
 	

@@ -675,6 +675,7 @@ private void MovCtrl () {
 		yavaslatma_c += Time.deltaTime;
 		if (yavaslatma_c > 0.5f) {
 			yavaslatma_b = false;
+			yavaslatma_c = 0;
 		}
 	}
 

@@ -811,6 +811,7 @@ public class zebra_sc : MonoBehaviour
             if (yavaslatma_c > 0.5f)
             {
                 yavaslatma_b = false;
+                yavaslatma_c = 0f;
             }
         }
     }

@@ -148,6 +148,41 @@ public class AvTests : Sahnede
         }
     }
 
+    [Fact]
+    public void A_near_bird_closing_on_the_hunter_turns_level_toward_his_heading()
+    {
+        Komut("frames 1");
+        Ana.aaaa.transform.rotation = Quaternion.Euler(0, 90, 0);
+        for (int i = 10; i < Sahne.Hayvanlar.Length; i++)
+        {
+            DigerleriUzak(i);
+            Koy(i, 0f, 5f, 180f);
+            Serbest(i);
+            Komut("frames 5");
+            var e = Av(i).transform.rotation.eulerAngles;
+            Assert.True(e.y > 14f && e.y < 166f && Mathf.Abs(Ana.Aci180(e.x)) < 20f, "av" + i + " " + e);
+        }
+    }
+
+    [Fact]
+    public void Every_bump_on_a_tree_slows_an_animal_for_half_a_second_not_only_the_first()
+    {
+        Komut("frames 1");
+        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
+        var kalan = "";
+        for (int i = 0; i < Sahne.Hayvanlar.Length; i++)
+        {
+            DigerleriUzak(i);
+            Koy(i, 0f, 40f, 0f);
+            Serbest(i);
+            Komut("bump av" + i + " agac2", "frames 20");
+            Serbest(i);
+            Komut("bump av" + i + " agac2", "frames 5");
+            if (!(bool)Alan(Av(i), "yavaslatma_b")) kalan += " av" + i;
+        }
+        Assert.Equal("", kalan);
+    }
+
     [Theory, MemberData(nameof(Turler))]
     public void Off_screen_an_animal_freezes_thaws_when_seen_and_a_dead_one_still_finishes(int i)
     {
