@@ -513,7 +513,7 @@ public class hyena_sc : MonoBehaviour {
 
 		if (Ana.saldiri_var_b) return;
 
-		if (mode_yilana == 1 || mode_yilana == 1) {
+		if (mode_yilana == 1 || mode_yilana == 2) {
 				float f = Vector3.Distance(Ana.aaaaBas.transform.position, transform.position);
 				v = transform.position + transform.TransformDirection (Vector3.forward * 13.5f);
 				float g = Vector3.Distance(Ana.aaaaBas.transform.position, v);

@@ -124,6 +124,23 @@ public class AvTests : Sahnede
     }
 
     [Fact]
+    public void A_ground_animal_in_the_chase_band_heading_at_the_hunter_stands()
+    {
+        Komut("frames 1");
+        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
+        var kalan = "";
+        for (int i = 0; i < 10; i++)
+        {
+            DigerleriUzak(i);
+            Koy(i, 0f, 20f, 180f);
+            Serbest(i);
+            Komut("frames 1");
+            if ((int)Alan(Av(i), "mov_mode") != 2) kalan += " av" + i;
+        }
+        Assert.Equal("", kalan);
+    }
+
+    [Fact]
     public void Ground_animals_turn_back_from_the_map_edge_and_from_water_and_birds_from_the_edge()
     {
         Komut("frames 1");
