@@ -289,8 +289,10 @@ public class boar_sc : MonoBehaviour {
 			else if (mode_yilana==2){anime=1;}
 			else if (mode_yilana==3){anime=0;}				
 			
-			if (Ana.Sans(0.5f)){anime=1;}
-			else{anime=2;}
+			if (anime!=0){
+				if (Ana.Sans(0.5f)){anime=1;}
+				else{anime=2;}
+			}
 			
 			switch(anime){
 				case 0:

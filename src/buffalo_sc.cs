@@ -313,8 +313,11 @@ public class buffalo_sc : MonoBehaviour
             else if (mode_yilana == 2) no = 1;
             else if (mode_yilana == 3) no = 0;
 
-            if (Ana.Sans(0.5f)) no = 1;
-            else no = 2;
+            if (no != 0)
+            {
+                if (Ana.Sans(0.5f)) no = 1;
+                else no = 2;
+            }
 
             switch (no)
             {

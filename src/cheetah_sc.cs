@@ -309,11 +309,14 @@ public class cheetah_sc : MonoBehaviour {
 				kar = 0;
 			}
 			
-			if(Ana.Sans(0.5f))
+			if(kar != 0)
 			{
-				kar = 1;
-			}else{
-				kar = 2;
+				if(Ana.Sans(0.5f))
+				{
+					kar = 1;
+				}else{
+					kar = 2;
+				}
 			}
 			
 

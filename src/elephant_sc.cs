@@ -240,9 +240,8 @@ public class elephant_sc : MonoBehaviour
             else if (mode_yilana == 1) { audio = 2; }
             else if (mode_yilana == 2) { audio = 1; }
             else if (mode_yilana == 3) { audio = 0; }
-            // This coin flip always overrides the distance-based choice above, so only sounds 1
-            // and 2 are ever played.
-            if (Ana.Sans(0.5f)) { audio = 1; } else { audio = 2; }
+            // When the distance asks for a sound, a coin flip picks which of the two plays.
+            if (audio != 0) { if (Ana.Sans(0.5f)) { audio = 1; } else { audio = 2; } }
             switch (audio)
             {
                 case 0:

@@ -284,10 +284,12 @@ public class gazelle_sc : MonoBehaviour {
 				mode_au=0;
 			}
 			//
-			if(Ana.Sans(0.5f)){
-				mode_au=1;
-			}else{
-				mode_au=2;
+			if(mode_au!=0){
+				if(Ana.Sans(0.5f)){
+					mode_au=1;
+				}else{
+					mode_au=2;
+				}
 			}
 			//
 			switch(mode_au){

@@ -250,10 +250,12 @@ public class giraffe_sc : MonoBehaviour
 				res = 0;
 			}
 			
-			// This random pick replaces the distance based choice above, so only sounds 1 and 2
-			// are played.
-			if(Ana.Sans (0.5f))
-			{res = 1;}else{res = 2;}
+			// When the distance asks for a sound, a random pick chooses which of the two plays.
+			if(res != 0)
+			{
+				if(Ana.Sans (0.5f))
+				{res = 1;}else{res = 2;}
+			}
 			
 			switch(res)
 			{

@@ -289,13 +289,16 @@ public class goril_sc : MonoBehaviour
             {
                 sansla = 0;
             }
-            if (Ana.Sans(0.5f))
+            if (sansla != 0)
             {
-                sansla = 1;
-            }
-            else
-            {
-                sansla = 2;
+                if (Ana.Sans(0.5f))
+                {
+                    sansla = 1;
+                }
+                else
+                {
+                    sansla = 2;
+                }
             }
             switch (sansla)
             {

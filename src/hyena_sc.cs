@@ -243,8 +243,8 @@ public class hyena_sc : MonoBehaviour {
 			else if (mode_yilana == 2) i = 1;
 			else if (mode_yilana == 3) i = 0;
 
-			// Overrides the choice above, so only the two growl sources ever play.
-			if (Ana.Sans (0.5f)) i = 1; else i = 2;
+			// When the distance asks for a sound, a coin flip picks which growl plays.
+			if (i != 0) { if (Ana.Sans (0.5f)) i = 1; else i = 2; }
 
 			switch (i) {
 			case 0: 

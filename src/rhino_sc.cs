@@ -268,10 +268,12 @@ private void Au () {
 			rnd = 0;
 		}
 
-		if (Ana.Sans (0.5f)) {
-			rnd = 1;
-		} else {
-			rnd = 2;
+		if (rnd != 0) {
+			if (Ana.Sans (0.5f)) {
+				rnd = 1;
+			} else {
+				rnd = 2;
+			}
 		}
 		switch (rnd) {
 		case 0:

@@ -308,15 +308,17 @@ public class zebra_sc : MonoBehaviour
             {
                 t = 0;
             }
-            // This random pick always overrides the distance-based choice above, so only clips 1
-            // and 2 are ever played.
-            if (Ana.Sans(0.5f))
+            // When the distance asks for a sound, a random pick chooses clip 1 or 2.
+            if (t != 0)
             {
-                t = 1;
-            }
-            else
-            {
-                t = 2;
+                if (Ana.Sans(0.5f))
+                {
+                    t = 1;
+                }
+                else
+                {
+                    t = 2;
+                }
             }
             switch (t)
             {
