@@ -342,7 +342,8 @@ public class boar_sc : MonoBehaviour {
 			int a=0;
 			float f=Random.Range(10,320);
 			// ta is the boar's own Transform, not a copy. Each Rotate turns the boar itself while
-			// it looks for a clear heading.
+			// it looks for a clear heading; its heading is then put back and the turn is ordered.
+			Quaternion ilk_rot = transform.rotation;
 			Transform ta=transform;
 			ta.Rotate(0,f,0);
 			// The probe tries up to 11 steps of 30 degrees. Setting a to 333 ends the loop once a
@@ -357,7 +358,9 @@ public class boar_sc : MonoBehaviour {
 				}
 			}
 			
-			RotEmirVerEuler(ta.rotation.eulerAngles.y,0.9f);
+			float hedef_y = ta.rotation.eulerAngles.y;
+			transform.rotation = ilk_rot;
+			RotEmirVerEuler(hedef_y,0.9f);
 			bk=true;
 			bk_c=0;
 			bk_t=2;
@@ -379,6 +382,7 @@ public class boar_sc : MonoBehaviour {
 			rot_t*=5;
 			int a=0;
 			float f=Random.Range(10,320);
+			Quaternion ilk_rot = transform.rotation;
 			Transform ta=transform;
 			ta.Rotate(0,f,0);
 			while (a<11){
@@ -391,7 +395,9 @@ public class boar_sc : MonoBehaviour {
 					a=333;
 				}
 			}
-			RotEmirVerEuler(ta.rotation.eulerAngles.y,0.3f);
+			float hedef_y = ta.rotation.eulerAngles.y;
+			transform.rotation = ilk_rot;
+			RotEmirVerEuler(hedef_y,0.3f);
 			bk=true;
 			bk_c=0;
 			bk_t=2;

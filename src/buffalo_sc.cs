@@ -377,8 +377,8 @@ public class buffalo_sc : MonoBehaviour
 
         // Out of bounds: start at a random yaw offset of 10..320 degrees and step by 30 degrees,
         // up to 11 times, until a point 9 ahead lies inside ±Ana.TH. buyuk is the object's own
-        // transform, so these test rotations really rotate the creature. RotEmirVerEuler then sees
-        // a target equal to the current yaw, so the delta is about 0.
+        // transform, so the test rotations turn the creature; its heading is put back before
+        // RotEmirVerEuler orders the turn to the yaw found.
         if (cok_uzak)
         {
             rot_t = 3;
@@ -386,6 +386,7 @@ public class buffalo_sc : MonoBehaviour
             int son = 0;
             float k = Random.Range(10, 320);
 
+            Quaternion ilk_rot = transform.rotation;
             Transform buyuk = transform;
 
             buyuk.Rotate(0, k, 0);
@@ -406,7 +407,9 @@ public class buffalo_sc : MonoBehaviour
             }
 
 
-            RotEmirVerEuler(buyuk.rotation.eulerAngles.y, 0.9f);
+            float hedef_y = buyuk.rotation.eulerAngles.y;
+            transform.rotation = ilk_rot;
+            RotEmirVerEuler(hedef_y, 0.9f);
             bk = true;
             bk_c = 0;
             bk_t = 2;
@@ -577,13 +580,14 @@ public class buffalo_sc : MonoBehaviour
         else
         {
             // Water ahead: same scan as the bounds case, with 7-unit probes and the water level +
-            // 0.1 as the limit. It also shares the in-place rotation side effect.
+            // 0.1 as the limit, and the heading put back before the order.
             rot_t *= 5.0f;
 
 
             int son = 0;
             float k = Random.Range(10, 320);
 
+            Quaternion ilk_rot = transform.rotation;
             Transform buyuk = transform;
 
             buyuk.Rotate(0, k, 0);
@@ -603,7 +607,9 @@ public class buffalo_sc : MonoBehaviour
             }
             
 
-            RotEmirVerEuler(buyuk.rotation.eulerAngles.y, 0.3f);
+            float hedef_y = buyuk.rotation.eulerAngles.y;
+            transform.rotation = ilk_rot;
+            RotEmirVerEuler(hedef_y, 0.3f);
             bk = true;
             bk_c = 0.0f;
             bk_t = 2.0f;

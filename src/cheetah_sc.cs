@@ -501,6 +501,7 @@ public class cheetah_sc : MonoBehaviour {
 				
 				int tz=0;
 				y = Random.Range(10,320);
+				Quaternion ilk_rot = transform.rotation;
 				Transform tro = transform;
 				tro.Rotate(0,y,0);
 				ter = transform.position + tro.TransformDirection(Vector3.forward * 7.0f);
@@ -514,7 +515,9 @@ public class cheetah_sc : MonoBehaviour {
 					ter = transform.position + tro.TransformDirection(Vector3.forward * 7.0f);
 					y1 = Ana.TerHLimitsiz(ter.x,ter.z);
 				}
-				RotEmirVerEuler(tro.rotation.eulerAngles.y,0.3f);
+				float hedef_y = tro.rotation.eulerAngles.y;
+				transform.rotation = ilk_rot;
+				RotEmirVerEuler(hedef_y,0.3f);
 				bk = true;
 				bk_c = 0.0f;
 				bk_t = 2.0f;
@@ -527,6 +530,7 @@ public class cheetah_sc : MonoBehaviour {
 			
 			int tz=0;
 			y = Random.Range(10,320);
+			Quaternion ilk_rot = transform.rotation;
 			Transform tro = transform;
 			tro.Rotate(0,y,0);
 			ter = transform.position + tro.TransformDirection(Vector3.forward * 9.0f);
@@ -539,7 +543,9 @@ public class cheetah_sc : MonoBehaviour {
 				tz++;
 				ter = transform.position + tro.TransformDirection(Vector3.forward * 9.0f);
 			}
-			RotEmirVerEuler(tro.rotation.eulerAngles.y,0.9f);
+			float hedef_y = tro.rotation.eulerAngles.y;
+			transform.rotation = ilk_rot;
+			RotEmirVerEuler(hedef_y,0.9f);
 			bk = true;
 			bk_c = 0.0f;
 			bk_t = 2.0f;

@@ -289,18 +289,21 @@ public class elephant_sc : MonoBehaviour
             rot_t = 3f;
             int oo2 = 0;
             y = Random.Range(10, 320);
+            Quaternion ilk_rot = transform.rotation;
             Transform tr2 = transform;
             tr2.Rotate(0, y, 0);
             ilksd = transform.position + tr2.TransformDirection(Vector3.forward * 9f);
             // This is the same Transform object, not a copy, so each Rotate turns the animal
-            // itself. The final RotEmirVerEuler then sees almost no difference to turn through.
+            // itself; its heading is put back before RotEmirVerEuler orders the turn.
             while ((Mathf.Abs(ilksd.z) > Ana.TH || Mathf.Abs(ilksd.x) > Ana.TH) && oo2 < 11)
             {
                 tr2.Rotate(0, 30, 0);
                 oo2++;
                 ilksd = transform.position + tr2.TransformDirection(Vector3.forward * 9f);
             }
-            RotEmirVerEuler(tr2.rotation.eulerAngles.y, 0.9f);
+            float hedef_y = tr2.rotation.eulerAngles.y;
+            transform.rotation = ilk_rot;
+            RotEmirVerEuler(hedef_y, 0.9f);
             bk = true; bk_c = 0f; bk_t = 2f;
             return;
         }
@@ -383,11 +386,12 @@ public class elephant_sc : MonoBehaviour
             return;
         }
         // Water ahead: lengthen the free-turn timer and search headings at 30-degree steps for
-        // ground at least 0.1 above su_y. As in the border case, this rotates the animal's own
-        // transform.
+        // ground at least 0.1 above su_y. As in the border case, the animal's own transform is
+        // turned for the search and put back before the order.
         rot_t *= 5f;
         int oo = 0;
         y = Random.Range(10, 320);
+        Quaternion ilk_rot2 = transform.rotation;
         Transform tr = transform;
         tr.Rotate(0, y, 0);
         ilksd = transform.position + tr.TransformDirection(Vector3.forward * 7f);
@@ -399,7 +403,9 @@ public class elephant_sc : MonoBehaviour
             ilksd = transform.position + tr.TransformDirection(Vector3.forward * 7f);
             h = Ana.TerHLimitsiz(ilksd.x, ilksd.z);
         }
-        RotEmirVerEuler(tr.rotation.eulerAngles.y, 0.3f);
+        float hedef_y2 = tr.rotation.eulerAngles.y;
+        transform.rotation = ilk_rot2;
+        RotEmirVerEuler(hedef_y2, 0.3f);
         bk = true; bk_c = 0f; bk_t = 2f;
     }
     void carpmak()

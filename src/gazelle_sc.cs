@@ -516,6 +516,7 @@ public class gazelle_sc : MonoBehaviour {
 			//
 			int i=0;
 			f=Random.Range(10,320);
+			Quaternion ilk_rot = transform.rotation;
 			Transform tra=this.transform;
 			tra.Rotate(0,f,0);
 			//
@@ -528,7 +529,9 @@ public class gazelle_sc : MonoBehaviour {
 				f1=Ana.TerHLimitsiz(v.x,v.z);
 			}
 			//
-			RotEmirVerEuler(tra.rotation.eulerAngles.y,0.3f);
+			float hedef_y = tra.rotation.eulerAngles.y;
+			transform.rotation = ilk_rot;
+			RotEmirVerEuler(hedef_y,0.3f);
 			bk=true;
 			bk_c=0f;
 			bk_t=2f;
@@ -539,6 +542,7 @@ public class gazelle_sc : MonoBehaviour {
 		//
 		int i1=0;
 		f=Random.Range(10,320);
+		Quaternion ilk_rot2 = transform.rotation;
 		Transform tra1=this.transform;
 		tra1.Rotate(0,f,0);
 		//
@@ -549,7 +553,9 @@ public class gazelle_sc : MonoBehaviour {
 			v=this.transform.position+tra1.TransformDirection(Vector3.forward*LIM_SINIR);
 		}
 		//
-		RotEmirVerEuler(tra1.rotation.eulerAngles.y,0.9f);
+		float hedef_y2 = tra1.rotation.eulerAngles.y;
+		transform.rotation = ilk_rot2;
+		RotEmirVerEuler(hedef_y2,0.9f);
 		bk=true;
 		bk_c=0f;
 		bk_t=2f;

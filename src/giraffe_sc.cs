@@ -311,8 +311,9 @@ public class giraffe_sc : MonoBehaviour
 			rot_t = 3;
 			int ddd = 0;
 			float rrr = Random.Range(10,320);
-			// ff is the same Transform, so Rotate turns the animal itself during the search; the
-			// final order then turns relative to that heading.
+			// ff is the same Transform, so Rotate turns the animal itself during the search; its
+			// heading is put back before the order turns it to the heading found.
+			Quaternion ilk_rot = transform.rotation;
 			Transform ff = transform;
 			ff.Rotate(0,rrr,0);
 			Vector3 spos = transform.position + ff.TransformDirection(Vector3.forward*LIM_SINIR);
@@ -323,7 +324,9 @@ public class giraffe_sc : MonoBehaviour
 				spos = transform.position + ff.TransformDirection(Vector3.forward*LIM_SINIR);
 			}
 			
-			RotEmirVerEuler(ff.rotation.eulerAngles.y,0.9f);
+			float hedef_y = ff.rotation.eulerAngles.y;
+			transform.rotation = ilk_rot;
+			RotEmirVerEuler(hedef_y,0.9f);
 			// bk blocks new turn decisions for bk_t seconds so the ordered turn can finish.
 			bk = true; bk_c = 0; bk_t = 2;
 			return;
@@ -347,6 +350,7 @@ public class giraffe_sc : MonoBehaviour
 			rot_t = rot_t * 5f;
 			int ooo = 0;
 			ttt = Random.Range(10,320);
+			Quaternion ilk_rot = transform.rotation;
 			Transform oo = transform;
 			oo.Rotate(0,ttt,0);
 			pos = transform.position + oo.TransformDirection(Vector3.forward*LIM_SU);
@@ -361,7 +365,9 @@ public class giraffe_sc : MonoBehaviour
 				ttt = Ana.TerHLimitsiz(pos.x,pos.z);
 			}
 			  
-			RotEmirVerEuler(oo.rotation.eulerAngles.y,0.3f);
+			float hedef_y = oo.rotation.eulerAngles.y;
+			transform.rotation = ilk_rot;
+			RotEmirVerEuler(hedef_y,0.3f);
 			bk = true; bk_c = 0; bk_t = 2;
 			return;
 		}

@@ -357,6 +357,7 @@ public class goril_sc : MonoBehaviour
             rot_t = 3f;
             int sayac = 0;
             float aci = UnityEngine.Random.Range(10, 320);
+            Quaternion ilk_rot = transform.rotation;
             Transform tr = transform;
             tr.Rotate(0, aci, 0);
             
@@ -377,7 +378,9 @@ public class goril_sc : MonoBehaviour
             }
             while (true);
 
-            RotEmirVerEuler(tr.rotation.eulerAngles.y, 0.9f);
+            float hedef_y = tr.rotation.eulerAngles.y;
+            transform.rotation = ilk_rot;
+            RotEmirVerEuler(hedef_y, 0.9f);
             bk = true;
             bk_c = 0;
             bk_t = 2.0f;
@@ -563,6 +566,7 @@ public class goril_sc : MonoBehaviour
         rot_t *= 5f;
         int sayac2 = 0;
         float aci2 = UnityEngine.Random.Range(10, 320);
+        Quaternion ilk_rot2 = transform.rotation;
         Transform tr2 = transform;
         tr2.Rotate(0, aci2, 0);
 
@@ -580,7 +584,9 @@ public class goril_sc : MonoBehaviour
         }
         while (true);
 
-        RotEmirVerEuler(tr2.rotation.eulerAngles.y, 0.3f);
+        float hedef_y2 = tr2.rotation.eulerAngles.y;
+        transform.rotation = ilk_rot2;
+        RotEmirVerEuler(hedef_y2, 0.3f);
         bk = true;
         bk_c = 0;
         bk_t = 2.0f;

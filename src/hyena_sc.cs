@@ -290,8 +290,9 @@ public class hyena_sc : MonoBehaviour {
 		if (b) {
 			rot_t = 3f; int ic = 0;
 			float f = Random.Range(10,320);
-			// at is the transform itself, so the trial rotations turn the animal; RotEmirVerEuler
-			// then measures from the already rotated heading.
+			// at is the transform itself, so the trial rotations turn the animal; its heading is
+			// put back before RotEmirVerEuler orders the turn.
+			Quaternion ilk_rot = transform.rotation;
 			Transform at = transform;
 			at.Rotate(0f, f, 0f);
 			Vector3 v2 = transform.position + at.TransformDirection(Vector3.forward * LIM_SINIR);
@@ -299,7 +300,9 @@ public class hyena_sc : MonoBehaviour {
 				at.Rotate(0f, 30f, 0f); ic++;
 				v2 = transform.position + at.TransformDirection(Vector3.forward * LIM_SINIR);
 			}
-			RotEmirVerEuler (at.rotation.eulerAngles.y, 0.9f); bk = true; bk_c = 0f; bk_t = 2f;
+			float hedef_y = at.rotation.eulerAngles.y;
+			transform.rotation = ilk_rot;
+			RotEmirVerEuler (hedef_y, 0.9f); bk = true; bk_c = 0f; bk_t = 2f;
 			return;
 		}
 
@@ -314,6 +317,7 @@ public class hyena_sc : MonoBehaviour {
 			// ahead.
 			rot_t *= 5f; int ic = 0;
 			float f = Random.Range(10,320);
+			Quaternion ilk_rot = transform.rotation;
 			Transform at = transform;
 			at.Rotate(0f, f, 0f);
 			Vector3 v2 = transform.position + at.TransformDirection(Vector3.forward * 7f);
@@ -323,7 +327,9 @@ public class hyena_sc : MonoBehaviour {
 				v2 = transform.position + at.TransformDirection(Vector3.forward * 7f);
 				g = Ana.TerHLimitsiz (v2.x, v2.z);
 			}
-			RotEmirVerEuler (at.rotation.eulerAngles.y, 0.3f); bk = true; bk_c = 0f; bk_t = 2f;
+			float hedef_y = at.rotation.eulerAngles.y;
+			transform.rotation = ilk_rot;
+			RotEmirVerEuler (hedef_y, 0.3f); bk = true; bk_c = 0f; bk_t = 2f;
 			return;
 		}
 

@@ -486,9 +486,9 @@ private void RotKontrol () {
 		int ne;
 		ne = 0;
 		float don_aci = Random.Range (10, 320);
-		// tra is the same Transform as transform, so every Rotate here turns the animal itself at
-		// once. The Euler order below, taken against the already turned yaw, then comes out as a
-		// turn of about zero.
+		// tra is the same Transform as transform, so every Rotate here turns the animal itself;
+		// its heading is put back before the Euler order below turns it to the heading found.
+		Quaternion ilk_rot = transform.rotation;
 		Transform tra = transform;
 		tra.Rotate (0, don_aci, 0);
 		// This tries a random 10–320° turn, then up to 11 further 30° steps, stopping at the first
@@ -505,7 +505,9 @@ private void RotKontrol () {
 				break;
 			}
 		}
-		RotEmirVerEuler (tra.rotation.eulerAngles.y, 0.3f);
+		float hedef_y = tra.rotation.eulerAngles.y;
+		transform.rotation = ilk_rot;
+		RotEmirVerEuler (hedef_y, 0.3f);
 		bk = true;
 		bk_c = 0;
 		bk_t = 2;
@@ -515,8 +517,9 @@ private void RotKontrol () {
 	rot_t = 3;
 	int sinir_ne = 0;
 	float sinir_aci = Random.Range (10, 320);
-	// This is the same instant turn as the water case. Here it keeps stepping while the point
+	// This is the same search as the water case. Here it keeps stepping while the point
 	// LIM_SINIR ahead lies beyond Ana.TH on x or z.
+	Quaternion ilk_rot2 = transform.rotation;
 	Transform sinir_tra = transform;
 	sinir_tra.Rotate (0, sinir_aci, 0);
 	while (true) {
@@ -528,7 +531,9 @@ private void RotKontrol () {
 			break;
 		}
 	}
-	RotEmirVerEuler (sinir_tra.rotation.eulerAngles.y, 0.9f);
+	float hedef_y2 = sinir_tra.rotation.eulerAngles.y;
+	transform.rotation = ilk_rot2;
+	RotEmirVerEuler (hedef_y2, 0.9f);
 	bk = true;
 	bk_c = 0;
 	bk_t = 2;

@@ -412,6 +412,7 @@ public class zebra_sc : MonoBehaviour
             // dumen refers to this same transform, so each Rotate turns the zebra itself. The
             // probe then steps in 30 degree increments, at most 11 times, until a point LIM_SINIR
             // ahead falls inside the map bound.
+            Quaternion ilk_rot = transform.rotation;
             dumen = transform;
             dumen.Rotate(0f, a, 0f);
 
@@ -422,9 +423,11 @@ public class zebra_sc : MonoBehaviour
                 k++;
                 pcek = transform.position + dumen.TransformDirection(Vector3.forward * LIM_SINIR);
             }
-            // After the probe the zebra already faces the chosen yaw, so the resulting delta is
-            // near zero; the order mainly serves to start the bk hold.
-            RotEmirVerEuler(dumen.rotation.eulerAngles.y, 0.9f);
+            // After the probe the zebra's heading is put back, and the order turns it to the
+            // chosen yaw.
+            float hedef_y = dumen.rotation.eulerAngles.y;
+            transform.rotation = ilk_rot;
+            RotEmirVerEuler(hedef_y, 0.9f);
             // bk blocks new steering decisions for bk_t seconds so that a turn order can finish
             // first.
             bk = true;
@@ -453,12 +456,12 @@ public class zebra_sc : MonoBehaviour
 
             if (saldir_yas)
             {
-                // This also turns the zebra in place, searching until a point LIM_SU ahead lies
-                // above water level plus 0.1.
+                // The same search, until a point LIM_SU ahead lies above water level plus 0.1.
                 rot_t *= 5f;
 
                 k = 0;
                 a = Random.Range(10, 320);
+                Quaternion ilk_rot = transform.rotation;
                 dumen = transform;
                 dumen.Rotate(0f, a, 0f);
 
@@ -471,7 +474,9 @@ public class zebra_sc : MonoBehaviour
                     pcek = transform.position + dumen.TransformDirection(Vector3.forward * LIM_SU);
                     b = Ana.TerHLimitsiz(pcek.x, pcek.z);
                 }
-                RotEmirVerEuler(dumen.rotation.eulerAngles.y, 0.3f);
+                float hedef_y = dumen.rotation.eulerAngles.y;
+                transform.rotation = ilk_rot;
+                RotEmirVerEuler(hedef_y, 0.3f);
                 bk = true;
                 bk_c = 0f;
                 bk_t = 2f;

@@ -149,7 +149,9 @@ public class AvTests : Sahnede
             Koy(i, Ana.TH + 3f, 10f * i - 70f, 90f);
             Serbest(i);
             Arkasinda(i);
-            Assert.True(Ilk(Kus(i) ? 15 : 1, () => Ileri(i).x < 0f), "edge av" + i);
+            Komut("frames 1");
+            Assert.True(Kus(i) || Ileri(i).x > 0.5f, "edge av" + i + " turned at once");
+            Assert.True(Ilk(120, () => Ileri(i).x < 0f), "edge av" + i);
         }
         for (int i = 0; i < 10; i++)
         {
@@ -160,8 +162,8 @@ public class AvTests : Sahnede
             Assert.True(Ana.TerHLimitsiz(33f, -50f) < Ana.su_y);
             var yer = Av(i).transform.position;
             Komut("frames 1");
-            var ileri = yer + Ileri(i) * 7f;
-            Assert.True(Ana.TerHLimitsiz(ileri.x, ileri.z) >= Ana.su_y, "water av" + i);
+            Assert.True(Ileri(i).x > 0.5f, "water av" + i + " turned at once");
+            Assert.True(Ilk(20, () => Ana.TerHLimitsiz(yer.x + Ileri(i).x * 7f, yer.z + Ileri(i).z * 7f) >= Ana.su_y), "water av" + i);
         }
     }
 
@@ -192,8 +194,8 @@ public class AvTests : Sahnede
             DigerleriUzak(i);
             Koy(i, 0f, 40f, 0f);
             Serbest(i);
-            Komut("bump av" + i + " agac2", "frames 20");
-            Serbest(i);
+            Komut("bump av" + i + " agac2");
+            Assert.True(Ilk(30, () => { Serbest(i); return !(bool)Alan(Av(i), "yavaslatma_b"); }), "av" + i);
             Komut("bump av" + i + " agac2", "frames 5");
             if (!(bool)Alan(Av(i), "yavaslatma_b")) kalan += " av" + i;
         }
