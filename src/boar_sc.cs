@@ -416,8 +416,8 @@ public class boar_sc : MonoBehaviour {
 
 						carpma=false;
 						//Saga-Sola donme emri
-						float a1 = Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y+75);
-						float a2 = Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y-75);
+						float a1 = transform.rotation.eulerAngles.y+180+Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y-transform.rotation.eulerAngles.y-180)+75;
+						float a2 = a1-150;
 						
 						float minaci; float maxaci;
 						
@@ -425,8 +425,8 @@ public class boar_sc : MonoBehaviour {
 						// in min/max order.
 						if (a2<a1){minaci=a2;maxaci=a1;}else{minaci=a1;maxaci=a2;}
 						
-						float b1 = Ana.Aci180(transform.rotation.eulerAngles.y+260);
-						float b2 = Ana.Aci180(transform.rotation.eulerAngles.y+100);
+						float b1 = transform.rotation.eulerAngles.y+260;
+						float b2 = transform.rotation.eulerAngles.y+100;
 						
 						float minaci2; float maxaci2;
 						

@@ -457,9 +457,9 @@ public class buffalo_sc : MonoBehaviour
             {
                 carpma = false;
 
-                float bas_y = Ana.aaaaBas.transform.rotation.eulerAngles.y;
-                float bas_a = Ana.Aci180(bas_y + 75);
-                float bas_b = Ana.Aci180(bas_y - 75);
+                float bas_y = base.transform.rotation.eulerAngles.y + 180 + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - base.transform.rotation.eulerAngles.y - 180);
+                float bas_a = bas_y + 75;
+                float bas_b = bas_y - 75;
                 float bas_min, bas_max;
                 if (bas_b < bas_a)
                 {
@@ -473,8 +473,8 @@ public class buffalo_sc : MonoBehaviour
                 }
 
                 float kendi_y = base.transform.rotation.eulerAngles.y;
-                float geri_a = Ana.Aci180(kendi_y + 260);
-                float geri_b = Ana.Aci180(kendi_y + 100);
+                float geri_a = kendi_y + 260;
+                float geri_b = kendi_y + 100;
                 float geri_min, geri_max;
                 if (geri_b < geri_a)
                 {

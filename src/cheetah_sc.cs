@@ -565,10 +565,10 @@ public class cheetah_sc : MonoBehaviour {
 		// (+100 to +260). If the overlap is empty, it picks from the behind range only.
 		float yy1,yy2,yy3,ty1,ty2,tya,tyb,tryy;
 		
-		y1 = Ana.aaaaBas.transform.rotation.eulerAngles.y;
+		y1 = transform.rotation.eulerAngles.y + 180 + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180);
 		
-		ty2 = Ana.Aci180(y1+75);
-		ty1 = Ana.Aci180(y1-75);
+		ty2 = y1+75;
+		ty1 = y1-75;
 		if(ty1 < ty2)
 		{
 			yy1 = ty1;
@@ -580,8 +580,8 @@ public class cheetah_sc : MonoBehaviour {
 		
 		y1 = transform.rotation.eulerAngles.y;
 		
-		ty2 = Ana.Aci180(y1+260);
-		ty1 = Ana.Aci180(y1+100);
+		ty2 = y1+260;
+		ty1 = y1+100;
 		if(ty1 < ty2)
 		{
 			yy3 = ty1;

@@ -417,7 +417,8 @@ public class elephant_sc : MonoBehaviour
     /// <summary>
     /// Picks a heading inside both the window 75 degrees either side of the player's facing and the
     /// window 100 to 260 degrees from its own facing. If these do not overlap, the second window
-    /// alone is used. Both windows are worked in -180..180 and are not wrapped.
+    /// alone is used. The player's window is taken at its turn nearest the animal's back, so
+    /// neither window wraps at 180.
     /// </summary>
     void yilankacis()
     {
@@ -425,18 +426,18 @@ public class elephant_sc : MonoBehaviour
         float ac_01, ac_02, ac_03, ac_04;
         float ac_b, ac_n, ac_1, ac_2;
         float enac = 0f, enay = 0f;
-        y = Ana.aaaaBas.transform.rotation.eulerAngles.y;
+        y = base.transform.rotation.eulerAngles.y + 180f + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - base.transform.rotation.eulerAngles.y - 180f);
         y += 75f;
-        ac_02 = Ana.Aci180(y);
+        ac_02 = y;
         y -= 150f;
-        ac_01 = Ana.Aci180(y);
+        ac_01 = y;
         if (ac_01 < ac_02) { ac_1 = ac_01; ac_2 = ac_02; }
         else { ac_1 = ac_02; ac_2 = ac_01; }
         y = base.transform.rotation.eulerAngles.y;
         y += 260f;
-        ac_04 = Ana.Aci180(y);
+        ac_04 = y;
         y -= 160f;
-        ac_03 = Ana.Aci180(y);
+        ac_03 = y;
         if (ac_03 < ac_04) { ac_b = ac_03; ac_n = ac_04; }
         else { ac_b = ac_04; ac_n = ac_03; }
         if (ac_1 < ac_b) { enac = ac_b; }

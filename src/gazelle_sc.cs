@@ -389,10 +389,10 @@ public class gazelle_sc : MonoBehaviour {
 					//
 					float ax,ay,az,bi,by,ch,ck,cl,dm,dn;
 					v=Ana.aaaaBas.transform.rotation.eulerAngles;
-					f1=v.y;
+					f1=this.transform.rotation.eulerAngles.y+180f+Ana.Aci180(v.y-this.transform.rotation.eulerAngles.y-180f);
 					//
-					dm=Ana.Aci180(f1+75f);
-					dn=Ana.Aci180(f1-75f);
+					dm=f1+75f;
+					dn=f1-75f;
 					//
 					if(dn<dm){
 						ax=dn;
@@ -405,8 +405,8 @@ public class gazelle_sc : MonoBehaviour {
 					v=this.transform.rotation.eulerAngles;
 					f1=v.y;
 					//
-					ck=Ana.Aci180(f1+260f);
-					cl=Ana.Aci180(f1+100f);
+					ck=f1+260f;
+					cl=f1+100f;
 					//
 					if(cl<ck){
 						az=cl;

@@ -386,12 +386,12 @@ public class giraffe_sc : MonoBehaviour
 			float fbg, fbk, fg0, fg1, fg2, fg3, fg4;
 			// The escape heading is picked in the overlap of a 150 degree arc around the player's
 			// facing and a window relative to the animal's own heading.
-			fg0 = Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y+75);
-			fg1 = Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y-75);
+			fg0 = transform.rotation.eulerAngles.y + 180 + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180) + 75;
+			fg1 = fg0 - 150;
 			if(fg1 < fg0){fbg =fg1; fbk =fg0;}else{fbg = fg0; fbk = fg1;}
 			
-			fg2 = Ana.Aci180(transform.rotation.eulerAngles.y + 180+80);
-			fg3 = Ana.Aci180(transform.rotation.eulerAngles.y + 20+80);
+			fg2 = transform.rotation.eulerAngles.y + 180+80;
+			fg3 = transform.rotation.eulerAngles.y + 20+80;
 			if(fg3 < fg2){fg4 =fg3; fg0 =fg2;}else{fg4 = fg2; fg0 = fg3;}
 			
 			float farkfark1 = 0;

@@ -424,9 +424,9 @@ public class goril_sc : MonoBehaviour
                 // Picks a heading that lies both within 75 degrees of the player's facing and
                 // roughly opposite our own heading (from +100 to +260 degrees). If these two
                 // ranges do not overlap, the second range alone is used.
-                float iki_safha = Ana.aaaaBas.transform.rotation.eulerAngles.y;
-                float uc_safha = Ana.Aci180(iki_safha + 75f);
-                float bir_safha = Ana.Aci180(iki_safha - 75f);
+                float iki_safha = transform.rotation.eulerAngles.y + 180f + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180f);
+                float uc_safha = iki_safha + 75f;
+                float bir_safha = iki_safha - 75f;
                 float bas_safha, son_safha;
                 if (bir_safha < uc_safha)
                 {
@@ -439,8 +439,8 @@ public class goril_sc : MonoBehaviour
                     son_safha = bir_safha;
                 }
                 iki_safha = transform.rotation.eulerAngles.y;
-                uc_safha = Ana.Aci180(iki_safha + 260f);
-                bir_safha = Ana.Aci180(iki_safha + 100f);
+                uc_safha = iki_safha + 260f;
+                bir_safha = iki_safha + 100f;
                 float ilk, sonrakine;
                 if (bir_safha < uc_safha)
                 {

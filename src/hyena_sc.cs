@@ -347,14 +347,14 @@ public class hyena_sc : MonoBehaviour {
 			// While chasing, the new heading must lie within 75 degrees of the player's heading
 			// and 100 to 260 degrees from its own; if those ranges don't overlap, the second one
 			// alone is used.
-			y = Ana.aaaaBas.transform.rotation.eulerAngles.y;
-			c2 = Ana.Aci180 (y+75);
-			c1 = Ana.Aci180 (y-75);
+			y = transform.rotation.eulerAngles.y + 180f + Ana.Aci180 (Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180f);
+			c2 = y+75;
+			c1 = y-75;
 			if (c1 < c2) { ya = c1; yb = c2; } else { ya = c2; yb = c1; }
 
 			y = transform.rotation.eulerAngles.y;
-			c2 = Ana.Aci180(y+260);
-			c1 = Ana.Aci180(y+100);
+			c2 = y+260;
+			c1 = y+100;
 			if (c1 < c2) { ta = c1; tb = c2; } else { ta = c2; tb = c1; }
 
 			if (ya < ta) yc = ta; else yc = ya;

@@ -369,12 +369,12 @@ private void RotKontrol () {
 				// This picks a heading inside both the player's facing ±75° and this animal's yaw
 				// +100..+260°, which is behind it. If the two ranges do not overlap, it picks only
 				// from the animal's own range.
-				float aaaa_aci = Ana.aaaaBas.transform.rotation.eulerAngles.y;
+				float aaaa_aci = transform.rotation.eulerAngles.y + 180 + Ana.Aci180 (Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180);
 				float ac1;
 				float ac2;
 				float ac3;
-				ac1 = Ana.Aci180 (aaaa_aci + 75);
-				ac2 = Ana.Aci180 (aaaa_aci - 75);
+				ac1 = aaaa_aci + 75;
+				ac2 = aaaa_aci - 75;
 				float ac1_last;
 				float ac2_last;
 
@@ -386,8 +386,8 @@ private void RotKontrol () {
 					ac2_last = ac2;
 				}
 				ac1 = transform.rotation.eulerAngles.y;
-				ac3 = Ana.Aci180 (ac1 + 260);
-				ac2 = Ana.Aci180 (ac1 + 100);
+				ac3 = ac1 + 260;
+				ac2 = ac1 + 100;
 
 				float ac4;
 				float ac5;

@@ -499,9 +499,9 @@ public class zebra_sc : MonoBehaviour
                 // The escape arc is the overlap of two ranges: within 75 degrees of the player's
                 // heading, and within 100 to 260 degrees of the zebra's own heading. If the two
                 // ranges do not overlap, only the second one is used.
-                float eyimsi = Ana.aaaaBas.transform.rotation.eulerAngles.y;
-                float minus = Ana.Aci180(eyimsi + 75f);
-                float mas = Ana.Aci180(eyimsi - 75f);
+                float eyimsi = transform.rotation.eulerAngles.y + 180f + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180f);
+                float minus = eyimsi + 75f;
+                float mas = eyimsi - 75f;
                 float p1, p2;
                 if (mas < minus)
                 {
@@ -514,8 +514,8 @@ public class zebra_sc : MonoBehaviour
                     p2 = mas;
                 }
                 eyimsi = transform.rotation.eulerAngles.y;
-                minus = Ana.Aci180(eyimsi + 260f);
-                mas = Ana.Aci180(eyimsi + 100f);
+                minus = eyimsi + 260f;
+                mas = eyimsi + 100f;
                 float p3, p4;
                 if (mas < minus)
                 {

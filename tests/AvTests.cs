@@ -141,6 +141,26 @@ public class AvTests : Sahnede
     }
 
     [Fact]
+    public void A_ground_animal_bumped_in_the_chase_band_turns_to_behind_itself()
+    {
+        Komut("frames 1");
+        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
+        Ana.aaaa.transform.rotation = Quaternion.Euler(0, 180, 0);
+        var kalan = "";
+        for (int i = 0; i < 10; i++)
+        {
+            DigerleriUzak(i);
+            Koy(i, 0f, 20f, 0f);
+            Serbest(i);
+            var mb = Av(i).GetComponent<MonoBehaviour>();
+            mb.GetType().GetField("saldiri_b", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(mb, false);
+            Komut("bump av" + i + " agac2", "frames 1");
+            if (Mathf.Abs((float)Alan(Av(i), "rot_nihai_y")) < 100f) kalan += " av" + i;
+        }
+        Assert.Equal("", kalan);
+    }
+
+    [Fact]
     public void Ground_animals_turn_back_from_the_map_edge_and_from_water_and_birds_from_the_edge()
     {
         Komut("frames 1");
