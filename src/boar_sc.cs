@@ -189,7 +189,7 @@ public class boar_sc : MonoBehaviour {
 				return;
 			}
 		}else{//coz -
-				if (!rende.isVisible){
+				if (!rende.isVisible&&mode!=0){
 					// When the boar is off screen, close to the ground and neutral or far, c_don
 					// is set to 10. This freezes it on this frame whenever Ana.donma_t is below
 					// 10.

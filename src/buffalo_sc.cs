@@ -171,7 +171,7 @@ public class buffalo_sc : MonoBehaviour
             // Freeze logic for off-screen creatures. The counter only runs while the creature is
             // near the ground (height above terrain below 0.7). When it is in the air, the counter
             // resets so it never freezes mid-fall.
-            if (rende.isVisible == false)
+            if (rende.isVisible == false && mode != 0)
             {
                 if (base.transform.position.y - Ana.TerH(base.transform.position.x, base.transform.position.z)< 0.7f)
                 {

@@ -138,7 +138,7 @@ public class cheetah_sc : MonoBehaviour {
 				return;
 			}
 		}else{
-			if(!rende.isVisible)
+			if(!rende.isVisible && mode != 0)
 			{
 				
 				// The freeze count only runs while the body is near the ground. Off the ground it

@@ -134,7 +134,7 @@ public class elephant_sc : MonoBehaviour
         }
         else
         {
-            if (!rende.isVisible)
+            if (!rende.isVisible && mode != 0)
             {
                 // While the animal is unseen and near the ground, the 10 pushes the counter past
                 // donma_t at once, but only when it is neutral or far from the player (mode_yilana

@@ -166,7 +166,7 @@ public class gazelle_sc : MonoBehaviour {
 				return;
 			}
 		}else{
-			if(rende.isVisible==false){ 
+			if(rende.isVisible==false&&mode!=0){ 
 				// Off screen and within 0.7 of the terrain height, an idle or far animal sets the
 				// counter to 10, which freezes it at once if Ana.donma_t is below 10. Higher up,
 				// the counter resets so a falling body keeps its gravity.

@@ -127,7 +127,7 @@ public class giraffe_sc : MonoBehaviour
 		}
 		else
 		{
-			if(!rende.isVisible)
+			if(!rende.isVisible&&mode!=0)
 			{
 				// Near the ground and far from the player, the counter jumps to 10 so an unseen
 				// animal freezes almost at once; in the air the counter is reset so it lands

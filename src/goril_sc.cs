@@ -152,7 +152,7 @@ public class goril_sc : MonoBehaviour
         }
         else
         {
-            if (!rende.isVisible)
+            if (!rende.isVisible && mode != 0)
             {
                 // While the gorilla is hidden and standing within 0.7 of the ground, a nearby
                 // player keeps the timer counting normally. Otherwise the timer jumps to 10, so

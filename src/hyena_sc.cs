@@ -156,7 +156,7 @@ public class hyena_sc : MonoBehaviour {
 			if (rende.isVisible || mode == 0) DonCoz();
 			else return;
 		} else {
-			if (!rende.isVisible) {
+			if (!rende.isVisible && mode != 0) {
 				// Only counts toward freezing when off screen and resting on the ground within 0.7
 				// units; a body still falling resets the counter so it is never frozen in mid air.
 				if (transform.position.y - Ana.TerH(transform.position.x,transform.position.z) < (0.7f)) {

@@ -154,7 +154,7 @@ private void Update () {
 		}else
 			return;
 	} else {
-		if (!rende.isVisible)
+		if (!rende.isVisible && mode != 0)
 		{
             // Counting happens only while the animal is off screen. Near the ground and in far or
             // middle range, c_don jumps to 10, so it freezes at once whenever donma_t is below 10.

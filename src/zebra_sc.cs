@@ -165,7 +165,7 @@ public class zebra_sc : MonoBehaviour
                 return;
             }
         }
-        else if (!rende.isVisible)
+        else if (!rende.isVisible && mode != 0)
         {
             // Within 0.7 of the ground and while idle-distance or far, the freeze timer is set
             // past its limit, so a grounded zebra out of sight freezes on this frame. In the air,

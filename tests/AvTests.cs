@@ -238,7 +238,7 @@ public class AvTests : Sahnede
         Komut("see av" + i + " on", "frames 1");
         Assert.True(rb.useGravity);
 
-        Komut("see av" + i + " off", "frames 100", "arrow av" + i, "frames 400");
+        Komut("see av" + i + " off", "frames 100", "arrow av" + i, "frames 160");
         Assert.True(Parkta(i));
         Assert.Equal(1, Ana.gorev_c);
     }
