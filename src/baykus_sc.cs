@@ -3,7 +3,7 @@ using UnityEngine;
 public class baykus_sc : MonoBehaviour {
 
 	void Start () {
-		expimp = true;
+		expimp = false;
 		rende = base.gameObject.GetComponentInChildren<UnityEngine.Renderer>();
 		rb = (base.gameObject.GetComponent("Rigidbody") as UnityEngine.Rigidbody);
 		rb.mass = 10f;

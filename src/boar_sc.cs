@@ -133,7 +133,7 @@ public class boar_sc : MonoBehaviour {
 		meco_go=go;
 	}
 	void Start () {
-		expimp=true;
+		expimp=false;
 		rende=gameObject.GetComponentInChildren<Renderer> ();
 		rb=gameObject.GetComponent("Rigidbody") as Rigidbody;
 		rb.mass=100;

@@ -84,7 +84,7 @@ public class buffalo_sc : MonoBehaviour
     /// </summary>
     void Start()
     {
-        expimp = true;
+        expimp = false;
 
         rende = gameObject.GetComponentInChildren<Renderer>();
         rb    = gameObject.GetComponent("Rigidbody") as Rigidbody;

@@ -75,7 +75,7 @@ public class cheetah_sc : MonoBehaviour {
 	void Start () {
 		
 		
-		expimp = true;
+		expimp = false;
 		
 		rende = gameObject.GetComponentInChildren<Renderer>();
 		

@@ -164,7 +164,7 @@ public class crow2_sc : MonoBehaviour {
 
 
 
-		expimp=true;
+		expimp=false;
 		rende=gameObject.GetComponentInChildren<Renderer>();
 
 		rb=gameObject.GetComponent("Rigidbody") as Rigidbody;

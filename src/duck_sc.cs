@@ -125,7 +125,7 @@ public class duck_sc : MonoBehaviour
 
     void Start()
     {
-        expimp = true;
+        expimp = false;
         rende = gameObject.GetComponentInChildren<Renderer>();
         rb = gameObject.GetComponent("Rigidbody") as Rigidbody;
         rb.mass = 10;

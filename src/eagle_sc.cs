@@ -61,7 +61,7 @@ const float LIM_KARADAN = 3f;
 
 
 	void Start () {
-	expimp=true;
+	expimp=false;
 	rende=gameObject.GetComponentInChildren<Renderer>();
 	rb = gameObject.GetComponent("Rigidbody") as Rigidbody;
 	rb.mass=10f;

@@ -81,7 +81,7 @@ public class elephant_sc : MonoBehaviour
     GameObject meco_go;
     void Start()
     {
-        expimp = true;
+        expimp = false;
         rende = gameObject.GetComponentInChildren<Renderer>();
         // Start caches components and sets clip speeds. Two AudioSources are required, or indexing
         // audios[1] throws.

@@ -107,9 +107,9 @@ public class gazelle_sc : MonoBehaviour {
 	private GameObject meco_go;
 	//
 	void Start () {
-		// Set true here so the animal runs as soon as it spawns. Imp runs later and sets it true
-		// again, along with the level stats.
-		expimp=true;
+		// The animal does nothing until Imp hands it a hunt entry and sets expimp, along with the
+		// level stats.
+		expimp=false;
 		rende=this.gameObject.GetComponentInChildren<Renderer>();
 		rb=this.gameObject.GetComponent("Rigidbody") as Rigidbody;
 		rb.mass=100.0f;

@@ -85,7 +85,7 @@ public class goril_sc : MonoBehaviour
 
     void Start()
     {
-        expimp = true;
+        expimp = false;
 
         rende = gameObject.GetComponentInChildren<Renderer>();
         rb = (Rigidbody)gameObject.GetComponent("Rigidbody");

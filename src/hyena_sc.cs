@@ -108,7 +108,7 @@ public class hyena_sc : MonoBehaviour {
 	GameObject meco_go;
 
 	void Start () {
-		expimp = true;
+		expimp = false;
 		rende = gameObject.GetComponentInChildren<Renderer>();
 		rb = gameObject.GetComponent("Rigidbody") as Rigidbody;
 		rb.mass = 100f;

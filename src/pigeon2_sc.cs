@@ -145,7 +145,7 @@ public class pigeon2_sc : MonoBehaviour
 	
 	void Start ()
 	{
-		expimp=true;
+		expimp=false;
 		rende = gameObject.GetComponentInChildren(typeof(Renderer)) as Renderer;
 		rb = GetComponent("Rigidbody") as Rigidbody;
 		rb.mass=10.0f;

@@ -96,7 +96,7 @@ private float olu_c;
 
 
 private void Start () {
-	expimp = true;
+	expimp = false;
 	rende=gameObject.GetComponentInChildren<Renderer>();
 	rb = gameObject.GetComponent("Rigidbody") as Rigidbody; //bu diger scriptlerde kullanilabilir olsun diye
 	rb.mass = 100;

@@ -108,7 +108,7 @@ public class zebra_sc : MonoBehaviour
 
     void Start()
     {
-        expimp = true;
+        expimp = false;
 
         rende = gameObject.GetComponentInChildren<Renderer>();
 

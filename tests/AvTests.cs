@@ -34,6 +34,20 @@ public class AvTests : Sahnede
         Assert.True(Enumerable.Range(0, Ana.gorev_h).Count(i => Av(i).transform.position.x != basta[i].x || Av(i).transform.position.z != basta[i].z) >= 12);
     }
 
+    [Fact]
+    public void Animals_that_the_level_hands_no_hunt_stay_out_of_it()
+    {
+        var avlar = Ana.levs[0].avlar;
+        Ana.levs[0].avlar = avlar.Take(1).ToArray();
+        try
+        {
+            Komut("frames 150");
+            Assert.Equal(0u, Ana.puan);
+            Assert.Equal(0, Ana.gorev_c);
+        }
+        finally { Ana.levs[0].avlar = avlar; }
+    }
+
     [Theory, MemberData(nameof(Turler))]
     public void Each_species_is_spawned_wanders_is_shot_dies_pays_counts_and_is_parked(int i)
     {
