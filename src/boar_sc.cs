@@ -639,7 +639,7 @@ public class boar_sc : MonoBehaviour {
 						return;
 					}else if (Ana.saldiri_var_b){
 						return;
-					}else if(mode_yilana==1 || mode_yilana==2){
+					}else if(mode_yilana==1 || mode_yilana==1){
 						
 						float d1 = Vector3.Distance(Ana.aaaaBas.transform.position , transform.position);
 						v = transform.position + transform.TransformDirection(Vector3.forward*13.5f);

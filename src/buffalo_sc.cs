@@ -793,7 +793,7 @@ public class buffalo_sc : MonoBehaviour
 
 
 
-        if (mode_yilana == 1 || mode_yilana == 2)
+        if (mode_yilana == 1 || mode_yilana == 1)
         {
             float mes1 = Vector3.Distance(Ana.aaaaBas.transform.position, base.transform.position);
             ileri = base.transform.position + base.transform.TransformDirection(Vector3.forward * 13.5f);

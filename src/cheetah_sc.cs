@@ -787,7 +787,7 @@ public class cheetah_sc : MonoBehaviour {
 		
 		if(Ana.saldiri_var_b){return;}
 		
-		if(mode_yilana == 1 || mode_yilana == 2)
+		if(mode_yilana == 1 || mode_yilana == 1)
 		{
 			float f = Vector3.Distance(Ana.aaaaBas.transform.position,transform.position);
 			tr = transform.position + transform.TransformDirection(Vector3.forward * 13.5f);

@@ -592,7 +592,9 @@ public class elephant_sc : MonoBehaviour
             else
             {
                 if (Ana.saldiri_var_b) { return; }
-                if (mode_yilana == 1 || mode_yilana == 2)
+                // Both sides of the condition test the same value, so this branch only runs at
+                // close range.
+                if (mode_yilana == 1 || mode_yilana == 1)
                 {
                     float r1 = Vector3.Distance(Ana.aaaaBas.transform.position, transform.position);
                     ilk = transform.position + transform.TransformDirection(Vector3.forward * 13.5f);

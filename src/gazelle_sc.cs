@@ -708,7 +708,7 @@ public class gazelle_sc : MonoBehaviour {
 			return;
 		}
 		//
-		if(mode_yilana==1 || mode_yilana==2){
+		if(mode_yilana==1 || mode_yilana==1){
 			//
 			float da=Vector3.Distance(Ana.aaaaBas.transform.position,this.transform.position);
 			//

@@ -612,7 +612,7 @@ public class giraffe_sc : MonoBehaviour
 			return;
 		}
 		if(Ana.saldiri_var_b){return;}
-		if(mode_yilana==1 || mode_yilana==2)
+		if(mode_yilana==1 || mode_yilana==1)
 		{
 			float mesa1 = Vector3.Distance(Ana.aaaaBas.transform.position,transform.position);
 			pos = transform.position + transform.TransformDirection(Vector3.forward*LIM_SINIR*1.5f);

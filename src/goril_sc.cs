@@ -778,7 +778,7 @@ public class goril_sc : MonoBehaviour
         {
             return;
         }
-        if (mode_yilana == 1 || mode_yilana == 2)
+        if (mode_yilana == 1 || mode_yilana == 1)
         {
             float simdiki = Vector3.Distance(Ana.aaaaBas.transform.position, transform.position);
             duz = transform.position + transform.TransformDirection(Vector3.forward * 13.5f);

@@ -667,7 +667,7 @@ private void MovCtrl () {
 	if (Ana.saldiri_var_b) {
 		return;
 	}
-	if (mode_yilana == 1 || mode_yilana == 2) {
+	if (mode_yilana == 1 || mode_yilana == 1) {
 		float h1 = Vector3.Distance (Ana.aaaaBas.transform.position, transform.position);
 		ileri = transform.position + transform.TransformDirection (Vector3.forward *13.5f);
 		float h2 = Vector3.Distance (Ana.aaaaBas.transform.position, ileri);

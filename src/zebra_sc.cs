@@ -799,7 +799,7 @@ public class zebra_sc : MonoBehaviour
         {
             return;
         }
-        if (mode_yilana == 1 || mode_yilana == 2)
+        if (mode_yilana == 1 || mode_yilana == 1)
         {
             float anlik = Vector3.Distance(Ana.aaaaBas.transform.position, transform.position);
             pcek = transform.position + transform.TransformDirection(Vector3.forward * 13.5f);

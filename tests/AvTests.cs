@@ -138,20 +138,27 @@ public class AvTests : Sahnede
     }
 
     [Fact]
-    public void A_ground_animal_in_the_chase_band_heading_at_the_hunter_stands()
+    public void A_brave_ground_animal_in_the_chase_band_comes_on_and_strikes()
     {
-        Komut("frames 1");
-        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
-        var kalan = "";
-        for (int i = 0; i < 10; i++)
+        var avlar = Ana.levs[0].avlar;
+        Ana.levs[0].avlar = Ana.levs[2].avlar;
+        try
         {
-            DigerleriUzak(i);
-            Koy(i, 0f, 20f, 180f);
-            Serbest(i);
             Komut("frames 1");
-            if ((int)Alan(Av(i), "mov_mode") != 2) kalan += " av" + i;
+            var bas = Ana.aaaaBas.transform.position;
+            var kalan = "";
+            for (int i = 0; i < 10; i++)
+            {
+                DigerleriUzak(i);
+                Assert.True(Ilk(300, () => !Ana.saldiri_var_b));
+                Koy(i, bas.x, bas.z + 18f, 180f);
+                Serbest(i);
+                Saldirgan(i, true);
+                if (!Ilk(300, () => Ana.saldiri_var_b && Ana.saldiran_go == Av(i))) kalan += " av" + i;
+            }
+            Assert.Equal("", kalan);
         }
-        Assert.Equal("", kalan);
+        finally { Ana.levs[0].avlar = avlar; }
     }
 
     [Fact]
@@ -166,8 +173,7 @@ public class AvTests : Sahnede
             DigerleriUzak(i);
             Koy(i, 0f, 20f, 0f);
             Serbest(i);
-            var mb = Av(i).GetComponent<MonoBehaviour>();
-            mb.GetType().GetField("saldiri_b", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(mb, false);
+            Saldirgan(i, false);
             Komut("bump av" + i + " agac2", "frames 1");
             if (Mathf.Abs((float)Alan(Av(i), "rot_nihai_y")) < 100f) kalan += " av" + i;
         }

@@ -55,6 +55,13 @@ public abstract class Sahnede : IDisposable
         mb.GetType().GetField("mode", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mb, 2);
     }
 
+    /// <summary>Sets whether animal i attacks the hunter (saldiri_b).</summary>
+    protected static void Saldirgan(int i, bool b)
+    {
+        var mb = Av(i).GetComponent<MonoBehaviour>();
+        mb.GetType().GetField("saldiri_b", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mb, b);
+    }
+
     protected static bool Kus(int i) => i >= 10;
 
     /// <summary>Puts animal i at (x,z), on the ground or, for a bird, 8 above it, facing yaw.</summary>
