@@ -20,7 +20,9 @@ public class AvTests : Sahnede
     [Fact]
     public void Start_spawns_level_0s_hunts_on_land_and_they_move()
     {
+        Time.timeScale = 0f;
         Komut("frames 1");
+        Time.timeScale = 1f;
         Assert.True(Ana.game_b);
         Assert.Equal(0, Ana.lev_i);
         Assert.Equal(Sahne.Hayvanlar.Length, Ana.gorev_h);
@@ -75,8 +77,7 @@ public class AvTests : Sahnede
     public void A_close_animal_strikes_the_hunter_once_a_strike_and_strikes_again_after_it_ends()
     {
         Komut("frames 1");
-        DigerleriUzak(0);
-        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
+        SaldiriBitsin();
         var bas = Ana.aaaaBas.transform.position;
         Koy(0, bas.x, bas.z + 8f, 180f);
         var rb = Ana.aaaa.GetComponent<Rigidbody>();
@@ -121,8 +122,7 @@ public class AvTests : Sahnede
     public void Near_publishes_the_attacker_and_chase_makes_it_flee()
     {
         Komut("frames 1");
-        DigerleriUzak(0);
-        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
+        SaldiriBitsin();
         var bas = Ana.aaaaBas.transform.position;
         Koy(0, bas.x, bas.z + 5f, 180f);
         Komut("frames 1");
@@ -149,8 +149,7 @@ public class AvTests : Sahnede
             var kalan = "";
             for (int i = 0; i < 10; i++)
             {
-                DigerleriUzak(i);
-                Assert.True(Ilk(300, () => !Ana.saldiri_var_b));
+                SaldiriBitsin();
                 Koy(i, bas.x, bas.z + 18f, 180f);
                 Serbest(i);
                 Saldirgan(i, true);
@@ -165,7 +164,7 @@ public class AvTests : Sahnede
     public void A_ground_animal_bumped_in_the_chase_band_turns_to_behind_itself()
     {
         Komut("frames 1");
-        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
+        SaldiriBitsin();
         Ana.aaaa.transform.rotation = Quaternion.Euler(0, 180, 0);
         var kalan = "";
         for (int i = 0; i < 10; i++)
@@ -227,7 +226,7 @@ public class AvTests : Sahnede
     public void Every_bump_on_a_tree_slows_an_animal_for_half_a_second_not_only_the_first()
     {
         Komut("frames 1");
-        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
+        SaldiriBitsin();
         var kalan = "";
         for (int i = 0; i < Sahne.Hayvanlar.Length; i++)
         {

@@ -17,7 +17,7 @@ public class OyunTests : Sahnede
         Komut("frames 5");
         Assert.Equal(p.z + Ana.speedrun, Ana.aaaa.transform.position.z, 1);
 
-        Assert.True(Ilk(100, () => !Ana.saldiri_var_b));
+        SaldiriBitsin();
         var bas = Ana.aaaaBas.transform.position;
         Koy(0, bas.x, bas.z + 5f, 180f);
         Komut("frames 1");

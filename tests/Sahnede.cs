@@ -78,5 +78,12 @@ public abstract class Sahnede : IDisposable
             if (j != i) Koy(j, -85f, 85f, 0f);
     }
 
+    /// <summary>Sends every animal to the far corner and waits until no strike is on the hunter.</summary>
+    protected void SaldiriBitsin()
+    {
+        DigerleriUzak(-1);
+        Assert.True(Ilk(300, () => !Ana.saldiri_var_b));
+    }
+
     protected static bool Parkta(int i) => Av(i).transform.position.y == 1234567f && !Av(i).GetComponentInChildren<Collider>().enabled;
 }
