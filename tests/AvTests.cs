@@ -152,7 +152,7 @@ public class AvTests : Sahnede
                 SaldiriBitsin();
                 Koy(i, bas.x, bas.z + 18f, 180f);
                 Serbest(i);
-                Saldirgan(i, true);
+                Ata(i, "saldiri_b", true);
                 if (!Ilk(300, () => Ana.saldiri_var_b && Ana.saldiran_go == Av(i))) kalan += " av" + i;
             }
             Assert.Equal("", kalan);
@@ -172,7 +172,7 @@ public class AvTests : Sahnede
             DigerleriUzak(i);
             Koy(i, 0f, 20f, 0f);
             Serbest(i);
-            Saldirgan(i, false);
+            Ata(i, "saldiri_b", false);
             Komut("bump av" + i + " agac2", "frames 1");
             if (Mathf.Abs((float)Alan(Av(i), "rot_nihai_y")) < 100f) kalan += " av" + i;
         }

@@ -44,22 +44,19 @@ public abstract class Sahnede : IDisposable
 
     protected static GameObject Av(int i) => GameObject.Find("av" + i);
 
-    protected static object Alan(GameObject go, string ad) =>
-        go.GetComponent<MonoBehaviour>().GetType().GetField(ad, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(go.GetComponent<MonoBehaviour>());
+    static FieldInfo Alani(GameObject go, string ad) =>
+        go.GetComponent<MonoBehaviour>().GetType().GetField(ad, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+
+    protected static object Alan(GameObject go, string ad) => Alani(go, ad).GetValue(go.GetComponent<MonoBehaviour>());
+
+    /// <summary>Sets a field of animal i's script.</summary>
+    protected static void Ata(int i, string ad, object deger) => Alani(Av(i), ad).SetValue(Av(i).GetComponent<MonoBehaviour>(), deger);
 
     /// <summary>Lets animal i steer at once: moving (mode 2) with its turn lock (bk) free.</summary>
     protected static void Serbest(int i)
     {
-        var mb = Av(i).GetComponent<MonoBehaviour>();
-        mb.GetType().GetField("bk", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mb, false);
-        mb.GetType().GetField("mode", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mb, 2);
-    }
-
-    /// <summary>Sets whether animal i attacks the hunter (saldiri_b).</summary>
-    protected static void Saldirgan(int i, bool b)
-    {
-        var mb = Av(i).GetComponent<MonoBehaviour>();
-        mb.GetType().GetField("saldiri_b", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mb, b);
+        Ata(i, "bk", false);
+        Ata(i, "mode", 2);
     }
 
     protected static bool Kus(int i) => i >= 10;
