@@ -349,7 +349,7 @@ public class boar_sc : MonoBehaviour {
 			// The probe tries up to 11 steps of 30 degrees. Setting a to 333 ends the loop once a
 			// point 9 m ahead lies inside Ana.TH on both axes.
 			while (a<11){
-				Vector3 v = transform.position + ta.TransformDirection(Vector3.forward*9);
+				Vector3 v = transform.position + ta.TransformDirection(Vector3.forward*LIM_SINIR);
 				if ((Mathf.Abs(v.z)>Ana.TH) || (Mathf.Abs(v.x)>Ana.TH)){
 					ta.Rotate(0,30,0);
 					a++;
@@ -628,7 +628,7 @@ public class boar_sc : MonoBehaviour {
 				mov_mode=3; //3normal - 0zero
 		}else{
 				mov_mode=0;
-				Vector3 v = transform.position+transform.TransformDirection(Vector3.forward*7);
+				Vector3 v = transform.position+transform.TransformDirection(Vector3.forward*LIM_SU);
 				if (Mathf.Abs(v.x)>Ana.THLIM || Mathf.Abs(v.z)>Ana.THLIM){
 					mov_mode=2; //2 -Zero
 					// Near the map limit the boar stops moving and the lock time is shortened.

@@ -392,7 +392,7 @@ public class buffalo_sc : MonoBehaviour
             buyuk.Rotate(0, k, 0);
             while (true)
             {
-                Vector3 p = base.transform.position + buyuk.TransformDirection(Vector3.forward * 9);
+                Vector3 p = base.transform.position + buyuk.TransformDirection(Vector3.forward * LIM_SINIR);
                 if (Mathf.Abs(p.z) > Ana.TH || Mathf.Abs(p.x) > Ana.TH)
                 {
                     if (son < 11)
@@ -593,7 +593,7 @@ public class buffalo_sc : MonoBehaviour
             buyuk.Rotate(0, k, 0);
             while (true)
             {
-                Vector3 p = base.transform.position + buyuk.TransformDirection(Vector3.forward * 7);
+                Vector3 p = base.transform.position + buyuk.TransformDirection(Vector3.forward * LIM_SU);
 
 
                 olceklendirilmis = Ana.TerHLimitsiz(p.x, p.z);
@@ -771,7 +771,7 @@ public class buffalo_sc : MonoBehaviour
         }
 
         mov_mode = 0;
-        Vector3 ileri = base.transform.position + base.transform.TransformDirection(Vector3.forward * 7);
+        Vector3 ileri = base.transform.position + base.transform.TransformDirection(Vector3.forward * LIM_SU);
         
         // Stop before the map edge: a point 7 ahead beyond ±Ana.THLIM means stand still.
         if (Mathf.Abs(ileri.x) > Ana.THLIM || Mathf.Abs(ileri.z) > Ana.THLIM)

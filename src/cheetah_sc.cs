@@ -396,7 +396,7 @@ public class cheetah_sc : MonoBehaviour {
 		// attack, tree ray, then the player direction. The first match issues a turn and returns.
 		if(!ker)
 		{
-			ter = transform.position + transform.TransformDirection(Vector3.forward * 7.0f);
+			ter = transform.position + transform.TransformDirection(Vector3.forward * LIM_SU);
 			y1 = Ana.TerHLimitsiz(ter.x,ter.z);
 			if(y1 < Ana.su_y)
 			{
@@ -504,7 +504,7 @@ public class cheetah_sc : MonoBehaviour {
 				Quaternion ilk_rot = transform.rotation;
 				Transform tro = transform;
 				tro.Rotate(0,y,0);
-				ter = transform.position + tro.TransformDirection(Vector3.forward * 7.0f);
+				ter = transform.position + tro.TransformDirection(Vector3.forward * LIM_SU);
 				y1 = Ana.TerHLimitsiz(ter.x,ter.z);
 				// This tries up to 11 further 30 degree steps to find dry ground 7 units ahead. If
 				// none is found, the last heading tried is kept.
@@ -512,7 +512,7 @@ public class cheetah_sc : MonoBehaviour {
 				{
 					tro.Rotate(0,30,0);
 					tz++;
-					ter = transform.position + tro.TransformDirection(Vector3.forward * 7.0f);
+					ter = transform.position + tro.TransformDirection(Vector3.forward * LIM_SU);
 					y1 = Ana.TerHLimitsiz(ter.x,ter.z);
 				}
 				float hedef_y = tro.rotation.eulerAngles.y;
@@ -533,7 +533,7 @@ public class cheetah_sc : MonoBehaviour {
 			Quaternion ilk_rot = transform.rotation;
 			Transform tro = transform;
 			tro.Rotate(0,y,0);
-			ter = transform.position + tro.TransformDirection(Vector3.forward * 9.0f);
+			ter = transform.position + tro.TransformDirection(Vector3.forward * LIM_SINIR);
 			// This is the same search as for water, but checks that a point 9 units ahead lies
 			// inside the map bounds.
 			while((Mathf.Abs(ter.z) > Ana.TH
@@ -541,7 +541,7 @@ public class cheetah_sc : MonoBehaviour {
 			{
 				tro.Rotate(0,30,0);
 				tz++;
-				ter = transform.position + tro.TransformDirection(Vector3.forward * 9.0f);
+				ter = transform.position + tro.TransformDirection(Vector3.forward * LIM_SINIR);
 			}
 			float hedef_y = tro.rotation.eulerAngles.y;
 			transform.rotation = ilk_rot;
@@ -770,7 +770,7 @@ public class cheetah_sc : MonoBehaviour {
 		mov_mode = 0;
 		Vector3 tr;
 		
-		tr = transform.position + transform.TransformDirection(Vector3.forward * 7.0f);
+		tr = transform.position + transform.TransformDirection(Vector3.forward * LIM_SU);
 		// Stops forward motion when a point 7 units ahead would be past Ana.THLIM.
 		if(Mathf.Abs(tr.x) > Ana.THLIM || Mathf.Abs(tr.z) > Ana.THLIM)
 		{

@@ -292,14 +292,14 @@ public class elephant_sc : MonoBehaviour
             Quaternion ilk_rot = transform.rotation;
             Transform tr2 = transform;
             tr2.Rotate(0, y, 0);
-            ilksd = transform.position + tr2.TransformDirection(Vector3.forward * 9f);
+            ilksd = transform.position + tr2.TransformDirection(Vector3.forward * LIM_SINIR);
             // This is the same Transform object, not a copy, so each Rotate turns the animal
             // itself; its heading is put back before RotEmirVerEuler orders the turn.
             while ((Mathf.Abs(ilksd.z) > Ana.TH || Mathf.Abs(ilksd.x) > Ana.TH) && oo2 < 11)
             {
                 tr2.Rotate(0, 30, 0);
                 oo2++;
-                ilksd = transform.position + tr2.TransformDirection(Vector3.forward * 9f);
+                ilksd = transform.position + tr2.TransformDirection(Vector3.forward * LIM_SINIR);
             }
             float hedef_y = tr2.rotation.eulerAngles.y;
             transform.rotation = ilk_rot;
@@ -394,13 +394,13 @@ public class elephant_sc : MonoBehaviour
         Quaternion ilk_rot2 = transform.rotation;
         Transform tr = transform;
         tr.Rotate(0, y, 0);
-        ilksd = transform.position + tr.TransformDirection(Vector3.forward * 7f);
+        ilksd = transform.position + tr.TransformDirection(Vector3.forward * LIM_SU);
         float h = Ana.TerHLimitsiz(ilksd.x, ilksd.z);
         while (h < Ana.su_y + 0.1f && oo < 11)
         {
             tr.Rotate(0, 30, 0);
             oo++;
-            ilksd = transform.position + tr.TransformDirection(Vector3.forward * 7f);
+            ilksd = transform.position + tr.TransformDirection(Vector3.forward * LIM_SU);
             h = Ana.TerHLimitsiz(ilksd.x, ilksd.z);
         }
         float hedef_y2 = tr.rotation.eulerAngles.y;
@@ -575,7 +575,7 @@ public class elephant_sc : MonoBehaviour
         // During a hit reaction, use the charge move so a struck animal keeps closing in.
         if (hit_b) { mov_mode = 3; return; }
         mov_mode = 0;
-        Vector3 ilk = transform.position + transform.TransformDirection(Vector3.forward * 7f);
+        Vector3 ilk = transform.position + transform.TransformDirection(Vector3.forward * LIM_SU);
         // If the point 7 units ahead is past THLIM, stand still and let RotKontrol turn it back
         // inside.
         if (Mathf.Abs(ilk.x) > Ana.THLIM || Mathf.Abs(ilk.z) > Ana.THLIM)

@@ -320,11 +320,11 @@ public class hyena_sc : MonoBehaviour {
 			Quaternion ilk_rot = transform.rotation;
 			Transform at = transform;
 			at.Rotate(0f, f, 0f);
-			Vector3 v2 = transform.position + at.TransformDirection(Vector3.forward * 7f);
+			Vector3 v2 = transform.position + at.TransformDirection(Vector3.forward * LIM_SU);
 			float g = Ana.TerHLimitsiz (v2.x, v2.z); 
 			while (g < Ana.su_y + 0.1f && ic < 11) {
 				at.Rotate(0f, 30f, 0f); ic++;
-				v2 = transform.position + at.TransformDirection(Vector3.forward * 7f);
+				v2 = transform.position + at.TransformDirection(Vector3.forward * LIM_SU);
 				g = Ana.TerHLimitsiz (v2.x, v2.z);
 			}
 			float hedef_y = at.rotation.eulerAngles.y;
@@ -511,7 +511,7 @@ public class hyena_sc : MonoBehaviour {
 		if (hit_b) { mov_mode = 3; return; }
 		mov_mode = 0;
 
-		Vector3 v = transform.position + transform.TransformDirection (Vector3.forward * 7f);
+		Vector3 v = transform.position + transform.TransformDirection (Vector3.forward * LIM_SU);
 		// Stops walking if 7 units ahead is beyond Ana.THLIM.
 		if (Mathf.Abs (v.x) > Ana.THLIM || Mathf.Abs (v.z) > Ana.THLIM) { mov_mode = 2; bk_t = 0.1f; return; }
 

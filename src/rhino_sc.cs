@@ -654,7 +654,7 @@ private void MovCtrl () {
 	mov_mode = 0;
 	// If the point 7 ahead lies beyond THLIM, the animal stands still. mov_mode is 0 for walk, 1
 	// for slowed, 2 for stand and 3 for charge.
-	Vector3 ileri = transform.position + transform.TransformDirection (Vector3.forward *7);
+	Vector3 ileri = transform.position + transform.TransformDirection (Vector3.forward * LIM_SU);
 	if (Mathf.Abs (ileri.x) > Ana.THLIM || Mathf.Abs(ileri.z)>Ana.THLIM) {
 		mov_mode = 2;
 		bk_t = 0.1f;
