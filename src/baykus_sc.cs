@@ -4,10 +4,10 @@ public class baykus_sc : MonoBehaviour {
 
 	void Start () {
 		expimp = false;
-		rende = base.gameObject.GetComponentInChildren<UnityEngine.Renderer>();
-		rb = (base.gameObject.GetComponent("Rigidbody") as UnityEngine.Rigidbody);
+		rende = gameObject.GetComponentInChildren<Renderer>();
+		rb = gameObject.GetComponent("Rigidbody") as Rigidbody;
 		rb.mass = 10f;
-		cldr = base.gameObject.GetComponentInChildren<UnityEngine.Collider>();
+		cldr = gameObject.GetComponentInChildren<Collider>();
 		an0 = "Hover";
 		an1 = "Flap";
 		an2 = "Glide";
@@ -15,11 +15,11 @@ public class baykus_sc : MonoBehaviour {
 		an4 = "Glide";
 		// Relies on child order. The first particle system is alev_ps and the second is patla_ps,
 		// so the prefab needs at least two.
-		UnityEngine.ParticleSystem[] pss = base.gameObject.GetComponentsInChildren<UnityEngine.ParticleSystem>();
+		ParticleSystem[] pss = gameObject.GetComponentsInChildren<ParticleSystem>();
 		alev_ps = pss[0];
 		patla_ps = pss[1];
 		// Indexes two AudioSources on this object, and Au uses both.
-		UnityEngine.AudioSource[] ass = base.gameObject.GetComponents<UnityEngine.AudioSource>();
+		AudioSource[] ass = gameObject.GetComponents<AudioSource>();
 		as_1 = ass[0];
 		as_2 = ass[1];
 	}
@@ -74,17 +74,17 @@ public class baykus_sc : MonoBehaviour {
 				hiz_c += Time.deltaTime;
 				if (hiz_t < hiz_c) {
 					hiz_c = 0f;
-					hiz_t = UnityEngine.Random.Range (hiz_min_t, hiz_max_t);
-					hiz = UnityEngine.Random.Range (hiz_min, hiz_max);
+					hiz_t = Random.Range (hiz_min_t, hiz_max_t);
+					hiz = Random.Range (hiz_min, hiz_max);
 				}
 				MovCtrl ();
 				Mov();
 				// After a glancing hit it is pushed back and up. Setting rot_t 0.3 s past rot_c
 				// holds off the next free turn in RotSerbest for that long.
 				if (carpzip == true) {
-					GetComponent<Rigidbody>().AddForce(UnityEngine.Vector3.up * 80f + (base.transform.TransformDirection(UnityEngine.Vector3.back * 10f)));
-					base.transform.position += (base.transform.TransformDirection(UnityEngine.Vector3.back * 0.5f));
-					base.transform.position += (base.transform.TransformDirection(UnityEngine.Vector3.up * 0.5f));
+					GetComponent<Rigidbody>().AddForce(Vector3.up * 80f + transform.TransformDirection(Vector3.back * 10f));
+					transform.position += transform.TransformDirection(Vector3.back * 0.5f);
+					transform.position += transform.TransformDirection(Vector3.up * 0.5f);
 					carpzip = false;
 					rot_t = rot_c + 0.3f;
 				}
@@ -93,22 +93,22 @@ public class baykus_sc : MonoBehaviour {
 		Anim ();
 		// Roll is clamped to ±35 degrees after all rotation steps, so RotSelf and Rot can never
 		// leave it banked further.
-		if (35f < Ana.Aci180 (base.transform.rotation.eulerAngles.z)) {
-			base.transform.rotation = UnityEngine.Quaternion.Euler (base.transform.rotation.eulerAngles.x, base.transform.rotation.eulerAngles.y, 35f);
-		} else if (Ana.Aci180 (base.transform.rotation.eulerAngles.z) < -35f) {
-			base.transform.rotation = UnityEngine.Quaternion.Euler (base.transform.rotation.eulerAngles.x, base.transform.rotation.eulerAngles.y, -35f);
+		if (35f < Ana.Aci180 (transform.rotation.eulerAngles.z)) {
+			transform.rotation = Quaternion.Euler (transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, 35f);
+		} else if (Ana.Aci180 (transform.rotation.eulerAngles.z) < -35f) {
+			transform.rotation = Quaternion.Euler (transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, -35f);
 		}
 		// While alive, movement comes only from transform changes, so physics velocity is cleared
 		// every frame. Once shot, horizontal motion is cleared and upward motion is dropped,
 		// leaving only the fall.
 		if (mode != 0) {
-			base.GetComponent<Rigidbody>().velocity *= 0f;
-			base.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
-		} else if (0f < base.GetComponent<Rigidbody>().velocity.y) {
-			base.GetComponent<Rigidbody>().velocity = new UnityEngine.Vector3 (base.GetComponent<Rigidbody>().velocity.x * 0f, 0f, base.GetComponent<Rigidbody>().velocity.z * 0f);
+			GetComponent<Rigidbody>().velocity *= 0f;
+			GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
+		} else if (0f < GetComponent<Rigidbody>().velocity.y) {
+			GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x * 0f, 0f, GetComponent<Rigidbody>().velocity.z * 0f);
 		} else {
-			base.GetComponent<Rigidbody>().velocity = new UnityEngine.Vector3 (base.GetComponent<Rigidbody>().velocity.x * 0f, base.GetComponent<Rigidbody>().velocity.y, base.GetComponent<Rigidbody>().velocity.z * 0f);
-			base.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
+			GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x * 0f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z * 0f);
+			GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 		}
 		Au ();
 	}
@@ -123,7 +123,7 @@ public class baykus_sc : MonoBehaviour {
 		radarnesne item;
 		int i;
 
-		mesafe = UnityEngine.Vector3.Distance (base.transform.position, Ana.aaaa.transform.position);
+		mesafe = Vector3.Distance (transform.position, Ana.aaaa.transform.position);
 		if (mesafe < Ana.enkuc_mes) {
 			Ana.enkuc_mes = mesafe;
 		}
@@ -132,7 +132,7 @@ public class baykus_sc : MonoBehaviour {
 			if (Ana.rn[i].mes > mesafe) {
 				item.tur = 1;
 				item.mes = mesafe;
-				item.pos = base.transform.position;
+				item.pos = transform.position;
 				Ana.rn.Insert (i, item);
 				Ana.rn.RemoveAt (10);
 				break;
@@ -147,7 +147,7 @@ public class baykus_sc : MonoBehaviour {
 	void Yilana () {
 		float mes;
 
-		mes = UnityEngine.Vector3.Distance (base.transform.position, Ana.aaaaBas.transform.position);
+		mes = Vector3.Distance (transform.position, Ana.aaaaBas.transform.position);
 		if (mes < Ana.yakin_mesa) {
 			mode_yilana = 1;
 		} else if (mes < Ana.kova_mesa) {
@@ -177,27 +177,27 @@ public class baykus_sc : MonoBehaviour {
 			}
 			return;
 		}
-		y_min = Ana.TerH(base.transform.position.x, base.transform.position.z) + Ana.kus_min_y;
-		y_max = Ana.TerH(base.transform.position.x, base.transform.position.z) + Ana.kus_max_y;
+		y_min = Ana.TerH(transform.position.x, transform.position.z) + Ana.kus_min_y;
+		y_max = Ana.TerH(transform.position.x, transform.position.z) + Ana.kus_max_y;
 		// The floor is never lower than 1 unit above the water level.
 		if (y_min < Ana.su_y + 1f) {
 			y_min = Ana.su_y + 1f;
 		}
-		if (y_min > base.transform.position.y) {
+		if (y_min > transform.position.y) {
 			angle = Random.Range(-rot_genis_max, -rot_genis_min);
-			RotEmirVerEuler(angle, base.transform.rotation.eulerAngles.y, 0.4f);
+			RotEmirVerEuler(angle, transform.rotation.eulerAngles.y, 0.4f);
 			bk = true;
 			bk_c = 0f;
 			bk_t = 0.5f;
 			// Snaps up to the floor at once, so terrain cannot hold the creature below it while
 			// the climb order runs.
-			base.transform.position = new Vector3(base.transform.position.x, y_min, base.transform.position.z);
+			transform.position = new Vector3(transform.position.x, y_min, transform.position.z);
 			return;
 		}
 
-		if (y_max < base.transform.position.y) {
+		if (y_max < transform.position.y) {
 			angle = Random.Range(rot_genis_min, rot_genis_max);
-			RotEmirVerEuler(angle, base.transform.rotation.eulerAngles.y, 0.4f);
+			RotEmirVerEuler(angle, transform.rotation.eulerAngles.y, 0.4f);
 			bk = true;
 			bk_c = 0f;
 			bk_t = 0.5f;
@@ -216,10 +216,10 @@ public class baykus_sc : MonoBehaviour {
 		}
 
 		if (
-				(base.transform.position.x < -Ana.TH) || 
-				(base.transform.position.z < -Ana.TH) || 
-				(Ana.TH < base.transform.position.x) || 
-				(Ana.TH < base.transform.position.z)) {
+				(transform.position.x < -Ana.TH) || 
+				(transform.position.z < -Ana.TH) || 
+				(Ana.TH < transform.position.x) || 
+				(Ana.TH < transform.position.z)) {
 			angle = Random.Range(-30, 30);
 			aci = Random.Range(120, 240);
 			RotEmirVerSagaSolaYukariAsagi(angle, aci, 0.2f);
@@ -234,8 +234,8 @@ public class baykus_sc : MonoBehaviour {
 		}
 		// If a step of 0.1 forward brings it closer to the player's head, it turns to the player's
 		// facing ±75 degrees, which heads it away.
-		vector = base.transform.position + base.transform.TransformDirection(Vector3.forward * 0.1f);
-		if (Vector3.Distance(vector, Ana.aaaaBas.transform.position) < Vector3.Distance(base.transform.position, Ana.aaaaBas.transform.position)) {
+		vector = transform.position + transform.TransformDirection(Vector3.forward * 0.1f);
+		if (Vector3.Distance(vector, Ana.aaaaBas.transform.position) < Vector3.Distance(transform.position, Ana.aaaaBas.transform.position)) {
 			float rand;
 			angle = Ana.aaaaBas.transform.rotation.eulerAngles.y;
 			rand = Random.Range(-75, 75);
@@ -254,24 +254,24 @@ public class baykus_sc : MonoBehaviour {
 		bool flag;
 		float num4;
 		flag = false;
-		rot_c += UnityEngine.Time.deltaTime;
+		rot_c += Time.deltaTime;
 		// Near the THLIM edge, turns repeat every 0.5 s so it swings back sooner.
-		if (((base.transform.position.x < -Ana.THLIM || base.transform.position.z < -Ana.THLIM) || Ana.THLIM < base.transform.position.x) || Ana.THLIM < base.transform.position.z) {
+		if (((transform.position.x < -Ana.THLIM || transform.position.z < -Ana.THLIM) || Ana.THLIM < transform.position.x) || Ana.THLIM < transform.position.z) {
 			rot_t = 0.5f;
 			flag = true;
 		}
 		if (rot_t < rot_c) {
 			rot_c = 0f;
-			rot_t = UnityEngine.Random.Range (rot_min_t, rot_max_t);
+			rot_t = Random.Range (rot_min_t, rot_max_t);
 			// The turn lasts 10 × roty_sertlik seconds. Imp keeps roty_sertlik between 0.01 and
 			// 0.2, so turns take 0.1 to 2 s.
 			float num3 = roty_sertlik * 10f;
-			num4 = UnityEngine.Random.Range (roty_genis_min, roty_genis_max);
+			num4 = Random.Range (roty_genis_min, roty_genis_max);
 			if (Ana.Sans (rot_denge_o)) {
 				num4 *= -1;
 			}
 			float yAci = num4;
-			num4 = UnityEngine.Random.Range(rot_genis_min, rot_genis_max);
+			num4 = Random.Range(rot_genis_min, rot_genis_max);
 			if (Ana.Sans(0.5f)) {
 				num4 *= -1f;
 			}
@@ -294,10 +294,10 @@ public class baykus_sc : MonoBehaviour {
 		rot_top_y = 0f;
 	}
 	
-	void RotEmirVerQuad (UnityEngine.Quaternion q, float t) {
+	void RotEmirVerQuad (Quaternion q, float t) {
 		rot_sureci_b = false;
-		rot_nihai_x = Ana.Aci180(q.eulerAngles.x - base.transform.rotation.eulerAngles.x);
-		rot_nihai_y = Ana.Aci180(q.eulerAngles.y - base.transform.rotation.eulerAngles.y);
+		rot_nihai_x = Ana.Aci180(q.eulerAngles.x - transform.rotation.eulerAngles.x);
+		rot_nihai_y = Ana.Aci180(q.eulerAngles.y - transform.rotation.eulerAngles.y);
 		rot_hedef_t = t;
 		rot_emir_b = true;
 	}
@@ -308,8 +308,8 @@ public class baykus_sc : MonoBehaviour {
 	/// </summary>
 	void RotEmirVerEuler (float x, float y, float t) {
 		rot_sureci_b = false;
-		rot_nihai_x = Ana.Aci180(x - base.transform.rotation.eulerAngles.x);
-		rot_nihai_y = Ana.Aci180(y - base.transform.rotation.eulerAngles.y);
+		rot_nihai_x = Ana.Aci180(x - transform.rotation.eulerAngles.x);
+		rot_nihai_y = Ana.Aci180(y - transform.rotation.eulerAngles.y);
 		rot_hedef_t = t;
 		rot_emir_b = true;
 	}
@@ -319,23 +319,23 @@ public class baykus_sc : MonoBehaviour {
 	/// drifts toward that target and stops there.
 	/// </summary>
 	void RotSelf () {
-		rotself_c += UnityEngine.Time.deltaTime;
+		rotself_c += Time.deltaTime;
 		if (rotself_t < rotself_c) {
 			rotself_c = 0f;
-			rotself_t = UnityEngine.Random.Range (1, 7);
-			rotself_dz = UnityEngine.Random.Range (0.05f, 0.75f);
-			rotself_z = UnityEngine.Random.Range (0, 15);
+			rotself_t = Random.Range (1, 7);
+			rotself_dz = Random.Range (0.05f, 0.75f);
+			rotself_z = Random.Range (0, 15);
 			if (Ana.Sans (0.5f)) {
 				rotself_dz *= -1;
 				rotself_z *= -1;
 			}
 		}
 		if (rotself_dz < 0f) {
-			if (Ana.Aci180(base.transform.rotation.eulerAngles.z) > rotself_z) {
-				base.transform.rotation = Quaternion.Euler(base.transform.rotation.eulerAngles.x, base.transform.rotation.eulerAngles.y, base.transform.rotation.eulerAngles.z + rotself_dz);
+			if (Ana.Aci180(transform.rotation.eulerAngles.z) > rotself_z) {
+				transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z + rotself_dz);
 			}
-		} else if (Ana.Aci180(base.transform.rotation.eulerAngles.z) < rotself_z) {
-			base.transform.rotation = Quaternion.Euler(base.transform.rotation.eulerAngles.x, base.transform.rotation.eulerAngles.y, base.transform.rotation.eulerAngles.z + rotself_dz);
+		} else if (Ana.Aci180(transform.rotation.eulerAngles.z) < rotself_z) {
+			transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z + rotself_dz);
 		}
 	}
 	
@@ -357,21 +357,21 @@ public class baykus_sc : MonoBehaviour {
 			rot_top_y = 0f;
 		}
 		if (rot_sureci_b == true) {
-			rot_dx = UnityEngine.Time.deltaTime * rot_nihai_x / rot_hedef_t;
-			rot_dy = UnityEngine.Time.deltaTime * rot_nihai_y / rot_hedef_t;
-			num2 = UnityEngine.Mathf.Abs (rot_nihai_x) - UnityEngine.Mathf.Abs (rot_top_x);
-			if (num2 < UnityEngine.Mathf.Abs (rot_dx)) {
-				rot_dx = UnityEngine.Mathf.Sign (rot_dx) * num2;
+			rot_dx = Time.deltaTime * rot_nihai_x / rot_hedef_t;
+			rot_dy = Time.deltaTime * rot_nihai_y / rot_hedef_t;
+			num2 = Mathf.Abs (rot_nihai_x) - Mathf.Abs (rot_top_x);
+			if (num2 < Mathf.Abs (rot_dx)) {
+				rot_dx = Mathf.Sign (rot_dx) * num2;
 				rot_sureci_b = false;
 			}
-			num2 = UnityEngine.Mathf.Abs (rot_nihai_y) - UnityEngine.Mathf.Abs (rot_top_y);
-			if (num2 < UnityEngine.Mathf.Abs (rot_dy)) {
-				rot_dy = UnityEngine.Mathf.Sign (rot_dy) * num2;
+			num2 = Mathf.Abs (rot_nihai_y) - Mathf.Abs (rot_top_y);
+			if (num2 < Mathf.Abs (rot_dy)) {
+				rot_dy = Mathf.Sign (rot_dy) * num2;
 				rot_sureci_b = false;
 			}
-			x = base.transform.rotation.eulerAngles.x;
-			y = base.transform.rotation.eulerAngles.y;
-			base.transform.rotation = UnityEngine.Quaternion.Euler (x + rot_dx, y + rot_dy, base.transform.rotation.eulerAngles.z);
+			x = transform.rotation.eulerAngles.x;
+			y = transform.rotation.eulerAngles.y;
+			transform.rotation = Quaternion.Euler (x + rot_dx, y + rot_dy, transform.rotation.eulerAngles.z);
 			rot_top_x += rot_dx;
 			rot_top_y += rot_dy;
 		}
@@ -380,12 +380,12 @@ public class baykus_sc : MonoBehaviour {
 	void MovCtrl () {
 		mov_mode = 0;
 		// Past THLIMB it stops moving forward and is pulled 1% toward the map centre each frame.
-		if (((base.transform.position.x < -Ana.THLIMB || base.transform.position.z < -Ana.THLIMB) || Ana.THLIMB < base.transform.position.x) || Ana.THLIMB < base.transform.position.z) {
+		if (((transform.position.x < -Ana.THLIMB || transform.position.z < -Ana.THLIMB) || Ana.THLIMB < transform.position.x) || Ana.THLIMB < transform.position.z) {
 			mov_mode = 2;
-			base.transform.position = new UnityEngine.Vector3 (base.transform.position.x * 0.99f, base.transform.position.y, base.transform.position.z * 0.99f);
+			transform.position = new Vector3 (transform.position.x * 0.99f, transform.position.y, transform.position.z * 0.99f);
 		} else if (yavaslatma_b == true) {
 			mov_mode = 1;
-			yavaslatma_c += UnityEngine.Time.deltaTime;
+			yavaslatma_c += Time.deltaTime;
 			if (0.5f < yavaslatma_c) {
 				yavaslatma_b = false;
 				yavaslatma_c = 0f;
@@ -394,7 +394,7 @@ public class baykus_sc : MonoBehaviour {
 	}
 	
 	void Mov () {
-		UnityEngine.Vector3 vector;
+		Vector3 vector;
 		float num;
 		num = hiz;
 		// While the player is close or fleeing fire is set, it flies at 1.1 × speedrun instead of
@@ -404,12 +404,12 @@ public class baykus_sc : MonoBehaviour {
 		}
 		switch (mov_mode) {
 			case 0:
-				vector = base.transform.position + (base.transform.TransformDirection (UnityEngine.Vector3.forward * num * UnityEngine.Time.deltaTime));
-				base.transform.position = vector;
+				vector = transform.position + transform.TransformDirection (Vector3.forward * num * Time.deltaTime);
+				transform.position = vector;
 				return;
 			case 1:
-				vector = base.transform.position + (base.transform.TransformDirection (UnityEngine.Vector3.forward * hiz_sinirli * UnityEngine.Time.deltaTime));
-				base.transform.position = vector;
+				vector = transform.position + transform.TransformDirection (Vector3.forward * hiz_sinirli * Time.deltaTime);
+				transform.position = vector;
 				return;
 			case 2:
 				return;
@@ -419,35 +419,35 @@ public class baykus_sc : MonoBehaviour {
 	}
 
 	void Don () {
-		base.gameObject.GetComponent<Rigidbody>().useGravity = false;
-		base.GetComponent<Rigidbody>().velocity = new UnityEngine.Vector3 (0f, 0f, 0f);
-		base.GetComponent<Rigidbody>().angularVelocity = new UnityEngine.Vector3 (0f, 0f, 0f);
-		base.GetComponent<Rigidbody>().Sleep ();
+		gameObject.GetComponent<Rigidbody>().useGravity = false;
+		GetComponent<Rigidbody>().velocity = new Vector3 (0f, 0f, 0f);
+		GetComponent<Rigidbody>().angularVelocity = new Vector3 (0f, 0f, 0f);
+		GetComponent<Rigidbody>().Sleep ();
 		this.don_b = true;
 	}
 	
 	void DonCoz () {
-		base.gameObject.GetComponent<Rigidbody>().useGravity = true;
+		gameObject.GetComponent<Rigidbody>().useGravity = true;
 		this.don_b = false;
 	}
 	
 	void Anim () {
 		float x;
-		x = base.transform.rotation.eulerAngles.x;
+		x = transform.rotation.eulerAngles.x;
 		if (mode == 0) {
 			float val;
 			// Height above the ground with no limit. Near the ground it plays an3, otherwise an0.
-			val = base.transform.position.y - Ana.TerHLimitsiz (base.transform.position.x, base.transform.position.z);
+			val = transform.position.y - Ana.TerHLimitsiz (transform.position.x, transform.position.z);
 			if (val < 0.3f) {
-				if (base.GetComponent<Animation>().IsPlaying (an3) == false) {
-					base.GetComponent<Animation>().CrossFade (an3, 0.05f);
+				if (GetComponent<Animation>().IsPlaying (an3) == false) {
+					GetComponent<Animation>().CrossFade (an3, 0.05f);
 				}
-			} else if (base.GetComponent<Animation>().IsPlaying (an0) == false) {
-				base.GetComponent<Animation>().CrossFade (an0, 0.05f);
+			} else if (GetComponent<Animation>().IsPlaying (an0) == false) {
+				GetComponent<Animation>().CrossFade (an0, 0.05f);
 			}
 			// The 5 s delay after being shot uses unscaled time, so it counts even when timeScale
 			// is changed.
-			olu_c += UnityEngine.Time.unscaledDeltaTime;
+			olu_c += Time.unscaledDeltaTime;
 			if (olu_c > 5f) {
 				Ana.PuanAdd (200);
 				Ana.select_gold += 5;
@@ -463,18 +463,18 @@ public class baykus_sc : MonoBehaviour {
 		// Positive pitch is nose down in Unity Euler angles, so a descent glides and anything else
 		// flaps.
 		if (1f < Ana.Aci180 (x)) {
-			(base.GetComponent<Animation>() ["Glide"]).speed = hiz * 0.2f;
-			if (base.GetComponent<Animation>().IsPlaying ("Glide") == false) {
-				base.GetComponent<Animation>().CrossFade ("Glide", 0.05f);
+			GetComponent<Animation>()["Glide"].speed = hiz * 0.2f;
+			if (GetComponent<Animation>().IsPlaying ("Glide") == false) {
+				GetComponent<Animation>().CrossFade ("Glide", 0.05f);
 			}
 		} else {
 			if (((mode_yilana == 1) || (mode_yilana == 2)) || (Ana.ates_kacismasi_b == true)) {
-				(base.GetComponent<Animation>() ["Flap"]).speed = hiz * 0.5f;
+				GetComponent<Animation>()["Flap"].speed = hiz * 0.5f;
 			} else {
-				(base.GetComponent<Animation>() ["Flap"]).speed = hiz * 0.2f;
+				GetComponent<Animation>()["Flap"].speed = hiz * 0.2f;
 			}
-			if (base.GetComponent<Animation>().IsPlaying ("Flap") == false) {
-				base.GetComponent<Animation>().CrossFade ("Flap", 0f);
+			if (GetComponent<Animation>().IsPlaying ("Flap") == false) {
+				GetComponent<Animation>().CrossFade ("Flap", 0f);
 			}
 		}
 	}
@@ -488,7 +488,7 @@ public class baykus_sc : MonoBehaviour {
 				as_2.Stop();
 			}
 		} else {
-			c_au += UnityEngine.Time.deltaTime;
+			c_au += Time.deltaTime;
 			// Plays one of the two wing sounds every 0.4 to 0.8 s. The sound is louder while
 			// fleeing.
 			if (t_au < c_au) {
@@ -500,7 +500,7 @@ public class baykus_sc : MonoBehaviour {
 					as_2.volume = Ana.set_sound * 0.8f;
 				}
 				c_au = 0f;
-				t_au = UnityEngine.Random.Range (0.4f, 0.8f);
+				t_au = Random.Range (0.4f, 0.8f);
 				if (Ana.Sans (0.5f)) {
 					if (as_1.isPlaying == false) {
 						as_1.Play();
@@ -512,7 +512,7 @@ public class baykus_sc : MonoBehaviour {
 		}
 	}
 	
-	void OnCollisionEnter (UnityEngine.Collision co) {
+	void OnCollisionEnter (Collision co) {
 		string name;
 		char name_char;
 
@@ -551,7 +551,7 @@ public class baykus_sc : MonoBehaviour {
 		}
 	}
 	
-	void OnTriggerEnter (UnityEngine.Collider co) {
+	void OnTriggerEnter (Collider co) {
 		// Pads the name so that Substring(0,5) works on names shorter than five characters.
 		string text = co.name + "abcde";
 		text = text.Substring (0, 5);
@@ -581,13 +581,13 @@ public class baykus_sc : MonoBehaviour {
 	/// </summary>
 	void Exp () {
 		this.expimp = false;
-		base.GetComponent<Animation>().Stop ();
-		base.gameObject.transform.position = new UnityEngine.Vector3 (0f, 1234567f, 0f);
-		base.gameObject.GetComponent<Rigidbody>().useGravity = false;
+		GetComponent<Animation>().Stop ();
+		gameObject.transform.position = new Vector3 (0f, 1234567f, 0f);
+		gameObject.GetComponent<Rigidbody>().useGravity = false;
 		this.cldr.enabled = false;
-		base.GetComponent<Rigidbody>().velocity = new UnityEngine.Vector3 (0f, 0f, 0f);
-		base.GetComponent<Rigidbody>().angularVelocity = new UnityEngine.Vector3 (0f, 0f, 0f);
-		base.GetComponent<Rigidbody>().Sleep ();
+		GetComponent<Rigidbody>().velocity = new Vector3 (0f, 0f, 0f);
+		GetComponent<Rigidbody>().angularVelocity = new Vector3 (0f, 0f, 0f);
+		GetComponent<Rigidbody>().Sleep ();
 	}
 	
 	/// <summary>
@@ -618,7 +618,7 @@ public class baykus_sc : MonoBehaviour {
 		this.rende.material.mainTexture = this.tx [Ana.levs [num].avlar [num2].renk];
 		this.rende.enabled = true;
 		this.cldr.enabled = true;
-		base.gameObject.GetComponent<Rigidbody>().useGravity = true;
+		gameObject.GetComponent<Rigidbody>().useGravity = true;
 		this.expimp = true;
 		this.carpma = false;
 		this.don_b = false;
@@ -746,7 +746,7 @@ public class baykus_sc : MonoBehaviour {
     private float bk_c;
     private float bk_t;
     private bool bk;
-    public UnityEngine.Rigidbody rb;
+    public Rigidbody rb;
     public Texture[] tx;
     private Collider cldr;
     private Collider ates_col;

@@ -94,7 +94,7 @@ public class buffalo_sc : MonoBehaviour
 
         cldr = gameObject.GetComponentInChildren<Collider>();
 
-        pos = base.transform.position;
+        pos = transform.position;
 
         AudioSource[] AS = gameObject.GetComponents<AudioSource>();
         as_1 = AS[0];
@@ -173,7 +173,7 @@ public class buffalo_sc : MonoBehaviour
             // resets so it never freezes mid-fall.
             if (rende.isVisible == false && mode != 0)
             {
-                if (base.transform.position.y - Ana.TerH(base.transform.position.x, base.transform.position.z)< 0.7f)
+                if (transform.position.y - Ana.TerH(transform.position.x, transform.position.z)< 0.7f)
                 {
                     // When grounded and far or mid-range, c_don jumps to 10. That freezes the
                     // creature at once if Ana.donma_t is below 10.
@@ -241,8 +241,8 @@ public class buffalo_sc : MonoBehaviour
     /// </summary>
     void Yilana()
     {
-        Vector3 p = base.transform.position;
-        p += base.transform.TransformDirection(Vector3.forward * 0.1f);
+        Vector3 p = transform.position;
+        p += transform.TransformDirection(Vector3.forward * 0.1f);
 
 
         float mes = Vector3.Distance(p, Ana.yilannokta.transform.position);
@@ -392,7 +392,7 @@ public class buffalo_sc : MonoBehaviour
             buyuk.Rotate(0, k, 0);
             while (true)
             {
-                Vector3 p = base.transform.position + buyuk.TransformDirection(Vector3.forward * LIM_SINIR);
+                Vector3 p = transform.position + buyuk.TransformDirection(Vector3.forward * LIM_SINIR);
                 if (Mathf.Abs(p.z) > Ana.TH || Mathf.Abs(p.x) > Ana.TH)
                 {
                     if (son < 11)
@@ -428,7 +428,7 @@ public class buffalo_sc : MonoBehaviour
 
 
         // A terrain height below the water level 7 units ahead means the path runs into water.
-        test    = base.transform.position + base.transform.TransformDirection(Vector3.forward * LIM_SU);//bu noktanın sudan ne kadar yukarıda olduğunu öğrenmek için
+        test    = transform.position + transform.TransformDirection(Vector3.forward * LIM_SU);//bu noktanın sudan ne kadar yukarıda olduğunu öğrenmek için
         olceklendirilmis = Ana.TerHLimitsiz(test.x, test.z);
 
         if (olceklendirilmis < Ana.su_y) sigamadik = true;
@@ -457,7 +457,7 @@ public class buffalo_sc : MonoBehaviour
             {
                 carpma = false;
 
-                float bas_y = base.transform.rotation.eulerAngles.y + 180 + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - base.transform.rotation.eulerAngles.y - 180);
+                float bas_y = transform.rotation.eulerAngles.y + 180 + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180);
                 float bas_a = bas_y + 75;
                 float bas_b = bas_y - 75;
                 float bas_min, bas_max;
@@ -472,7 +472,7 @@ public class buffalo_sc : MonoBehaviour
                     bas_max = bas_b;
                 }
 
-                float kendi_y = base.transform.rotation.eulerAngles.y;
+                float kendi_y = transform.rotation.eulerAngles.y;
                 float geri_a = kendi_y + 260;
                 float geri_b = kendi_y + 100;
                 float geri_min, geri_max;
@@ -508,8 +508,8 @@ public class buffalo_sc : MonoBehaviour
                 {
                     Vector3 p1 = Ana.yilannokta.transform.position;
                     p1 += Ana.yilannokta.transform.TransformDirection(Vector3.forward * 0);
-                    Vector3 p2 = base.transform.position;
-                    p2 += base.transform.TransformDirection(Vector3.forward * 0);
+                    Vector3 p2 = transform.position;
+                    p2 += transform.TransformDirection(Vector3.forward * 0);
                     Quaternion q = Quaternion.LookRotation(p1 - p2);
                     RotEmirVerQuad(q, 0.4f);
                     bk = true;
@@ -556,9 +556,9 @@ public class buffalo_sc : MonoBehaviour
                     // When near the player and moving toward it without attacking, turn to the
                     // player head's yaw ±75 degrees, i.e. roughly away from the player.
                     Vector3 xx;
-                    xx = base.transform.position + base.transform.TransformDirection(Vector3.forward * 0.2f);
+                    xx = transform.position + transform.TransformDirection(Vector3.forward * 0.2f);
 
-                    if (Vector3.Distance(xx, Ana.aaaaBas.transform.position) < Vector3.Distance(base.transform.position, Ana.aaaaBas.transform.position))
+                    if (Vector3.Distance(xx, Ana.aaaaBas.transform.position) < Vector3.Distance(transform.position, Ana.aaaaBas.transform.position))
                     {
                         float gg = Ana.aaaaBas.transform.rotation.eulerAngles.y;
                         float ff = Random.Range(-75, 75);
@@ -593,7 +593,7 @@ public class buffalo_sc : MonoBehaviour
             buyuk.Rotate(0, k, 0);
             while (true)
             {
-                Vector3 p = base.transform.position + buyuk.TransformDirection(Vector3.forward * LIM_SU);
+                Vector3 p = transform.position + buyuk.TransformDirection(Vector3.forward * LIM_SU);
 
 
                 olceklendirilmis = Ana.TerHLimitsiz(p.x, p.z);
@@ -655,7 +655,7 @@ public class buffalo_sc : MonoBehaviour
     void RotEmirVerQuad(Quaternion q, float t)
     {
         rot_sureci_b = false;
-        rot_nihai_y = Ana.Aci180(q.eulerAngles.y - base.transform.rotation.eulerAngles.y);
+        rot_nihai_y = Ana.Aci180(q.eulerAngles.y - transform.rotation.eulerAngles.y);
         rot_hedef_t = t;
         rot_emir_b = true;
     }
@@ -663,7 +663,7 @@ public class buffalo_sc : MonoBehaviour
     void RotEmirVerEuler(float y, float t)
     {
         rot_sureci_b = false;
-        rot_nihai_y = Ana.Aci180(y - base.transform.rotation.eulerAngles.y);
+        rot_nihai_y = Ana.Aci180(y - transform.rotation.eulerAngles.y);
         rot_hedef_t = t;
         rot_emir_b = true;
     }
@@ -697,10 +697,10 @@ public class buffalo_sc : MonoBehaviour
             }
 
 
-            float onceki_ac = base.transform.rotation.eulerAngles.y;
-            base.transform.rotation = Quaternion.Euler(base.transform.rotation.eulerAngles.x,
+            float onceki_ac = transform.rotation.eulerAngles.y;
+            transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x,
                                                        onceki_ac + rot_dy,
-                                                       base.transform.rotation.eulerAngles.z);
+                                                       transform.rotation.eulerAngles.z);
             rot_top_y += rot_dy;
         }
     }
@@ -771,7 +771,7 @@ public class buffalo_sc : MonoBehaviour
         }
 
         mov_mode = 0;
-        Vector3 ileri = base.transform.position + base.transform.TransformDirection(Vector3.forward * LIM_SU);
+        Vector3 ileri = transform.position + transform.TransformDirection(Vector3.forward * LIM_SU);
         
         // Stop before the map edge: a point 7 ahead beyond ±Ana.THLIM means stand still.
         if (Mathf.Abs(ileri.x) > Ana.THLIM || Mathf.Abs(ileri.z) > Ana.THLIM)
@@ -795,8 +795,8 @@ public class buffalo_sc : MonoBehaviour
 
         if (mode_yilana == 1 || mode_yilana == 1)
         {
-            float mes1 = Vector3.Distance(Ana.aaaaBas.transform.position, base.transform.position);
-            ileri = base.transform.position + base.transform.TransformDirection(Vector3.forward * 13.5f);
+            float mes1 = Vector3.Distance(Ana.aaaaBas.transform.position, transform.position);
+            ileri = transform.position + transform.TransformDirection(Vector3.forward * 13.5f);
             float mes2 = Vector3.Distance(Ana.aaaaBas.transform.position, ileri);
             if (mes2 < mes1)
             {
@@ -836,17 +836,17 @@ public class buffalo_sc : MonoBehaviour
         switch (mov_mode)
         {
             case 0:
-                Vector3 ileri = base.transform.position + base.transform.TransformDirection(Vector3.forward * hiz * Time.deltaTime);
-                base.transform.position = ileri;
+                Vector3 ileri = transform.position + transform.TransformDirection(Vector3.forward * hiz * Time.deltaTime);
+                transform.position = ileri;
                 break;
             case 1:
-                Vector3 ileri2 = base.transform.position + base.transform.TransformDirection(Vector3.forward * hiz_sinirli * Time.deltaTime);
-                base.transform.position = ileri2;
+                Vector3 ileri2 = transform.position + transform.TransformDirection(Vector3.forward * hiz_sinirli * Time.deltaTime);
+                transform.position = ileri2;
                 break;
             case 2:
                 break;
             case 3:
-                float met = Vector3.Distance(Ana.aaaaBas.transform.position, base.transform.position);
+                float met = Vector3.Distance(Ana.aaaaBas.transform.position, transform.position);
                 float kac_metre_kaldi = Ana.LIM_SALDIRI_MES;
                 if (ykn_b) kac_metre_kaldi -= 3.0f;
                 if (met > kac_metre_kaldi)
@@ -855,8 +855,8 @@ public class buffalo_sc : MonoBehaviour
                     // being delivered.
                     if (Ana.saldiri_var_b && Ana.saldiran_go == gameObject && Ana.darbe_c < 0.35f) break;
 
-                    ileri = base.transform.position + base.transform.TransformDirection(Vector3.forward * hiz * Time.deltaTime);
-                    base.transform.position = ileri;
+                    ileri = transform.position + transform.TransformDirection(Vector3.forward * hiz * Time.deltaTime);
+                    transform.position = ileri;
                     ykn_b = true;
                 }
                 else
@@ -961,7 +961,7 @@ public class buffalo_sc : MonoBehaviour
 
     private bool MesafeLim()
     {
-        float met = Vector3.Distance(base.transform.position, Ana.aaaaBas.transform.position);
+        float met = Vector3.Distance(transform.position, Ana.aaaaBas.transform.position);
         float lim = (Ana.uzak_mesa * 0.2f);
         if (met < lim) return true;
         return false;
@@ -973,7 +973,7 @@ public class buffalo_sc : MonoBehaviour
 
     private float MesafeKac()
     {
-        return Vector3.Distance(base.transform.position, Ana.aaaaBas.transform.position);
+        return Vector3.Distance(transform.position, Ana.aaaaBas.transform.position);
     }
 
     private float olu_c;
@@ -988,7 +988,7 @@ public class buffalo_sc : MonoBehaviour
         if (rende.isVisible == false) return;
         if (mode_yilana == 3) return;
         if (mode_yilana == 0) return;
-        Vector3 p = transform.position + base.transform.TransformDirection(Vector3.up * 4.0f);
+        Vector3 p = transform.position + transform.TransformDirection(Vector3.up * 4.0f);
         Vector3 v = Ana.play_cam.WorldToViewportPoint(p);
 
 
@@ -1253,17 +1253,17 @@ public class buffalo_sc : MonoBehaviour
 
 
 
-        xac = Ana.Aci180(base.transform.rotation.eulerAngles.x);
-        zac = Ana.Aci180(base.transform.rotation.eulerAngles.z);
+        xac = Ana.Aci180(transform.rotation.eulerAngles.x);
+        zac = Ana.Aci180(transform.rotation.eulerAngles.z);
 
         l  = 45;
         f  = 1;
         l2 = 74;
 
-        if (xac > l) base.transform.Rotate(-f, 0, 0);
-        if (xac < -l) base.transform.Rotate(-(-f / f), 0, 0);
-        if (xac > l2) base.transform.Rotate(-l2, 0, 0);
-        if (xac < -l2) base.transform.Rotate(-(-l2 / f), 0, 0);
+        if (xac > l) transform.Rotate(-f, 0, 0);
+        if (xac < -l) transform.Rotate(-(-f / f), 0, 0);
+        if (xac > l2) transform.Rotate(-l2, 0, 0);
+        if (xac < -l2) transform.Rotate(-(-l2 / f), 0, 0);
 
 
 
@@ -1271,10 +1271,10 @@ public class buffalo_sc : MonoBehaviour
         f  = 1;
         l2 = 60;
 
-        if (zac > l) base.transform.Rotate(0, 0, -f);
-        if (zac < -l) base.transform.Rotate(0, 0, -(-f));
-        if (zac > l2) base.transform.Rotate(0, 0, -l2);
-        if (zac < -l2) base.transform.Rotate(0, 0, -(-l2));
+        if (zac > l) transform.Rotate(0, 0, -f);
+        if (zac < -l) transform.Rotate(0, 0, -(-f));
+        if (zac > l2) transform.Rotate(0, 0, -l2);
+        if (zac < -l2) transform.Rotate(0, 0, -(-l2));
 
 
 
@@ -1491,13 +1491,13 @@ public class buffalo_sc : MonoBehaviour
         adata                        = Ana.levs[(int)level].avlar[(int)index].rot_o;
         rot_denge_o                  = 0.1f + 0.8f*(1.0f-adata);
 
-        base.transform.rotation      = Quaternion.Euler(Vector3.zero);
+        transform.rotation      = Quaternion.Euler(Vector3.zero);
         // The strong downward velocity drops the respawned creature onto the terrain at once.
-        base.GetComponent<Rigidbody>().velocity = new Vector3(base.GetComponent<Rigidbody>().velocity.x, -20.0f, base.GetComponent<Rigidbody>().velocity.z);
+        GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, -20.0f, GetComponent<Rigidbody>().velocity.z);
 
         anger = 0.7f + (1.0f-Ana.levs[(int)level].avlar[(int)index].ekA)*2.0f;
         courage = Ana.levs[(int)level].avlar[(int)index].ekB;
 
-        rb.mass = 2.0f * base.transform.lossyScale.x;
+        rb.mass = 2.0f * transform.lossyScale.x;
     }
 }

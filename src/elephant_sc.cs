@@ -426,14 +426,14 @@ public class elephant_sc : MonoBehaviour
         float ac_01, ac_02, ac_03, ac_04;
         float ac_b, ac_n, ac_1, ac_2;
         float enac = 0f, enay = 0f;
-        y = base.transform.rotation.eulerAngles.y + 180f + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - base.transform.rotation.eulerAngles.y - 180f);
+        y = transform.rotation.eulerAngles.y + 180f + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180f);
         y += 75f;
         ac_02 = y;
         y -= 150f;
         ac_01 = y;
         if (ac_01 < ac_02) { ac_1 = ac_01; ac_2 = ac_02; }
         else { ac_1 = ac_02; ac_2 = ac_01; }
-        y = base.transform.rotation.eulerAngles.y;
+        y = transform.rotation.eulerAngles.y;
         y += 260f;
         ac_04 = y;
         y -= 160f;

@@ -1000,7 +1000,7 @@ public class gazelle_sc : MonoBehaviour {
 						if(this.GetComponent<Animation>().IsPlaying(an1)==false){
 							GetComponent<Animation>().CrossFade(an1,0.05f);
 						}
-						saldiri_anim=UnityEngine.Random.RandomRange(0,3);
+						saldiri_anim=Random.RandomRange(0,3);
 					}
 					break;
 				case 1:
@@ -1027,7 +1027,7 @@ public class gazelle_sc : MonoBehaviour {
 						if(this.GetComponent<Animation>().IsPlaying(an1)==false){
 							GetComponent<Animation>().CrossFade(an1,0.05f);
 						}
-						saldiri_anim=UnityEngine.Random.RandomRange(0,3);
+						saldiri_anim=Random.RandomRange(0,3);
 					}
 					break;
 				case 2:
@@ -1054,7 +1054,7 @@ public class gazelle_sc : MonoBehaviour {
 						if(this.GetComponent<Animation>().IsPlaying(an1)==false){
 							GetComponent<Animation>().CrossFade(an1,0.05f);
 						}
-						saldiri_anim=UnityEngine.Random.RandomRange(0,3);
+						saldiri_anim=Random.RandomRange(0,3);
 					}
 					break;
 				}
