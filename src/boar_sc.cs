@@ -1066,7 +1066,7 @@ public class boar_sc : MonoBehaviour {
 		if (mode==0){return;}
 		if (mode==0){return;}
 		eng=eng-x;
-		if (mode!=0){Ana.PuanAdd((uint)10);}
+		if (mode!=0){Ana.PuanAdd(10);}
 		// Killing the boar this way adds 5 to Ana.select_gold. Each hit on a living boar adds 10
 		// points.
 		if (eng<=0){eng=0;mode=0;Ana.select_gold+=5;}

@@ -1437,7 +1437,7 @@ public class buffalo_sc : MonoBehaviour
 
 
         eng = 1.0f;
-        rende.material.mainTexture = tx[Ana.levs[(int)level].avlar[(int)index].renk];
+        rende.material.mainTexture = tx[Ana.levs[level].avlar[index].renk];
         cldr.enabled = true;
         gameObject.GetComponent<Rigidbody>().useGravity = true;
         expimp                       = true;
@@ -1451,7 +1451,7 @@ public class buffalo_sc : MonoBehaviour
         idle_max_t                   = 2f;
         float adata, zorlukk;
         float zorluk                 = Ana.man_zorluk + 0.5f;
-        adata                        = Ana.levs[(int)level].avlar[(int)index].hiz_p;
+        adata                        = Ana.levs[level].avlar[index].hiz_p;
         zorlukk                      = zorluk * adata;
         if (zorlukk > 1) zorlukk     = 1;
         hiz_min_t                    = 0.5f + 2.0f * (1.0f - zorlukk);
@@ -1460,13 +1460,13 @@ public class buffalo_sc : MonoBehaviour
 
 
 
-        adata                        = Ana.levs[(int)level].avlar[(int)index].hiz_v;
+        adata                        = Ana.levs[level].avlar[index].hiz_v;
         zorlukk                      = zorluk * adata;
         if (zorlukk > 1) zorlukk     = 1;
         hiz_min                      = (0.4f + 0.7f * (zorlukk)) * Ana.speedrun;
         hiz_max                      = hiz_min * 1.5f;
         hiz                          = Ana.speedrun;
-        adata                        = Ana.levs[(int)level].avlar[(int)index].rot_p;
+        adata                        = Ana.levs[level].avlar[index].rot_p;
         zorlukk                      = zorluk * adata;
         if (zorlukk > 1) zorlukk     = 1;
         rot_min_t                    = 0.1f + 1.6f * (1.0f - zorlukk);
@@ -1475,28 +1475,28 @@ public class buffalo_sc : MonoBehaviour
 
 
 
-        adata                        = Ana.levs[(int)level].avlar[(int)index].rot_t;
+        adata                        = Ana.levs[level].avlar[index].rot_t;
         zorlukk                      = zorluk * adata;
         if (zorlukk > 1) zorlukk     = 1;
         roty_sertlik                 = 0.1f + 1.9f * (1.0f - zorlukk);
         roty_sertlik                *= 0.1f;
         
-        adata                        = Ana.levs[(int)level].avlar[(int)index].rot_y;
+        adata                        = Ana.levs[level].avlar[index].rot_y;
         zorlukk                      = zorluk * adata;
         if (zorlukk > 1) zorlukk     = 1;
         roty_genis_min               = 5.0f + 17.0f * zorlukk;
         roty_genis_max               = roty_genis_min * 4.0f;
         
 
-        adata                        = Ana.levs[(int)level].avlar[(int)index].rot_o;
+        adata                        = Ana.levs[level].avlar[index].rot_o;
         rot_denge_o                  = 0.1f + 0.8f*(1.0f-adata);
 
         transform.rotation      = Quaternion.Euler(Vector3.zero);
         // The strong downward velocity drops the respawned creature onto the terrain at once.
         GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, -20.0f, GetComponent<Rigidbody>().velocity.z);
 
-        anger = 0.7f + (1.0f-Ana.levs[(int)level].avlar[(int)index].ekA)*2.0f;
-        courage = Ana.levs[(int)level].avlar[(int)index].ekB;
+        anger = 0.7f + (1.0f-Ana.levs[level].avlar[index].ekA)*2.0f;
+        courage = Ana.levs[level].avlar[index].ekB;
 
         rb.mass = 2.0f * transform.lossyScale.x;
     }

@@ -1242,7 +1242,7 @@ public class gazelle_sc : MonoBehaviour {
 			v1="0"+v1;
 		}
 		eng=1f;
-		rende.material.mainTexture=tx[Ana.levs[(int)l].avlar[(int)v].renk];
+		rende.material.mainTexture=tx[Ana.levs[l].avlar[v].renk];
 		cldr.enabled=true;
 		this.gameObject.GetComponent<Rigidbody>().useGravity=true;
 		expimp=true;
@@ -1267,7 +1267,7 @@ public class gazelle_sc : MonoBehaviour {
 		float manz=Ana.man_zorluk+0.5f;
 		//
 		//
-		rr=Ana.levs[(int)l].avlar[(int)v].hiz_p;
+		rr=Ana.levs[l].avlar[v].hiz_p;
 		rr1=manz*rr;
 		if(rr1>1f){
 			rr1=1f;
@@ -1276,7 +1276,7 @@ public class gazelle_sc : MonoBehaviour {
 		hiz_max_t=hiz_min_t*4;//2..10
 		hiz_t=1f;
 		//
-		rr=Ana.levs[(int)l].avlar[(int)v].hiz_v;
+		rr=Ana.levs[l].avlar[v].hiz_v;
 		rr1=manz*rr;
 		if(rr1>1f){
 			rr1=1f;
@@ -1285,7 +1285,7 @@ public class gazelle_sc : MonoBehaviour {
 		hiz_max=hiz_min*1.5f;
 		hiz=Ana.speedrun*2.1f;
 		//
-		rr=Ana.levs[(int)l].avlar[(int)v].rot_p;
+		rr=Ana.levs[l].avlar[v].rot_p;
 		rr1=manz*rr;
 		if(rr1>1f){
 			rr1=1f;
@@ -1294,7 +1294,7 @@ public class gazelle_sc : MonoBehaviour {
 		rot_max_t=rot_min_t*3;//0.3..5
 		rot_t=1f;
 		//
-		rr=Ana.levs[(int)l].avlar[(int)v].rot_t;
+		rr=Ana.levs[l].avlar[v].rot_t;
 		rr1=manz*rr;
 		if(rr1>1f){
 			rr1=1f;
@@ -1303,7 +1303,7 @@ public class gazelle_sc : MonoBehaviour {
 		roty_sertlik*=0.1f;//0.01..0.2
 		//
 		//
-		rr=Ana.levs[(int)l].avlar[(int)v].rot_y;
+		rr=Ana.levs[l].avlar[v].rot_y;
 		rr1=manz*rr;
 		if(rr1>1f){
 			rr1=1f;
@@ -1311,15 +1311,15 @@ public class gazelle_sc : MonoBehaviour {
 		roty_genis_min=5+17*(rr1);//5..22
 		roty_genis_max=roty_genis_min*4;//20..88
 		//
-		rr=Ana.levs[(int)l].avlar[(int)v].rot_o;
+		rr=Ana.levs[l].avlar[v].rot_o;
 		rot_denge_o=0.1f+0.8f*(1-rr);
 		//
 		this.transform.rotation=Quaternion.Euler(Vector3.zero);
 		// The animal is pushed down so it drops onto the terrain right after spawning.
 		GetComponent<Rigidbody>().velocity=new Vector3(GetComponent<Rigidbody>().velocity.x,-20,GetComponent<Rigidbody>().velocity.z);
 		//
-		anger=0.7f+(1f-Ana.levs[(int)l].avlar[(int)v].ekA)*2f;
-		courage=Ana.levs[(int)l].avlar[(int)v].ekB;
+		anger=0.7f+(1f-Ana.levs[l].avlar[v].ekA)*2f;
+		courage=Ana.levs[l].avlar[v].ekB;
 		//
 		this.rb.mass=2f*this.transform.lossyScale.x;
 	}

@@ -989,7 +989,7 @@ public class zebra_sc : MonoBehaviour
 
         // Viewport coordinates are mapped into a 1280x720 reference frame widened or heightened to
         // the screen aspect, then centred on the origin.
-        float os = ((float)yy) / xx;
+        float os = yy / xx;
         float dez = 9f / 16f;
         float ff = dez / os;
 
