@@ -1107,8 +1107,6 @@ public class boar_sc : MonoBehaviour {
 		uint zorluk = renk_zorluk/1000;
 		uint renk = renk_zorluk%1000;
 		//Renk_zorluk sayisi yabandomuzun zorluk ve renk bilgisi için kullaniliyor
-		string sayi = ""+renk;
-		if (renk<10){sayi="0"+sayi;}
 		
 		eng=1;
 		//Materyal

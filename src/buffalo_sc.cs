@@ -1430,9 +1430,6 @@ public class buffalo_sc : MonoBehaviour
         uint level = renk_zorluk / 1000;
         uint index = renk_zorluk % 1000;
 
-        string str = index.ToString();
-        if (index < 10)
-            str = "0" + str;
         
 
 

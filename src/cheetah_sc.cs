@@ -1401,11 +1401,6 @@ public class cheetah_sc : MonoBehaviour {
 		level = renk_zorluk / 1000;
 		index = renk_zorluk % 1000;
 		
-		string ss = index.ToString();
-		if(index < 10)
-		{
-			ss = "0" + ss;
-		}
 		
 
 

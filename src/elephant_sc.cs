@@ -1164,11 +1164,6 @@ public class elephant_sc : MonoBehaviour
         {
             uint q = renk_zorluk / 1000;
             uint w = renk_zorluk % 1000;
-            string str = w.ToString();
-            if (w < 10)
-            {
-                str = "0" + str;
-            }
             eng = 1f;
             rende.material.mainTexture = tx[Ana.levs[q].avlar[w].renk];
             cldr.enabled = true;

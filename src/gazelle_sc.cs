@@ -1237,10 +1237,6 @@ public class gazelle_sc : MonoBehaviour {
 		//
 		uint l=renk_zorluk/1000;
 		uint v=renk_zorluk%1000;
-		string v1=v.ToString();
-		if(v<10){
-			v1="0"+v1;
-		}
 		eng=1f;
 		rende.material.mainTexture=tx[Ana.levs[l].avlar[v].renk];
 		cldr.enabled=true;

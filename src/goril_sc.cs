@@ -1397,11 +1397,6 @@ public class goril_sc : MonoBehaviour
         meco_go.SendMessage("Imp");
         uint kat = renk_zorluk / 1000;
         uint eleman = renk_zorluk % 1000;
-        string rz = eleman.ToString();
-        if (eleman < 10)
-        {
-            rz = "0" + rz;
-        }
 
         // Energy restarts at 1.0. Each arrow in Vuruldun removes 1.6, so a single arrow hit brings
         // it to zero.

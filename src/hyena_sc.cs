@@ -834,8 +834,7 @@ public class hyena_sc : MonoBehaviour {
 	/// </summary>
 	void Imp(uint renk_zorluk) {
 		meco_go.SendMessage("Imp");
-		uint a = renk_zorluk / 1000; uint b = renk_zorluk % 1000; string s = b.ToString();
-		if (b < 10) s = "0" + s;
+		uint a = renk_zorluk / 1000; uint b = renk_zorluk % 1000;
 
 		eng = 1.0f;
 		rende.material.mainTexture = tx [Ana.levs[a].avlar[b].renk]; 

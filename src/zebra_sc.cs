@@ -1419,11 +1419,6 @@ public class zebra_sc : MonoBehaviour
         // the entry in avlar. Example: 3012 gives level 3, entry 12.
         uint sorun = renk_zorluk / 1000;
         uint s2 = renk_zorluk % 1000;
-        string n00 = s2.ToString();
-        if (s2 < 10)
-        {
-            n00 = "0" + n00;
-        }
 
         eng = 1f;
         // The texture index comes from the level data, so tx must hold at least as many textures
