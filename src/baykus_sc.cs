@@ -596,8 +596,8 @@ public class baykus_sc : MonoBehaviour {
 	/// capped at 1 before use.
 	/// </summary>
 	void Imp (uint renk_zorluk) {
-		uint num;
-		uint num2;
+		uint level;
+		uint index;
 		uint num3;
 		float num4;
 		float value;
@@ -606,16 +606,16 @@ public class baykus_sc : MonoBehaviour {
 		uint num6;
 		// Thousands select the level and the remainder selects the entry, so there can be at most
 		// 1000 entries per level.
-		num = renk_zorluk / 1000u;
-		num2 = renk_zorluk % 1000u;
-		if ((Ana.levs [num].avlar [num2].renk == 2u) || (Ana.levs [num].avlar [num2].renk == 3u)) {
+		level = renk_zorluk / 1000u;
+		index = renk_zorluk % 1000u;
+		if ((Ana.levs [level].avlar [index].renk == 2u) || (Ana.levs [level].avlar [index].renk == 3u)) {
 			this.beyaz_b = true;
 		} else {
 			this.beyaz_b = false;
 		}
 		// The renk value indexes tx directly, so tx needs a texture for every renk used in the
 		// level data.
-		this.rende.material.mainTexture = this.tx [Ana.levs [num].avlar [num2].renk];
+		this.rende.material.mainTexture = this.tx [Ana.levs [level].avlar [index].renk];
 		this.rende.enabled = true;
 		this.cldr.enabled = true;
 		gameObject.GetComponent<Rigidbody>().useGravity = true;
@@ -630,7 +630,7 @@ public class baykus_sc : MonoBehaviour {
 		this.idle_o = 0.8f;
 		this.idle_min_t = 0.5f;
 		this.idle_max_t = 2f;
-		num3 = Ana.levs [num].avlar [num2].hiz_p;
+		num3 = Ana.levs [level].avlar [index].hiz_p;
 		// With man_zorluk 0 and hiz_p 1, num4 is 0.5. That gives hiz_min_t 1.5 s and hiz_max_t 6 s
 		// between speed changes.
 		value = 0.5f + Ana.man_zorluk;
@@ -642,7 +642,7 @@ public class baykus_sc : MonoBehaviour {
 		this.hiz_max_t = this.hiz_min_t * 4f;
 		this.hiz_t = 1f;
 		uint value3;
-		value3 = Ana.levs [num].avlar [num2].hiz_v;
+		value3 = Ana.levs [level].avlar [index].hiz_v;
 		value2 = value * value3;
 		if (value2 > 1f) {
 			value2 = 1f;
@@ -652,7 +652,7 @@ public class baykus_sc : MonoBehaviour {
 		this.hiz_min = (0.6f + 0.7f * value2) * Ana.speedrun;
 		this.hiz_max = this.hiz_min * 1.5f;
 		this.hiz = Ana.speedrun;
-		uint num7 = Ana.levs[num].avlar[num2].rot_p;
+		uint num7 = Ana.levs[level].avlar[index].rot_p;
 		value2 = value * num7;
 		if (value2 > 1f) {
 			value2 = 1f;
@@ -660,7 +660,7 @@ public class baykus_sc : MonoBehaviour {
 		this.rot_min_t = 0.1f + 0.5f * (1f - value2);
 		this.rot_max_t = this.rot_min_t * 3f;
 		this.rot_t = 1f;
-		value3 = Ana.levs [num].avlar [num2].rot_t;
+		value3 = Ana.levs [level].avlar [index].rot_t;
 		value2 = value * value3;
 		if (value2 > 1f) {
 			value2 = 1f;
@@ -669,25 +669,25 @@ public class baykus_sc : MonoBehaviour {
 		// the turn duration in seconds.
 		this.roty_sertlik = 0.1f + 1.9f * (1f - value2);
 		this.roty_sertlik *= 0.1f;
-		num5 = Ana.levs [num].avlar [num2].rot_y;
+		num5 = Ana.levs [level].avlar [index].rot_y;
 		value2 = value * num5;
 		if (value2 > 1f) {
 			value2 = 1f;
 		}
 		this.roty_genis_min = 5f + 17f * value2;
 		this.roty_genis_max = this.roty_genis_min * 4f;
-		num6 = Ana.levs [num].avlar [num2].rot_o;
+		num6 = Ana.levs [level].avlar [index].rot_o;
 		value2 = num6;
 		// rot_o is used unscaled, so 0 gives a 0.9 chance to mirror the yaw turn and 1 gives 0.1.
 		this.rot_denge_o = 0.1f + 0.8f * (1f - value2);
-		value3 = Ana.levs [num].avlar [num2].ekA;
+		value3 = Ana.levs [level].avlar [index].ekA;
 		value2 = value * value3;
 		if (value2 > 1f) {
 			value2 = 1f;
 		}
 		this.rot_genis_min = 1f + 7f * value2;
 		this.rot_genis_max = this.rot_genis_min * 4f;
-		value3 = Ana.levs [num].avlar [num2].ekB;
+		value3 = Ana.levs [level].avlar [index].ekB;
 		value2 = value * value3;
 		if (value2 > 1f) {
 			value2 = 1f;

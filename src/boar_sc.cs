@@ -1102,15 +1102,15 @@ public class boar_sc : MonoBehaviour {
 	
 	void Imp(uint renk_zorluk) {
 		meco_go.SendMessage("Imp");
-		// renk_zorluk packs two values. For example, 3012 gives zorluk 3 and renk 12. renk must
+		// renk_zorluk packs two values. For example, 3012 gives level 3 and index 12. index must
 		// stay below 1000 and both must be valid indexes into Ana.levs and avlar.
-		uint zorluk = renk_zorluk/1000;
-		uint renk = renk_zorluk%1000;
+		uint level = renk_zorluk/1000;
+		uint index = renk_zorluk%1000;
 		//Renk_zorluk sayisi yabandomuzun zorluk ve renk bilgisi için kullaniliyor
 		
 		eng=1;
 		//Materyal
-		rende.material.mainTexture = tx[Ana.levs[zorluk].avlar[renk].renk];
+		rende.material.mainTexture = tx[Ana.levs[level].avlar[index].renk];
 		cldr.enabled=true;
 		gameObject.GetComponent<Rigidbody>().useGravity=true;
 		
@@ -1133,38 +1133,38 @@ public class boar_sc : MonoBehaviour {
 		// Each level factor b below is x times the table value, capped at 1. A higher b gives
 		// shorter waits and wider turns.
 		float x = Ana.man_zorluk+0.5f;
-		a = Ana.levs[zorluk].avlar[renk].hiz_p; b=x*a; if (b>1f){b=1f;}
+		a = Ana.levs[level].avlar[index].hiz_p; b=x*a; if (b>1f){b=1f;}
 		// Example with b = 0.5: hiz_min_t = 0.5 + (2 - 1) = 1.5 s and hiz_max_t = 6 s. With b = 1
 		// the minimum is 0.5 s.
 		hiz_min_t=0.5f+(2f-2f*b);
 		hiz_max_t=hiz_min_t*4;hiz_t=1;	
 
-		a = Ana.levs[zorluk].avlar[renk].hiz_v; b=x*a; if (b>1f){b=1f;}
+		a = Ana.levs[level].avlar[index].hiz_v; b=x*a; if (b>1f){b=1f;}
 		// Example with b = 0.5: hiz_min = 0.75 * speedrun and hiz_max = 1.125 * speedrun. hiz
 		// starts at speedrun, so the first run uses that speed.
 		hiz_min=(0.4f+0.7f*b)*Ana.speedrun;
 		hiz_max=hiz_min*1.5f;	hiz=Ana.speedrun; //Ilk turu hizli geciriyoruz flagi
 		
 		//---ROTASAYON SPEED
-		a = Ana.levs[zorluk].avlar[renk].rot_p; b=x*a; if (b>1f){b=1f;}
+		a = Ana.levs[level].avlar[index].rot_p; b=x*a; if (b>1f){b=1f;}
 		// Example with b = 0.5: rot_min_t = 0.1 + 0.8 = 0.9 s and rot_max_t = 2.7 s between free
 		// turns.
 		rot_min_t=0.1f+(1.6f-1.6f*b);
 		rot_max_t=rot_min_t*3;rot_t=1;
 
-		a = Ana.levs[zorluk].avlar[renk].rot_t; b=x*a; if (b>1f){b=1f;}
+		a = Ana.levs[level].avlar[index].rot_t; b=x*a; if (b>1f){b=1f;}
 		// Example with b = 0.5: (0.1 + 0.95) * 0.1 = 0.105. RotSerbest multiplies this by 10, so
 		// each free turn takes 1.05 s.
 		roty_sertlik = 0.1f+(1.9f-1.9f*b);
 		roty_sertlik *= 0.1f;
-		a = Ana.levs[zorluk].avlar[renk].rot_y; b=x*a; if (b>1f){b=1f;}
+		a = Ana.levs[level].avlar[index].rot_y; b=x*a; if (b>1f){b=1f;}
 		// Example with b = 0.5: turns of 13.5 to 54 degrees.
 		roty_genis_min = 5+17*b;
 		roty_genis_max = roty_genis_min*4;
 		
 		// rot_o is not capped. rot_o = 0.5 gives a 0.5 chance of turning the other way, and rot_o
 		// = 0 gives 0.9.
-		a = Ana.levs[zorluk].avlar[renk].rot_o; rot_denge_o = 0.1f+(0.8f-0.8f*a);
+		a = Ana.levs[level].avlar[index].rot_o; rot_denge_o = 0.1f+(0.8f-0.8f*a);
 
 		transform.rotation=Quaternion.Euler(Vector3.zero);
 		GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x,
@@ -1173,8 +1173,8 @@ public class boar_sc : MonoBehaviour {
 		
 		// Example with ekA = 0.5: anger = 1.7. This is the value written into Ana.darbe_t when an
 		// attack starts.
-		anger=0.7f + (1f-Ana.levs[zorluk].avlar[renk].ekA)*2;
-		courage=Ana.levs[zorluk].avlar[renk].ekB;
+		anger=0.7f + (1f-Ana.levs[level].avlar[index].ekA)*2;
+		courage=Ana.levs[level].avlar[index].ekB;
 		
 		// Mass scales with the object's world scale on x, replacing the 100 set in Start.
 		rb.mass=2*transform.lossyScale.x;

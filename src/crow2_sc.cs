@@ -792,13 +792,13 @@ return;}//yukari gidiyorsa
 	/// </summary>
 	void Imp(uint renk_zorluk){
 
-		uint ii=renk_zorluk/1000; //chapter 
-		uint jj=renk_zorluk%1000; //place
+		uint level=renk_zorluk/1000; //chapter 
+		uint index=renk_zorluk%1000; //place
 		
-		if(Ana.levs[ii].avlar[jj].renk==2 || Ana.levs[ii].avlar[jj].renk==3){beyaz_b=true;}else{beyaz_b=false;}
+		if(Ana.levs[level].avlar[index].renk==2 || Ana.levs[level].avlar[index].renk==3){beyaz_b=true;}else{beyaz_b=false;}
 
 
-		rende.material.mainTexture=tx[Ana.levs[ii].avlar[jj].renk];
+		rende.material.mainTexture=tx[Ana.levs[level].avlar[index].renk];
 		rende.enabled=true;
 		cldr.enabled=true;
 		gameObject.GetComponent<Rigidbody>().useGravity=true;
@@ -820,7 +820,7 @@ return;}//yukari gidiyorsa
 		float z=Ana.man_zorluk+0.5f;
 
 		//hiz
-		v=Ana.levs[ii].avlar[jj].hiz_p;
+		v=Ana.levs[level].avlar[index].hiz_p;
 		// pp is the difficulty-scaled parameter, capped at 1.
 		pp=z*v;	if(pp>1)pp=1;
 		// Higher pp means shorter speed-change intervals. For example, pp 1 gives 0.5 to 2 s.
@@ -828,7 +828,7 @@ return;}//yukari gidiyorsa
 		hiz_max_t=hiz_min_t*4;
 		hiz_t=1;
 
-		v=Ana.levs[ii].avlar[jj].hiz_v;
+		v=Ana.levs[level].avlar[index].hiz_v;
 		pp=z*v;	if(pp>1)pp=1;
 		// For example, pp 0.5 gives a minimum of 0.95 times speedrun and a maximum of 1.425 times.
 		hiz_min=(0.6f+0.7f*pp)*Ana.speedrun;
@@ -837,35 +837,35 @@ return;}//yukari gidiyorsa
 
 
 		//rot
-		v=Ana.levs[ii].avlar[jj].rot_p;
+		v=Ana.levs[level].avlar[index].rot_p;
 		pp=z*v;	if(pp>1)pp=1;
 		rot_min_t=0.1f+0.5f*(1-pp);
 		rot_max_t=rot_min_t*3;
 		rot_t=1;
 
 		//rot y
-		v=Ana.levs[ii].avlar[jj].rot_t;
+		v=Ana.levs[level].avlar[index].rot_t;
 		pp=z*v;	if(pp>1)pp=1;
 		roty_sertlik=0.1f+1.9f*(1-pp);
 		roty_sertlik*=0.1f;
 
-		v=Ana.levs[ii].avlar[jj].rot_y;
+		v=Ana.levs[level].avlar[index].rot_y;
 		pp=z*v;	if(pp>1)pp=1;
 		roty_genis_min=5f+17*pp;
 		roty_genis_max=roty_genis_min*4;
 
 		//rot denge
-		v=Ana.levs[ii].avlar[jj].rot_o;
+		v=Ana.levs[level].avlar[index].rot_o;
 		// The rot_o value is used unscaled and uncapped, unlike the others.
 		rot_denge_o=0.1f+0.8f*(1-v);
 		//rot
-		v=Ana.levs[ii].avlar[jj].ekA;
+		v=Ana.levs[level].avlar[index].ekA;
 		pp=z*v;	if(pp>1)pp=1;
 		rot_genis_min=1f+7*pp;
 		rot_genis_max=rot_genis_min*4;
 
 
-		v=Ana.levs[ii].avlar[jj].ekB;
+		v=Ana.levs[level].avlar[index].ekB;
 		pp=z*v;	if(pp>1)pp=1;
 		zor_x=pp;
 

@@ -719,12 +719,12 @@ public class duck_sc : MonoBehaviour
     {
         // renk_zorluk packs two indices: thousands give the level and the rest gives the entry.
         // For example, 3012 means level 3, entry 12.
-        uint a = renk_zorluk / 1000;
-        uint b = renk_zorluk % 1000;
+        uint level = renk_zorluk / 1000;
+        uint index = renk_zorluk % 1000;
 
-        if (Ana.levs[a].avlar[b].renk == 2 || Ana.levs[a].avlar[b].renk == 3) beyaz_b = true;
+        if (Ana.levs[level].avlar[index].renk == 2 || Ana.levs[level].avlar[index].renk == 3) beyaz_b = true;
         else beyaz_b = false;
-        rende.material.mainTexture = tx[Ana.levs[a].avlar[b].renk];
+        rende.material.mainTexture = tx[Ana.levs[level].avlar[index].renk];
         rende.enabled = true;
         cldr.enabled = true;
         gameObject.GetComponent<Rigidbody>().useGravity = true;
@@ -744,12 +744,12 @@ public class duck_sc : MonoBehaviour
         float r = Ana.man_zorluk + 0.5f;                                                  //düşük_kapasite_multur
         float hiza;
         float zs;
-        hiza = Ana.levs[a].avlar[b].hiz_p;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].hiz_p;                                                              //düşük_kapasite_multur
         zs = r * hiza; if (zs > 1) zs = 1;
         hiz_min_t = 0.5f + 2 * (1 - zs);
         hiz_max_t = hiz_min_t * 4;
         hiz_t = 1;
-        hiza = Ana.levs[a].avlar[b].hiz_v;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].hiz_v;                                                              //düşük_kapasite_multur
         zs = r * hiza; if (zs > 1) zs = 1;
         // Cruise speed is 0.6 to 1.3 times Ana.speedrun, with the top of the range 1.5 times the
         // bottom.
@@ -757,32 +757,32 @@ public class duck_sc : MonoBehaviour
         hiz_max = hiz_min * 1.5f;
         hiz = Ana.speedrun;                                                    //düşük_kapasite_multur
 
-        hiza = Ana.levs[a].avlar[b].rot_p;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].rot_p;                                                              //düşük_kapasite_multur
         zs = r * hiza; if (zs > 1) zs = 1;
         rot_min_t = 0.1f + 0.5f * (1 - zs);
         rot_max_t = rot_min_t * 3;
         rot_t = 1;
 
-        hiza = Ana.levs[a].avlar[b].rot_t;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].rot_t;                                                              //düşük_kapasite_multur
         zs = r * hiza; if (zs > 1) zs = 1;
         // zs 0 gives 0.2 and zs 1 gives 0.01. RotSerbest multiplies this by 10, so a free turn
         // lasts 2 s down to 0.1 s; harder ducks turn faster.
         roty_sertlik = 0.1f + 1.9f * (1f - zs);
         roty_sertlik *= 0.1f;
-        hiza = Ana.levs[a].avlar[b].rot_y;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].rot_y;                                                              //düşük_kapasite_multur
         zs = r * hiza; if (zs > 1) zs = 1;
         roty_genis_min = 5 + 17 * zs;
         roty_genis_max = roty_genis_min * 4;
-        hiza = Ana.levs[a].avlar[b].rot_o;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].rot_o;                                                              //düşük_kapasite_multur
         // This is the value given to Ana.Sans before the yaw is mirrored. rot_o 0 gives 0.9 and
         // rot_o 1 gives 0.1.
         rot_denge_o = 0.1f + 0.8f * (1f - hiza);
 
-        hiza = Ana.levs[a].avlar[b].ekA;                                                                //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].ekA;                                                                //düşük_kapasite_multur
         zs = r * hiza; if (zs > 1) zs = 1;
         rot_genis_min = 1 + 7 * zs;
         rot_genis_max = rot_genis_min * 4;
-        hiza = Ana.levs[a].avlar[b].ekB;                                                                //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].ekB;                                                                //düşük_kapasite_multur
         zs = r * hiza; if (zs > 1) zs = 1;
         zor_x = zs;
 

@@ -697,13 +697,13 @@ const float LIM_KARADAN = 3f;
 	void Imp(uint renk_zorluk){
 	// The argument packs two indices as level*1000 + hunt index, e.g. 2005 gives level 2, hunt 5.
 	// The hunt index must stay below 1000.
-	uint ux=renk_zorluk/1000u;
-	uint uy=renk_zorluk-(ux*1000u);
-	if(Ana.levs[ux].avlar[uy].renk==2||Ana.levs[ux].avlar[uy].renk==3)
+	uint level=renk_zorluk/1000u;
+	uint index=renk_zorluk-(level*1000u);
+	if(Ana.levs[level].avlar[index].renk==2||Ana.levs[level].avlar[index].renk==3)
 	beyaz_b=true;
 	else
 	beyaz_b=false;
-	rende.material.mainTexture=tx[Ana.levs[ux].avlar[uy].renk];
+	rende.material.mainTexture=tx[Ana.levs[level].avlar[index].renk];
 	rende.enabled=true;
 	cldr.enabled=true;
 	gameObject.GetComponent<Rigidbody>().useGravity=true;
@@ -721,14 +721,14 @@ const float LIM_KARADAN = 3f;
 	// The difficulty factor starts at 0.5, so with man_zorluk 0 a value of 0.8 gives v_z 0.4.
 	float v_ef=Ana.man_zorluk+0.5f;
 	{//hiz
-	v_o=Ana.levs[ux].avlar[uy].hiz_p;
+	v_o=Ana.levs[level].avlar[index].hiz_p;
 	v_z=v_ef*v_o;
 	if(v_z>1f) v_z=1f;
 	// v_z 0 gives speed changes every 2.5 to 10 s; v_z 1 gives every 0.5 to 2 s.
 	hiz_min_t=0.5f+2.0f*(1.0f-v_z);
 	hiz_max_t=hiz_min_t*4f;
 	hiz_t=1;
-	v_o=Ana.levs[ux].avlar[uy].hiz_v;
+	v_o=Ana.levs[level].avlar[index].hiz_v;
 	v_z=v_ef*v_o;
 	if(v_z>1f) v_z=1f;
 	// Cruise speed runs from 0.6 to 1.3 times speedrun at the low end, with the top 1.5 times
@@ -738,7 +738,7 @@ const float LIM_KARADAN = 3f;
 	hiz=Ana.speedrun;
 	}
 	{//rot
-	v_o=Ana.levs[ux].avlar[uy].rot_p;
+	v_o=Ana.levs[level].avlar[index].rot_p;
 	v_z=v_ef*v_o;
 	if(v_z>1f) v_z=1f;
 	// Each value read from the hunt entry is scaled by difficulty and clamped to 1, so each range
@@ -746,28 +746,28 @@ const float LIM_KARADAN = 3f;
 	rot_min_t=0.1f+0.5f*(1.0f-v_z);
 	rot_max_t=rot_min_t*3f;
 	rot_t=1;
-	v_o=Ana.levs[ux].avlar[uy].rot_t;
+	v_o=Ana.levs[level].avlar[index].rot_t;
 	v_z=v_ef*v_o;
 	if(v_z>1f) v_z=1f;
 	// Ends between 0.01 and 0.2; RotSerbest multiplies it by 10, so a free turn takes 0.1 to 2 s.
 	roty_sertlik=0.1f+1.9f*(1.0f-v_z);
 	roty_sertlik*=0.1f;	
-	v_o=Ana.levs[ux].avlar[uy].rot_y;
+	v_o=Ana.levs[level].avlar[index].rot_y;
 	v_z=v_ef*v_o;
 	if(v_z>1f) v_z=1f;
 	// Pitch swing of 5 to 22 degrees at the low end, up to four times that.
 	roty_genis_min=5.0f+17.0f*v_z;
 	roty_genis_max=roty_genis_min*4f;	
-	v_o=Ana.levs[ux].avlar[uy].rot_o;
+	v_o=Ana.levs[level].avlar[index].rot_o;
 	// Chance that RotSerbest flips the pitch sign, from 0.1 to 0.9; rot_o is not clamped, so
 	// values above 1 push this below 0.1.
 	rot_denge_o=0.1f+0.8f*(1.0f-v_o);
-	v_o=Ana.levs[ux].avlar[uy].ekA;
+	v_o=Ana.levs[level].avlar[index].ekA;
 	v_z=v_ef*v_o;
 	if(v_z>1f) v_z=1f;
 	rot_genis_min=1f+7f*v_z;
 	rot_genis_max=rot_genis_min*4f;
-	v_o=Ana.levs[ux].avlar[uy].ekB;
+	v_o=Ana.levs[level].avlar[index].ekB;
 	v_z=v_ef*v_o;
 	if(v_z>1f) v_z=1f;
 	zor_x=v_z;

@@ -1162,10 +1162,10 @@ public class elephant_sc : MonoBehaviour
     {
         meco_go.SendMessage("Imp");
         {
-            uint q = renk_zorluk / 1000;
-            uint w = renk_zorluk % 1000;
+            uint level = renk_zorluk / 1000;
+            uint index = renk_zorluk % 1000;
             eng = 1f;
-            rende.material.mainTexture = tx[Ana.levs[q].avlar[w].renk];
+            rende.material.mainTexture = tx[Ana.levs[level].avlar[index].renk];
             cldr.enabled = true;
             gameObject.GetComponent<Rigidbody>().useGravity = true;
             expimp = true;
@@ -1182,13 +1182,13 @@ public class elephant_sc : MonoBehaviour
             // stays at or below 1 and the formulas below stay in range. With man_zorluk 0.5 and
             // hiz_p 0.6, f = 0.6 and hiz_min_t = 0.5 + 2 * 0.4 = 1.3, hiz_max_t = 5.2.
             float mn = Ana.man_zorluk + 0.5f;
-            d = Ana.levs[q].avlar[w].hiz_p;
+            d = Ana.levs[level].avlar[index].hiz_p;
             f = mn * d;
             if (f > 1f) { f = 1f; }
             hiz_min_t = 0.5f + 2f * (1f - f);
             hiz_max_t = hiz_min_t * 4f;
             hiz_t = 1f;
-            d = Ana.levs[q].avlar[w].hiz_v;
+            d = Ana.levs[level].avlar[index].hiz_v;
             f = mn * d;
             if (f > 1f) { f = 1f; }
             // With f = 1 and speedrun 10, hiz_min = 11 and hiz_max = 16.5. Vuruldun later sets hiz
@@ -1196,25 +1196,25 @@ public class elephant_sc : MonoBehaviour
             hiz_min = (0.4f + 0.7f * f) * Ana.speedrun;
             hiz_max = hiz_min * 1.5f;
             hiz = Ana.speedrun;
-            d = Ana.levs[q].avlar[w].rot_p;
+            d = Ana.levs[level].avlar[index].rot_p;
             f = mn * d;
             if (f > 1f) { f = 1f; }
             rot_min_t = 0.1f + 1.6f * (1f - f);
             rot_max_t = rot_min_t * 3f;
             rot_t = 1f;
-            d = Ana.levs[q].avlar[w].rot_t;
+            d = Ana.levs[level].avlar[index].rot_t;
             f = mn * d;
             if (f > 1f) { f = 1f; }
             // The final value lies in 0.01 to 0.2. RotSerbest multiplies it by 10, giving a turn
             // duration of 0.1 to 2 seconds.
             roty_sertlik = 0.1f + 1.9f * (1f - f);
             roty_sertlik *= 0.1f;
-            d = Ana.levs[q].avlar[w].rot_y;
+            d = Ana.levs[level].avlar[index].rot_y;
             f = mn * d;
             if (f > 1f) { f = 1f; }
             roty_genis_min = 5f + 17f * f;
             roty_genis_max = roty_genis_min * 4f;
-            d = Ana.levs[q].avlar[w].rot_o;
+            d = Ana.levs[level].avlar[index].rot_o;
             // rot_o is not clamped, so values outside 0..1 push the chance of a left turn outside
             // 0.1..0.9.
             rot_denge_o = 0.1f + 0.8f * (1f - d);
@@ -1224,8 +1224,8 @@ public class elephant_sc : MonoBehaviour
             GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, -20f, GetComponent<Rigidbody>().velocity.z);
             // ekA near 1 gives anger near 0.7 and ekA 0 gives 2.7. anger becomes Ana.darbe_t, the
             // timing of each strike.
-            anger = 0.7f + (1f - Ana.levs[q].avlar[w].ekA) * 2f;
-            courage = Ana.levs[q].avlar[w].ekB;
+            anger = 0.7f + (1f - Ana.levs[level].avlar[index].ekA) * 2f;
+            courage = Ana.levs[level].avlar[index].ekB;
         }
         // Mass is set again here from scale, replacing the 100 that Start sets, so larger
         // instances are heavier.

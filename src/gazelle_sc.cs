@@ -1235,10 +1235,10 @@ public class gazelle_sc : MonoBehaviour {
 	private void Imp(uint renk_zorluk){
 		meco_go.SendMessage("Imp");
 		//
-		uint l=renk_zorluk/1000;
-		uint v=renk_zorluk%1000;
+		uint level=renk_zorluk/1000;
+		uint index=renk_zorluk%1000;
 		eng=1f;
-		rende.material.mainTexture=tx[Ana.levs[l].avlar[v].renk];
+		rende.material.mainTexture=tx[Ana.levs[level].avlar[index].renk];
 		cldr.enabled=true;
 		this.gameObject.GetComponent<Rigidbody>().useGravity=true;
 		expimp=true;
@@ -1263,7 +1263,7 @@ public class gazelle_sc : MonoBehaviour {
 		float manz=Ana.man_zorluk+0.5f;
 		//
 		//
-		rr=Ana.levs[l].avlar[v].hiz_p;
+		rr=Ana.levs[level].avlar[index].hiz_p;
 		rr1=manz*rr;
 		if(rr1>1f){
 			rr1=1f;
@@ -1272,7 +1272,7 @@ public class gazelle_sc : MonoBehaviour {
 		hiz_max_t=hiz_min_t*4;//2..10
 		hiz_t=1f;
 		//
-		rr=Ana.levs[l].avlar[v].hiz_v;
+		rr=Ana.levs[level].avlar[index].hiz_v;
 		rr1=manz*rr;
 		if(rr1>1f){
 			rr1=1f;
@@ -1281,7 +1281,7 @@ public class gazelle_sc : MonoBehaviour {
 		hiz_max=hiz_min*1.5f;
 		hiz=Ana.speedrun*2.1f;
 		//
-		rr=Ana.levs[l].avlar[v].rot_p;
+		rr=Ana.levs[level].avlar[index].rot_p;
 		rr1=manz*rr;
 		if(rr1>1f){
 			rr1=1f;
@@ -1290,7 +1290,7 @@ public class gazelle_sc : MonoBehaviour {
 		rot_max_t=rot_min_t*3;//0.3..5
 		rot_t=1f;
 		//
-		rr=Ana.levs[l].avlar[v].rot_t;
+		rr=Ana.levs[level].avlar[index].rot_t;
 		rr1=manz*rr;
 		if(rr1>1f){
 			rr1=1f;
@@ -1299,7 +1299,7 @@ public class gazelle_sc : MonoBehaviour {
 		roty_sertlik*=0.1f;//0.01..0.2
 		//
 		//
-		rr=Ana.levs[l].avlar[v].rot_y;
+		rr=Ana.levs[level].avlar[index].rot_y;
 		rr1=manz*rr;
 		if(rr1>1f){
 			rr1=1f;
@@ -1307,15 +1307,15 @@ public class gazelle_sc : MonoBehaviour {
 		roty_genis_min=5+17*(rr1);//5..22
 		roty_genis_max=roty_genis_min*4;//20..88
 		//
-		rr=Ana.levs[l].avlar[v].rot_o;
+		rr=Ana.levs[level].avlar[index].rot_o;
 		rot_denge_o=0.1f+0.8f*(1-rr);
 		//
 		this.transform.rotation=Quaternion.Euler(Vector3.zero);
 		// The animal is pushed down so it drops onto the terrain right after spawning.
 		GetComponent<Rigidbody>().velocity=new Vector3(GetComponent<Rigidbody>().velocity.x,-20,GetComponent<Rigidbody>().velocity.z);
 		//
-		anger=0.7f+(1f-Ana.levs[l].avlar[v].ekA)*2f;
-		courage=Ana.levs[l].avlar[v].ekB;
+		anger=0.7f+(1f-Ana.levs[level].avlar[index].ekA)*2f;
+		courage=Ana.levs[level].avlar[index].ekB;
 		//
 		this.rb.mass=2f*this.transform.lossyScale.x;
 	}

@@ -1148,11 +1148,11 @@ public class giraffe_sc : MonoBehaviour
 		meco_go.SendMessage("Imp");
 		// renk_zorluk packs two indices: thousands pick the level and the remainder picks the
 		// entry, e.g. 2005 gives level 2, entry 5.
-		uint a = renk_zorluk / 1000;
-		uint b = renk_zorluk % 1000;
+		uint level = renk_zorluk / 1000;
+		uint index = renk_zorluk % 1000;
 		
 		eng = 1;
-		rende.material.mainTexture = tx[Ana.levs[a].avlar[b].renk];
+		rende.material.mainTexture = tx[Ana.levs[level].avlar[index].renk];
 		cldr.enabled = true;
 		gameObject.GetComponent<Rigidbody>().useGravity = true;
 		expimp = true;
@@ -1171,7 +1171,7 @@ public class giraffe_sc : MonoBehaviour
 		float manzorluk = Ana.man_zorluk + 0.5f;
 		
 		
-		p = Ana.levs[a].avlar[b].hiz_p;//0 ile 1 arasinda olan zorluk faktorlerini
+		p = Ana.levs[level].avlar[index].hiz_p;//0 ile 1 arasinda olan zorluk faktorlerini
 		hhh = manzorluk * p;//manzorlugun bu deger ile caprarak etkin zorluk derecesini almak
 		if(hhh>1){hhh=1;}
 		
@@ -1181,7 +1181,7 @@ public class giraffe_sc : MonoBehaviour
 		hiz_max_t = hiz_min_t * 4;
 		hiz_t = 1;
 		
-		p = Ana.levs[a].avlar[b].hiz_v;
+		p = Ana.levs[level].avlar[index].hiz_v;
 		hhh = manzorluk * p;
 		if(hhh>1){hhh=1;}
 		
@@ -1191,7 +1191,7 @@ public class giraffe_sc : MonoBehaviour
 		hiz = Ana.speedrun;
 		
 		
-		p = Ana.levs[a].avlar[b].rot_p;
+		p = Ana.levs[level].avlar[index].rot_p;
 		hhh = manzorluk * p;
 		if(hhh>1){hhh=1;}
 		
@@ -1200,7 +1200,7 @@ public class giraffe_sc : MonoBehaviour
 		rot_max_t = rot_min_t * 3;
 		rot_t = 1;
 		
-		p = Ana.levs[a].avlar[b].rot_t;
+		p = Ana.levs[level].avlar[index].rot_t;
 		hhh = manzorluk * p;
 		if(hhh>1){hhh=1;}
 		
@@ -1209,7 +1209,7 @@ public class giraffe_sc : MonoBehaviour
 		roty_sertlik =  0.1f + 1.9f*(1-hhh);
 		roty_sertlik *= 0.1f;
 		
-		p = Ana.levs[a].avlar[b].rot_y;
+		p = Ana.levs[level].avlar[index].rot_y;
 		hhh = manzorluk * p;
 		if(hhh>1){hhh=1;}
 		
@@ -1217,7 +1217,7 @@ public class giraffe_sc : MonoBehaviour
 		roty_genis_min = 5f + 17f*hhh;
 		roty_genis_max = roty_genis_min * 4;
 		
-		p = Ana.levs[a].avlar[b].rot_o;
+		p = Ana.levs[level].avlar[index].rot_o;
 		
 		// Probability of turning the other way; rot_o 0 gives 0.9 and rot_o 1 gives 0.1.
 		rot_denge_o = 0.1f+0.8f*(1-p);
@@ -1228,8 +1228,8 @@ public class giraffe_sc : MonoBehaviour
 		// The strong downward velocity pushes the respawned body onto the ground right away.
 		GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x,-20,GetComponent<Rigidbody>().velocity.z);
 		// A lower ekA gives a longer anger, which is stored as darbe_t for each butt.
-		anger = 0.7f + (1-Ana.levs[a].avlar[b].ekA)*2f;
-		courage = Ana.levs[a].avlar[b].ekB;
+		anger = 0.7f + (1-Ana.levs[level].avlar[index].ekA)*2f;
+		courage = Ana.levs[level].avlar[index].ekB;
 		rb.mass = 2.0f*transform.lossyScale.x;
 	}
 }

@@ -834,10 +834,10 @@ public class hyena_sc : MonoBehaviour {
 	/// </summary>
 	void Imp(uint renk_zorluk) {
 		meco_go.SendMessage("Imp");
-		uint a = renk_zorluk / 1000; uint b = renk_zorluk % 1000;
+		uint level = renk_zorluk / 1000; uint index = renk_zorluk % 1000;
 
 		eng = 1.0f;
-		rende.material.mainTexture = tx [Ana.levs[a].avlar[b].renk]; 
+		rende.material.mainTexture = tx [Ana.levs[level].avlar[index].renk]; 
 		cldr.enabled = true;
 		gameObject.GetComponent<Rigidbody>().useGravity = true; expimp = true; carpma = false; don_b = false; 
 		mode = 2; hiz_sinirli = 1f;
@@ -846,27 +846,27 @@ public class hyena_sc : MonoBehaviour {
 		// with man_zorluk 0.5 and hiz_p 0.8, f = 0.8 and hiz_min_t = 0.5 + 2 * 0.2 = 0.9,
 		// hiz_max_t = 3.6.
 		float[] fs = new float[40]; float fsath = 0.5f + Ana.man_zorluk; float f;
-		fs[0] = Ana.levs[a].avlar[b].hiz_p; f = fsath * fs[0]; if (f > 1f) f = 1;
+		fs[0] = Ana.levs[level].avlar[index].hiz_p; f = fsath * fs[0]; if (f > 1f) f = 1;
 		hiz_min_t = 0.5f + 2f * (1-f); hiz_max_t = hiz_min_t * 4f; hiz_t = 1f;
-		fs[0] = Ana.levs[a].avlar[b].hiz_v; f = fsath * fs[0]; if (f > 1f) f = 1;
+		fs[0] = Ana.levs[level].avlar[index].hiz_v; f = fsath * fs[0]; if (f > 1f) f = 1;
 		hiz_min = (0.4f + 0.7f * f) * Ana.speedrun; hiz_max = hiz_min * 1.5f; hiz = Ana.speedrun;
-		fs[0] = Ana.levs[a].avlar[b].rot_p; f = fsath * fs[0]; if (f > 1f) f = 1;	
+		fs[0] = Ana.levs[level].avlar[index].rot_p; f = fsath * fs[0]; if (f > 1f) f = 1;	
 		rot_min_t = 0.1f + 1.6f * (1-f); rot_max_t = rot_min_t * 3f; rot_t = 1f;
-		fs[0] = Ana.levs[a].avlar[b].rot_t; f = fsath * fs[0]; if (f > 1f) f = 1;
+		fs[0] = Ana.levs[level].avlar[index].rot_t; f = fsath * fs[0]; if (f > 1f) f = 1;
 		// The multiply by 0.1 undoes the later *10 in RotSerbest, so a turn lasts 0.1 to 2
 		// seconds. Example: f = 1 gives 0.01 here and 0.1 s there.
 		roty_sertlik = 0.1f + 1.9f * (1f - f); roty_sertlik *= 0.1f;
-		fs[0] =  Ana.levs[a].avlar[b].rot_y;	f = fsath * fs[0]; if (f > 1f) f = 1;
+		fs[0] =  Ana.levs[level].avlar[index].rot_y;	f = fsath * fs[0]; if (f > 1f) f = 1;
 		roty_genis_min = 5f + 17f * f; roty_genis_max = roty_genis_min * 4f; 
-		fs[0] =  Ana.levs[a].avlar[b].rot_o;
+		fs[0] =  Ana.levs[level].avlar[index].rot_o;
 		// Chance that a free turn goes negative; rot_o 0 gives 0.9, rot_o 1 gives 0.1, so rot_o
 		// biases turning direction.
 		rot_denge_o = 0.1f + 0.8f * (1 - fs[0]);
 		transform.rotation = Quaternion.Euler (Vector3.zero); 
 		GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, -20f, GetComponent<Rigidbody>().velocity.z);
 		// anger becomes Ana.darbe_t when this animal strikes; ekA 1 gives 0.7, ekA 0 gives 2.7.
-		anger = 0.7f + ((1 - Ana.levs [a].avlar [b].ekA) * 2f);
-		courage = Ana.levs[a].avlar[b].ekB;
+		anger = 0.7f + ((1 - Ana.levs [level].avlar [index].ekA) * 2f);
+		courage = Ana.levs[level].avlar[index].ekB;
 		// Mass follows x scale only, replacing the 100 set in Start.
 		rb.mass = 2f * transform.lossyScale.x;
 	}

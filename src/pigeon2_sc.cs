@@ -964,12 +964,12 @@ else
  	{
  		
  	 	uint level= renk_zorluk/1000;
- 		uint tur=renk_zorluk%1000;
+ 		uint index=renk_zorluk%1000;
 
 
 
 	
-	if(Ana.levs[level].avlar[tur].renk==2 || Ana.levs[level].avlar[tur].renk==3) // sari ve kirmizi renaklarinda kus beyaz kanatlari daha iyi gorumek icin
+	if(Ana.levs[level].avlar[index].renk==2 || Ana.levs[level].avlar[index].renk==3) // sari ve kirmizi renaklarinda kus beyaz kanatlari daha iyi gorumek icin
 	{
 	beyaz_b=true;
 	}
@@ -978,7 +978,7 @@ else
 	beyaz_b=false;
 	}
 	
- 	rende.material.mainTexture=tx[Ana.levs[level].avlar[tur].renk];
+ 	rende.material.mainTexture=tx[Ana.levs[level].avlar[index].renk];
  	
 	rende.enabled=true;
 
@@ -1007,7 +1007,7 @@ else
 	float xpw= Ana.man_zorluk+0.5f;
 	
 	
-	xxx=Ana.levs[level].avlar[tur].hiz_p;
+	xxx=Ana.levs[level].avlar[index].hiz_p;
 	son=xpw*xxx;
 	if(son>1.0f)
 	{
@@ -1019,7 +1019,7 @@ else
 	hiz_t=1.0f;
 	
 	
-	xxx=Ana.levs[level].avlar[tur].hiz_v;
+	xxx=Ana.levs[level].avlar[index].hiz_v;
 	son=xpw*xxx;
 	if(son>1.0f)
 	{
@@ -1031,7 +1031,7 @@ else
 	hiz=Ana.speedrun;
 
 
-	xxx=Ana.levs[level].avlar[tur].rot_p;
+	xxx=Ana.levs[level].avlar[index].rot_p;
 	son=xpw*xxx;
 	if(son>1.0f)
 	{
@@ -1043,7 +1043,7 @@ else
 	rot_t=1.0f;
 	
 	
-	xxx=Ana.levs[level].avlar[tur].rot_t;
+	xxx=Ana.levs[level].avlar[index].rot_t;
 	son=xpw*xxx;
 	if(son>1.0f)
 	{
@@ -1054,7 +1054,7 @@ else
 	roty_sertlik*=0.1f;
 	
 	
-	xxx=Ana.levs[level].avlar[tur].rot_y;
+	xxx=Ana.levs[level].avlar[index].rot_y;
 	son=xpw*xxx;
 	if(son>1.0f)
 	{
@@ -1064,12 +1064,12 @@ else
 	roty_genis_min=5.0f+17.0f*son;
 	roty_genis_max=roty_genis_min*4.0f;
 	
-	xxx=Ana.levs[level].avlar[tur].rot_o;
+	xxx=Ana.levs[level].avlar[index].rot_o;
 	rot_denge_o=0.1f+0.8f*(1.0f-xxx);// taklalar icin bu farkli
 	
 	
 	
-	xxx=Ana.levs[level].avlar[tur].ekA;
+	xxx=Ana.levs[level].avlar[index].ekA;
 	son=xpw*xxx;
 	if(son>1.0f)
 	{
@@ -1079,7 +1079,7 @@ else
 	rot_genis_min=1.0f+7.0f*son;
 	rot_genis_max=rot_genis_min*4.0f;
 	
-	xxx=Ana.levs[level].avlar[tur].ekB;
+	xxx=Ana.levs[level].avlar[index].ekB;
 	son=xpw*xxx;
 	if(son>1.0f)
 	{

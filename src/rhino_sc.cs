@@ -1156,12 +1156,12 @@ private void Exp () {
 private void Imp (uint renk_zorluk) {
 	meco_go.SendMessage ("Imp",SendMessageOptions.RequireReceiver); 
 	// renk_zorluk packs level*1000 + entry. For example, 2015 gives level 2, entry 15.
-	uint indis1 = renk_zorluk / 1000u;
-	uint indis2 = renk_zorluk % 1000u;
+	uint level = renk_zorluk / 1000u;
+	uint index = renk_zorluk % 1000u;
 
 	// Energy starts at 1 and an arrow takes 1.6, so one arrow always kills.
 	eng = 1;
-	rende.material.mainTexture = tx [Ana.levs [indis1].avlar [indis2].renk];
+	rende.material.mainTexture = tx [Ana.levs [level].avlar [index].renk];
 	cldr.enabled = true;
 	gameObject.GetComponent<Rigidbody>().useGravity = true;
 	expimp = true;
@@ -1177,7 +1177,7 @@ private void Imp (uint renk_zorluk) {
 
 	float ex = Ana.man_zorluk+0.5f;
 
-	float dng = Ana.levs[indis1].avlar[indis2].hiz_p;
+	float dng = Ana.levs[level].avlar[index].hiz_p;
 	// Each difficulty factor is ra = min(1, (man_zorluk+0.5) * level value). For example, with ra
 	// 0.5, hiz_min_t is 1.5 s and hiz_max_t is 6 s.
 	float ra = ex * dng;
@@ -1187,7 +1187,7 @@ private void Imp (uint renk_zorluk) {
 	hiz_min_t = 0.5f + 2f * (1f - ra);
 	hiz_max_t = (hiz_min_t * 4);
 	hiz_t = 1;
-	dng = Ana.levs[indis1].avlar[indis2].hiz_v;
+	dng = Ana.levs[level].avlar[index].hiz_v;
 	ra = ex * dng;
 	if (ra > 1) {
 		ra = 1;
@@ -1195,7 +1195,7 @@ private void Imp (uint renk_zorluk) {
 	hiz_min = (0.4f+0.7f*ra)*Ana.speedrun;
 	hiz_max = hiz_min * 1.5f;
 	hiz = Ana.speedrun;
-	dng = Ana.levs[indis1].avlar[indis2].rot_p;
+	dng = Ana.levs[level].avlar[index].rot_p;
 	ra = ex * dng;
 	if (ra > 1) {
 		ra = 1;
@@ -1203,7 +1203,7 @@ private void Imp (uint renk_zorluk) {
 	rot_min_t = 0.1f + 1.6f*(1-ra);
 	rot_max_t = (rot_min_t * 3);
 	rot_t = 1;
-	dng = Ana.levs[indis1].avlar[indis2].rot_t;
+	dng = Ana.levs[level].avlar[index].rot_t;
 	ra = ex * dng;
 	if (ra > 1) {
 		ra = 1;
@@ -1212,7 +1212,7 @@ private void Imp (uint renk_zorluk) {
 	// (ra 1) and 2 s (ra 0).
 	roty_sertlik = 0.1f + 1.9f*(1-ra);
 	roty_sertlik *= 0.1f;
-	dng = Ana.levs[indis1].avlar[indis2].rot_y;
+	dng = Ana.levs[level].avlar[index].rot_y;
 	ra = ex * dng;
 	if (ra > 1) {
 		ra = 1;
@@ -1220,15 +1220,15 @@ private void Imp (uint renk_zorluk) {
 	// The free turn width runs from 5–20° at ra 0 to 22–88° at ra 1.
 	roty_genis_min = 5 + 17f*ra;
 	roty_genis_max = roty_genis_min * 4;
-	dng = Ana.levs[indis1].avlar[indis2].rot_o;
+	dng = Ana.levs[level].avlar[index].rot_o;
 	// This is the chance that a free turn is mirrored to the other side. It ranges from 0.1 to 0.9
 	// as rot_o goes from 1 to 0.
 	rot_denge_o=0.1f+0.8f*(1f-dng);
 	transform.rotation = Quaternion.Euler (Vector3.zero);
 	// This drops it onto the terrain at once after respawn.
 	GetComponent<Rigidbody> ().velocity = new Vector3 (GetComponent<Rigidbody> ().velocity.x, -20, GetComponent<Rigidbody> ().velocity.z);
-	anger = 0.7f + (1f-Ana.levs[indis1].avlar[indis2].ekA) * 2f;
-	courage=Ana.levs[indis1].avlar[indis2].ekB;
+	anger = 0.7f + (1f-Ana.levs[level].avlar[index].ekA) * 2f;
+	courage=Ana.levs[level].avlar[index].ekB;
 
 	// Mass scales with model size.
 	rb.mass = (2*transform.lossyScale.x);

@@ -1417,13 +1417,13 @@ public class zebra_sc : MonoBehaviour
 
         // renk_zorluk packs two indices: thousands pick the level in Ana.levs, the remainder picks
         // the entry in avlar. Example: 3012 gives level 3, entry 12.
-        uint sorun = renk_zorluk / 1000;
-        uint s2 = renk_zorluk % 1000;
+        uint level = renk_zorluk / 1000;
+        uint index = renk_zorluk % 1000;
 
         eng = 1f;
         // The texture index comes from the level data, so tx must hold at least as many textures
         // as the largest renk value used there.
-        rende.material.mainTexture = tx[Ana.levs[sorun].avlar[s2].renk];
+        rende.material.mainTexture = tx[Ana.levs[level].avlar[index].renk];
         cldr.enabled = true;
         gameObject.GetComponent<Rigidbody>().useGravity = true;
         expimp = true;
@@ -1441,7 +1441,7 @@ public class zebra_sc : MonoBehaviour
         float orn_var_ya;
         float orn_zorluk = 0.5f + Ana.man_zorluk;
 
-        orn_var_ya = Ana.levs[sorun].avlar[s2].hiz_p;
+        orn_var_ya = Ana.levs[level].avlar[index].hiz_p;
         // Each tuning value is scaled by difficulty (0.5 + man_zorluk) and capped at 1. Example:
         // hiz_p 0.8 with man_zorluk 0.5 gives 0.8; with man_zorluk 1.0 it gives 1.2, capped to 1.
         float sansli_desen = orn_zorluk * orn_var_ya;
@@ -1455,7 +1455,7 @@ public class zebra_sc : MonoBehaviour
         hiz_max_t = hiz_min_t * 4f;
         hiz_t = 1f;
 
-        orn_var_ya = Ana.levs[sorun].avlar[s2].hiz_v;
+        orn_var_ya = Ana.levs[level].avlar[index].hiz_v;
         sansli_desen = orn_zorluk * orn_var_ya;
         if (sansli_desen > 1f)
         {
@@ -1468,7 +1468,7 @@ public class zebra_sc : MonoBehaviour
 
         hiz = Ana.speedrun;
 
-        orn_var_ya = Ana.levs[sorun].avlar[s2].rot_p;
+        orn_var_ya = Ana.levs[level].avlar[index].rot_p;
         sansli_desen = orn_zorluk * orn_var_ya;
         if (sansli_desen > 1f)
         {
@@ -1480,7 +1480,7 @@ public class zebra_sc : MonoBehaviour
         rot_max_t = rot_min_t * 3f;
         rot_t = 1f;
 
-        orn_var_ya = Ana.levs[sorun].avlar[s2].rot_t;
+        orn_var_ya = Ana.levs[level].avlar[index].rot_t;
         sansli_desen = orn_zorluk * orn_var_ya;
         if (sansli_desen > 1f)
         {
@@ -1491,7 +1491,7 @@ public class zebra_sc : MonoBehaviour
         // turn lasts 0.1 to 2 seconds.
         roty_sertlik *= 0.1f;
 
-        orn_var_ya = Ana.levs[sorun].avlar[s2].rot_y;
+        orn_var_ya = Ana.levs[level].avlar[index].rot_y;
         sansli_desen = orn_zorluk * orn_var_ya;
         if (sansli_desen > 1f)
         {
@@ -1502,7 +1502,7 @@ public class zebra_sc : MonoBehaviour
         roty_genis_min = 5f + 17f * sansli_desen;
         roty_genis_max = roty_genis_min * 4f;
 
-        orn_var_ya = Ana.levs[sorun].avlar[s2].rot_o;
+        orn_var_ya = Ana.levs[level].avlar[index].rot_o;
         sansli_desen = orn_var_ya;
         // rot_o is not scaled by difficulty. It sets the chance of a turn going the negative way,
         // from 0.9 (rot_o 0) down to 0.1 (rot_o 1).
@@ -1513,8 +1513,8 @@ public class zebra_sc : MonoBehaviour
         GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, -20, GetComponent<Rigidbody>().velocity.z);
 
         // anger becomes the player's hit window (Ana.darbe_t). ekA 1 gives 0.7; ekA 0 gives 2.7.
-        anger = 0.7f + ((1f - Ana.levs[sorun].avlar[s2].ekA) * 2f);
-        courage = Ana.levs[sorun].avlar[s2].ekB;
+        anger = 0.7f + ((1f - Ana.levs[level].avlar[index].ekA) * 2f);
+        courage = Ana.levs[level].avlar[index].ekB;
         // Mass follows scale here, replacing the 100 set in Start.
         rb.mass = 2f * transform.lossyScale.x;
     }
