@@ -165,7 +165,7 @@ public class baykus_sc : MonoBehaviour {
 	/// which blocks new orders for bk_t seconds.
 	/// </summary>
 	void RotKontrol () {
-		Vector3 vector;
+		Vector3 ileri;
 		float angle;
 		float aci;
 
@@ -234,8 +234,8 @@ public class baykus_sc : MonoBehaviour {
 		}
 		// If a step of 0.1 forward brings it closer to the player's head, it turns to the player's
 		// facing ±75 degrees, which heads it away.
-		vector = transform.position + transform.TransformDirection(Vector3.forward * 0.1f);
-		if (Vector3.Distance(vector, Ana.aaaaBas.transform.position) < Vector3.Distance(transform.position, Ana.aaaaBas.transform.position)) {
+		ileri = transform.position + transform.TransformDirection(Vector3.forward * 0.1f);
+		if (Vector3.Distance(ileri, Ana.aaaaBas.transform.position) < Vector3.Distance(transform.position, Ana.aaaaBas.transform.position)) {
 			float rand;
 			angle = Ana.aaaaBas.transform.rotation.eulerAngles.y;
 			rand = Random.Range(-75, 75);
@@ -251,32 +251,29 @@ public class baykus_sc : MonoBehaviour {
 	}
 	
 	void RotSerbest () {
-		bool flag;
-		float num4;
-		flag = false;
+		float aci;
 		rot_c += Time.deltaTime;
 		// Near the THLIM edge, turns repeat every 0.5 s so it swings back sooner.
 		if (((transform.position.x < -Ana.THLIM || transform.position.z < -Ana.THLIM) || Ana.THLIM < transform.position.x) || Ana.THLIM < transform.position.z) {
 			rot_t = 0.5f;
-			flag = true;
 		}
 		if (rot_t < rot_c) {
 			rot_c = 0f;
 			rot_t = Random.Range (rot_min_t, rot_max_t);
 			// The turn lasts 10 × roty_sertlik seconds. Imp keeps roty_sertlik between 0.01 and
 			// 0.2, so turns take 0.1 to 2 s.
-			float num3 = roty_sertlik * 10f;
-			num4 = Random.Range (roty_genis_min, roty_genis_max);
+			float sure = roty_sertlik * 10f;
+			aci = Random.Range (roty_genis_min, roty_genis_max);
 			if (Ana.Sans (rot_denge_o)) {
-				num4 *= -1;
+				aci *= -1;
 			}
-			float yAci = num4;
-			num4 = Random.Range(rot_genis_min, rot_genis_max);
+			float yAci = aci;
+			aci = Random.Range(rot_genis_min, rot_genis_max);
 			if (Ana.Sans(0.5f)) {
-				num4 *= -1f;
+				aci *= -1f;
 			}
-			float xAci = num4;
-			RotEmirVerSagaSolaYukariAsagi(xAci, yAci, num3);
+			float xAci = aci;
+			RotEmirVerSagaSolaYukariAsagi(xAci, yAci, sure);
 		}
 	}
 	
@@ -347,7 +344,7 @@ public class baykus_sc : MonoBehaviour {
 	void Rot () {
 		float x;
 		float y;
-		float num2;
+		float kalan;
 		// A new order only starts once the running one is finished or has been replaced. The Emir
 		// methods clear rot_sureci_b to allow this.
 		if ((rot_sureci_b == false) && (rot_emir_b == true)) {
@@ -359,14 +356,14 @@ public class baykus_sc : MonoBehaviour {
 		if (rot_sureci_b == true) {
 			rot_dx = Time.deltaTime * rot_nihai_x / rot_hedef_t;
 			rot_dy = Time.deltaTime * rot_nihai_y / rot_hedef_t;
-			num2 = Mathf.Abs (rot_nihai_x) - Mathf.Abs (rot_top_x);
-			if (num2 < Mathf.Abs (rot_dx)) {
-				rot_dx = Mathf.Sign (rot_dx) * num2;
+			kalan = Mathf.Abs (rot_nihai_x) - Mathf.Abs (rot_top_x);
+			if (kalan < Mathf.Abs (rot_dx)) {
+				rot_dx = Mathf.Sign (rot_dx) * kalan;
 				rot_sureci_b = false;
 			}
-			num2 = Mathf.Abs (rot_nihai_y) - Mathf.Abs (rot_top_y);
-			if (num2 < Mathf.Abs (rot_dy)) {
-				rot_dy = Mathf.Sign (rot_dy) * num2;
+			kalan = Mathf.Abs (rot_nihai_y) - Mathf.Abs (rot_top_y);
+			if (kalan < Mathf.Abs (rot_dy)) {
+				rot_dy = Mathf.Sign (rot_dy) * kalan;
 				rot_sureci_b = false;
 			}
 			x = transform.rotation.eulerAngles.x;
@@ -394,22 +391,19 @@ public class baykus_sc : MonoBehaviour {
 	}
 	
 	void Mov () {
-		Vector3 vector;
-		float num;
-		num = hiz;
+		float ucus_hiz;
+		ucus_hiz = hiz;
 		// While the player is close or fleeing fire is set, it flies at 1.1 × speedrun instead of
 		// hiz.
 		if (((mode_yilana == 1) || (mode_yilana == 2)) || (Ana.ates_kacismasi_b == true)) {
-			num = Ana.speedrun * 1.1f;
+			ucus_hiz = Ana.speedrun * 1.1f;
 		}
 		switch (mov_mode) {
 			case 0:
-				vector = transform.position + transform.TransformDirection (Vector3.forward * num * Time.deltaTime);
-				transform.position = vector;
+				transform.position += transform.TransformDirection (Vector3.forward * ucus_hiz * Time.deltaTime);
 				return;
 			case 1:
-				vector = transform.position + transform.TransformDirection (Vector3.forward * hiz_sinirli * Time.deltaTime);
-				transform.position = vector;
+				transform.position += transform.TransformDirection (Vector3.forward * hiz_sinirli * Time.deltaTime);
 				return;
 			case 2:
 				return;
@@ -435,10 +429,10 @@ public class baykus_sc : MonoBehaviour {
 		float x;
 		x = transform.rotation.eulerAngles.x;
 		if (mode == 0) {
-			float val;
+			float yukseklik;
 			// Height above the ground with no limit. Near the ground it plays an3, otherwise an0.
-			val = transform.position.y - Ana.TerHLimitsiz (transform.position.x, transform.position.z);
-			if (val < 0.3f) {
+			yukseklik = transform.position.y - Ana.TerHLimitsiz (transform.position.x, transform.position.z);
+			if (yukseklik < 0.3f) {
 				if (GetComponent<Animation>().IsPlaying (an3) == false) {
 					GetComponent<Animation>().CrossFade (an3, 0.05f);
 				}
@@ -553,9 +547,9 @@ public class baykus_sc : MonoBehaviour {
 	
 	void OnTriggerEnter (Collider co) {
 		// Pads the name so that Substring(0,5) works on names shorter than five characters.
-		string text = co.name + "abcde";
-		text = text.Substring (0, 5);
-		if (text == "arrow") {
+		string isim = co.name + "abcde";
+		isim = isim.Substring (0, 5);
+		if (isim == "arrow") {
 			Vuruldun ();
 		}
 	}
@@ -598,12 +592,8 @@ public class baykus_sc : MonoBehaviour {
 	void Imp (uint renk_zorluk) {
 		uint level;
 		uint index;
-		uint num3;
-		float num4;
-		float value;
-		float value2;
-		uint num5;
-		uint num6;
+		float carpan;
+		float oran;
 		// Thousands select the level and the remainder selects the entry, so there can be at most
 		// 1000 entries per level.
 		level = renk_zorluk / 1000u;
@@ -630,69 +620,60 @@ public class baykus_sc : MonoBehaviour {
 		this.idle_o = 0.8f;
 		this.idle_min_t = 0.5f;
 		this.idle_max_t = 2f;
-		num3 = Ana.levs [level].avlar [index].hiz_p;
-		// With man_zorluk 0 and hiz_p 1, num4 is 0.5. That gives hiz_min_t 1.5 s and hiz_max_t 6 s
+		// With man_zorluk 0 and hiz_p 1, oran is 0.5. That gives hiz_min_t 1.5 s and hiz_max_t 6 s
 		// between speed changes.
-		value = 0.5f + Ana.man_zorluk;
-		num4 = value * num3;
-		if (num4 > 1f) {
-			num4 = 1f;
+		carpan = 0.5f + Ana.man_zorluk;
+		oran = carpan * Ana.levs [level].avlar [index].hiz_p;
+		if (oran > 1f) {
+			oran = 1f;
 		}
-		this.hiz_min_t = 0.5f + 2f * (1f - num4);
+		this.hiz_min_t = 0.5f + 2f * (1f - oran);
 		this.hiz_max_t = this.hiz_min_t * 4f;
 		this.hiz_t = 1f;
-		uint value3;
-		value3 = Ana.levs [level].avlar [index].hiz_v;
-		value2 = value * value3;
-		if (value2 > 1f) {
-			value2 = 1f;
+		oran = carpan * Ana.levs [level].avlar [index].hiz_v;
+		if (oran > 1f) {
+			oran = 1f;
 		}
-		// Speeds are fractions of Ana.speedrun. With value2 0.5 this gives hiz_min 0.95 and
+		// Speeds are fractions of Ana.speedrun. With oran 0.5 this gives hiz_min 0.95 and
 		// hiz_max 1.425 times speedrun.
-		this.hiz_min = (0.6f + 0.7f * value2) * Ana.speedrun;
+		this.hiz_min = (0.6f + 0.7f * oran) * Ana.speedrun;
 		this.hiz_max = this.hiz_min * 1.5f;
 		this.hiz = Ana.speedrun;
-		uint num7 = Ana.levs[level].avlar[index].rot_p;
-		value2 = value * num7;
-		if (value2 > 1f) {
-			value2 = 1f;
+		oran = carpan * Ana.levs[level].avlar[index].rot_p;
+		if (oran > 1f) {
+			oran = 1f;
 		}
-		this.rot_min_t = 0.1f + 0.5f * (1f - value2);
+		this.rot_min_t = 0.1f + 0.5f * (1f - oran);
 		this.rot_max_t = this.rot_min_t * 3f;
 		this.rot_t = 1f;
-		value3 = Ana.levs [level].avlar [index].rot_t;
-		value2 = value * value3;
-		if (value2 > 1f) {
-			value2 = 1f;
+		oran = carpan * Ana.levs [level].avlar [index].rot_t;
+		if (oran > 1f) {
+			oran = 1f;
 		}
 		// Smaller roty_sertlik makes turns shorter, because RotSerbest multiplies it by 10 to get
 		// the turn duration in seconds.
-		this.roty_sertlik = 0.1f + 1.9f * (1f - value2);
+		this.roty_sertlik = 0.1f + 1.9f * (1f - oran);
 		this.roty_sertlik *= 0.1f;
-		num5 = Ana.levs [level].avlar [index].rot_y;
-		value2 = value * num5;
-		if (value2 > 1f) {
-			value2 = 1f;
+		oran = carpan * Ana.levs [level].avlar [index].rot_y;
+		if (oran > 1f) {
+			oran = 1f;
 		}
-		this.roty_genis_min = 5f + 17f * value2;
+		this.roty_genis_min = 5f + 17f * oran;
 		this.roty_genis_max = this.roty_genis_min * 4f;
-		num6 = Ana.levs [level].avlar [index].rot_o;
-		value2 = num6;
+		oran = Ana.levs [level].avlar [index].rot_o;
 		// rot_o is used unscaled, so 0 gives a 0.9 chance to mirror the yaw turn and 1 gives 0.1.
-		this.rot_denge_o = 0.1f + 0.8f * (1f - value2);
-		value3 = Ana.levs [level].avlar [index].ekA;
-		value2 = value * value3;
-		if (value2 > 1f) {
-			value2 = 1f;
+		this.rot_denge_o = 0.1f + 0.8f * (1f - oran);
+		oran = carpan * Ana.levs [level].avlar [index].ekA;
+		if (oran > 1f) {
+			oran = 1f;
 		}
-		this.rot_genis_min = 1f + 7f * value2;
+		this.rot_genis_min = 1f + 7f * oran;
 		this.rot_genis_max = this.rot_genis_min * 4f;
-		value3 = Ana.levs [level].avlar [index].ekB;
-		value2 = value * value3;
-		if (value2 > 1f) {
-			value2 = 1f;
+		oran = carpan * Ana.levs [level].avlar [index].ekB;
+		if (oran > 1f) {
+			oran = 1f;
 		}
-		this.zor_x = value2;
+		this.zor_x = oran;
 		
 		if(this.alev_ps.isPlaying == true){
 			this.alev_ps.Stop ();
