@@ -19,9 +19,9 @@ public class baykus_sc : MonoBehaviour {
 		alev_ps = pss[0];
 		patla_ps = pss[1];
 		// Indexes two AudioSources on this object, and Au uses both.
-		AudioSource[] ass = gameObject.GetComponents<AudioSource>();
-		as_1 = ass[0];
-		as_2 = ass[1];
+		AudioSource[] audios = gameObject.GetComponents<AudioSource>();
+		as_1 = audios[0];
+		as_2 = audios[1];
 	}
 	
 	/// <summary>

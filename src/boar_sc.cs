@@ -141,10 +141,10 @@ public class boar_sc : MonoBehaviour {
 		
 		pos=transform.position;
 		
-		AudioSource[] asw = gameObject.GetComponents<AudioSource>();
+		AudioSource[] audios = gameObject.GetComponents<AudioSource>();
 		// The object must carry at least two AudioSource components.
-		as_1 = asw[0];
-		as_2 = asw[1];
+		as_1 = audios[0];
+		as_2 = audios[1];
 		
 		an0 = "idle1";
 		an1 = "idle1";

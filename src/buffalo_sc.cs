@@ -96,9 +96,9 @@ public class buffalo_sc : MonoBehaviour
 
         pos = transform.position;
 
-        AudioSource[] AS = gameObject.GetComponents<AudioSource>();
-        as_1 = AS[0];
-        as_2 = AS[1];
+        AudioSource[] audios = gameObject.GetComponents<AudioSource>();
+        as_1 = audios[0];
+        as_2 = audios[1];
 
         an0 = "Idle01";
         an1 = "Fight Idle";//Fight Idle

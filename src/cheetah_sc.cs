@@ -87,9 +87,9 @@ public class cheetah_sc : MonoBehaviour {
 		pos = transform.position;
 		
 		// Needs at least two AudioSource components on this object.
-		AudioSource[] a = gameObject.GetComponents<AudioSource>();
-		as_1 = a[0];
-		as_2 = a[1];
+		AudioSource[] audios = gameObject.GetComponents<AudioSource>();
+		as_1 = audios[0];
+		as_2 = audios[1];
 		
 		an0 = "Idle";
 		an1 = "Fight Idle";

@@ -182,16 +182,16 @@ public class crow2_sc : MonoBehaviour {
 		an4="glide";
 	
 
-		ParticleSystem[] ps=gameObject.GetComponentsInChildren<ParticleSystem>();
+		ParticleSystem[] pss=gameObject.GetComponentsInChildren<ParticleSystem>();
 		// Relies on child order: the first particle system found is taken as fire, the second as
 		// explosion. Fewer than two children throws here.
-		alev_ps=ps[0];
-		patla_ps=ps[1];
+		alev_ps=pss[0];
+		patla_ps=pss[1];
 
-		AudioSource[] asr=gameObject.GetComponents<AudioSource>();
+		AudioSource[] audios=gameObject.GetComponents<AudioSource>();
 		// Needs at least two AudioSources on this object, or indexing throws.
-		as_1=asr[0];
-		as_2=asr[1];
+		as_1=audios[0];
+		as_2=audios[1];
 		
 
 	}

@@ -115,11 +115,11 @@ public class gazelle_sc : MonoBehaviour {
 		rb.mass=100.0f;
 		cldr=this.gameObject.GetComponentInChildren<Collider>();
 		pos=this.transform.position;
-		AudioSource[] aaa=this.gameObject.GetComponents<AudioSource>();
+		AudioSource[] audios=this.gameObject.GetComponents<AudioSource>();
 		// The object must carry at least two AudioSource components. With fewer, this line throws
 		// an index error.
-		as_1=aaa[0];
-		as_2=aaa[1];
+		as_1=audios[0];
+		as_2=audios[1];
 
 		an0="Idle01";
 		an1="Eating";

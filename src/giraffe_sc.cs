@@ -80,9 +80,9 @@ public class giraffe_sc : MonoBehaviour
 		cldr = gameObject.GetComponentInChildren<Collider>();
 		pos = transform.position;
 		
-		AudioSource[] aa = gameObject.GetComponents<AudioSource>();
+		AudioSource[] audios = gameObject.GetComponents<AudioSource>();
 		// At least two AudioSources are needed on the object.
-		as_1 = aa[0]; as_2 = aa[1];
+		as_1 = audios[0]; as_2 = audios[1];
 
 		an0="deer_lay";
 		an1="deer_eating";

@@ -95,9 +95,9 @@ public class goril_sc : MonoBehaviour
         // Two AudioSources are required on this object. Index 1 is read here, so fewer than two
         // throws an exception.
         pos = transform.position;
-        AudioSource[] arr_as = gameObject.GetComponents<AudioSource>();
-        as_1 = arr_as[0];
-        as_2 = arr_as[1];
+        AudioSource[] audios = gameObject.GetComponents<AudioSource>();
+        as_1 = audios[0];
+        as_2 = audios[1];
 
         an0 = "idle1";
         an1 = "idle2";

@@ -116,9 +116,9 @@ public class hyena_sc : MonoBehaviour {
 
 		pos = transform.position; 
 
-		AudioSource[] aaa = gameObject.GetComponents<AudioSource>();
-		as_1 = aaa[0];
-		as_2 = aaa[1];
+		AudioSource[] audios = gameObject.GetComponents<AudioSource>();
+		as_1 = audios[0];
+		as_2 = audios[1];
 
 		an0 = "Idle";
 		an1 = "Fight Idle";

@@ -161,14 +161,14 @@ public class pigeon2_sc : MonoBehaviour
 		an3="groundedDeath";
 		an4="glide";
 		
-		ParticleSystem[]  temp =gameObject.GetComponentsInChildren<ParticleSystem>();
-		alev_ps=temp[0];
-		patla_ps=temp[1];
+		ParticleSystem[]  pss =gameObject.GetComponentsInChildren<ParticleSystem>();
+		alev_ps=pss[0];
+		patla_ps=pss[1];
 		
-		AudioSource[] asxxx;
-		asxxx=gameObject.GetComponents<AudioSource>();
-		as_1=asxxx[0];
-		as_2=asxxx[1];
+		AudioSource[] audios;
+		audios=gameObject.GetComponents<AudioSource>();
+		as_1=audios[0];
+		as_2=audios[1];
 		
 	}
 	

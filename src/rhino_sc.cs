@@ -103,10 +103,10 @@ private void Start () {
 
 	cldr = gameObject.GetComponentInChildren<Collider>();
 	pos = transform.position;
-	AudioSource[] aus = gameObject.GetComponents<AudioSource>();
+	AudioSource[] audios = gameObject.GetComponents<AudioSource>();
 	// This needs at least two AudioSource components on the object.
-	as_1 = aus[0];
-	as_2 = aus[1];
+	as_1 = audios[0];
+	as_2 = audios[1];
 
 	an0 = "Idle";
 	an1 = "Eating";

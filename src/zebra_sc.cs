@@ -121,9 +121,9 @@ public class zebra_sc : MonoBehaviour
 
         // At least two AudioSources are required on this object. as_1 and as_2 carry the two call
         // types chosen in Au.
-        AudioSource[] as_ = gameObject.GetComponents<AudioSource>();
-        as_1 = as_[0];
-        as_2 = as_[1];
+        AudioSource[] audios = gameObject.GetComponents<AudioSource>();
+        as_1 = audios[0];
+        as_2 = audios[1];
 
         an0 = "idle1";
         an1 = "idle2";
