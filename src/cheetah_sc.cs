@@ -563,54 +563,54 @@ public class cheetah_sc : MonoBehaviour {
 		_out2:;
 		// This intersects two heading ranges: the player's facing ±75 degrees and behind this body
 		// (+100 to +260). If the overlap is empty, it picks from the behind range only.
-		float yy1,yy2,yy3,ty1,ty2,tya,tyb,tryy;
+		float bas_min,bas_max,geri_min,uc_b,uc_a,ortak_min,ortak_max,geri_max;
 		
 		y1 = transform.rotation.eulerAngles.y + 180 + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180);
 		
-		ty2 = y1+75;
-		ty1 = y1-75;
-		if(ty1 < ty2)
+		uc_a = y1+75;
+		uc_b = y1-75;
+		if(uc_b < uc_a)
 		{
-			yy1 = ty1;
-			yy2 = ty2;
+			bas_min = uc_b;
+			bas_max = uc_a;
 		}else{
-			yy1 = ty2;
-			yy2 = ty1;
+			bas_min = uc_a;
+			bas_max = uc_b;
 		}
 		
 		y1 = transform.rotation.eulerAngles.y;
 		
-		ty2 = y1+260;
-		ty1 = y1+100;
-		if(ty1 < ty2)
+		uc_a = y1+260;
+		uc_b = y1+100;
+		if(uc_b < uc_a)
 		{
-			yy3 = ty1;
-			tryy = ty2;
+			geri_min = uc_b;
+			geri_max = uc_a;
 		}else{
-			yy3 = ty2;
-			tryy = ty1;
+			geri_min = uc_a;
+			geri_max = uc_b;
 		}
 		
 
-		if(yy1 < yy3)
+		if(bas_min < geri_min)
 		{
-			tya = yy3;
+			ortak_min = geri_min;
 		}else{
-			tya = yy1;
+			ortak_min = bas_min;
 		}
-		if(yy2 < tryy)
+		if(bas_max < geri_max)
 		{
-			tyb = yy2;
+			ortak_max = bas_max;
 		}else{
-			tyb = tryy;
+			ortak_max = geri_max;
 		}
 
 		
-		if(tya < tyb)
+		if(ortak_min < ortak_max)
 		{
-			y = Random.Range(tya,tyb);
+			y = Random.Range(ortak_min,ortak_max);
 		}else{
-			y = Random.Range(yy3,tryy);
+			y = Random.Range(geri_min,geri_max);
 		}
 		
 		RotEmirVerEuler(y,0.9f);

@@ -423,34 +423,34 @@ public class elephant_sc : MonoBehaviour
     void yilankacis()
     {
         float y;
-        float ac_01, ac_02, ac_03, ac_04;
-        float ac_b, ac_n, ac_1, ac_2;
-        float enac = 0f, enay = 0f;
+        float bas_b, bas_a, geri_b, geri_a;
+        float geri_min, geri_max, bas_min, bas_max;
+        float ortak_min = 0f, ortak_max = 0f;
         y = transform.rotation.eulerAngles.y + 180f + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180f);
         y += 75f;
-        ac_02 = y;
+        bas_a = y;
         y -= 150f;
-        ac_01 = y;
-        if (ac_01 < ac_02) { ac_1 = ac_01; ac_2 = ac_02; }
-        else { ac_1 = ac_02; ac_2 = ac_01; }
+        bas_b = y;
+        if (bas_b < bas_a) { bas_min = bas_b; bas_max = bas_a; }
+        else { bas_min = bas_a; bas_max = bas_b; }
         y = transform.rotation.eulerAngles.y;
         y += 260f;
-        ac_04 = y;
+        geri_a = y;
         y -= 160f;
-        ac_03 = y;
-        if (ac_03 < ac_04) { ac_b = ac_03; ac_n = ac_04; }
-        else { ac_b = ac_04; ac_n = ac_03; }
-        if (ac_1 < ac_b) { enac = ac_b; }
-        else { enac = ac_1; }
-        if (ac_2 < ac_n) { enay = ac_2; }
-        else { enay = ac_n; }
-        if (enac < enay)
+        geri_b = y;
+        if (geri_b < geri_a) { geri_min = geri_b; geri_max = geri_a; }
+        else { geri_min = geri_a; geri_max = geri_b; }
+        if (bas_min < geri_min) { ortak_min = geri_min; }
+        else { ortak_min = bas_min; }
+        if (bas_max < geri_max) { ortak_max = bas_max; }
+        else { ortak_max = geri_max; }
+        if (ortak_min < ortak_max)
         {
-            y = Random.Range(enac, enay);
+            y = Random.Range(ortak_min, ortak_max);
         }
         else
         {
-            y = Random.Range(ac_b, ac_n);
+            y = Random.Range(geri_min, geri_max);
         }
         RotEmirVerEuler(y, 0.9f);
         bk = true; bk_c = 0f; bk_t = 1f;

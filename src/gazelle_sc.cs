@@ -387,51 +387,51 @@ public class gazelle_sc : MonoBehaviour {
 				if(agac_b==true && carpma){
 					carpma=false;
 					//
-					float ax,ay,az,bi,by,ch,ck,cl,dm,dn;
+					float bas_min,bas_max,geri_min,geri_max,ortak_min,ortak_max,geri_a,geri_b,bas_a,bas_b;
 					v=Ana.aaaaBas.transform.rotation.eulerAngles;
 					f1=this.transform.rotation.eulerAngles.y+180f+Ana.Aci180(v.y-this.transform.rotation.eulerAngles.y-180f);
 					//
-					dm=f1+75f;
-					dn=f1-75f;
+					bas_a=f1+75f;
+					bas_b=f1-75f;
 					//
-					if(dn<dm){
-						ax=dn;
-						ay=dm;
+					if(bas_b<bas_a){
+						bas_min=bas_b;
+						bas_max=bas_a;
 					}else{
-						ax=dm;
-						ay=dn;
+						bas_min=bas_a;
+						bas_max=bas_b;
 					}
 					//
 					v=this.transform.rotation.eulerAngles;
 					f1=v.y;
 					//
-					ck=f1+260f;
-					cl=f1+100f;
+					geri_a=f1+260f;
+					geri_b=f1+100f;
 					//
-					if(cl<ck){
-						az=cl;
-						bi=ck;
+					if(geri_b<geri_a){
+						geri_min=geri_b;
+						geri_max=geri_a;
 					}else{
-						az=ck;
-						bi=cl;
+						geri_min=geri_a;
+						geri_max=geri_b;
 					}
 					//
-					if(ax<az){
-						by=az;
+					if(bas_min<geri_min){
+						ortak_min=geri_min;
 					}else{
-						by=ax;
+						ortak_min=bas_min;
 					}
 					//
-					if(ay<bi){
-						ch=ay;
+					if(bas_max<geri_max){
+						ortak_max=bas_max;
 					}else{
-						ch=bi;
+						ortak_max=geri_max;
 					}
 					//
-					if(by<ch){
-						f=Random.Range(by,ch);
+					if(ortak_min<ortak_max){
+						f=Random.Range(ortak_min,ortak_max);
 					}else{
-						f=Random.Range(az,bi);
+						f=Random.Range(geri_min,geri_max);
 					}
 					//
 					RotEmirVerEuler(f,0.9f);

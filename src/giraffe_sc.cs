@@ -383,36 +383,36 @@ public class giraffe_sc : MonoBehaviour
 		else if(gim==true && carpma==true)
 		{
 			carpma = false;
-			float fbg, fbk, fg0, fg1, fg2, fg3, fg4;
+			float bas_min, bas_max, bas_a, bas_b, geri_a, geri_b, geri_min, geri_max;
 			// The escape heading is picked in the overlap of a 150 degree arc around the player's
 			// facing and a window relative to the animal's own heading.
-			fg0 = transform.rotation.eulerAngles.y + 180 + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180) + 75;
-			fg1 = fg0 - 150;
-			if(fg1 < fg0){fbg =fg1; fbk =fg0;}else{fbg = fg0; fbk = fg1;}
+			bas_a = transform.rotation.eulerAngles.y + 180 + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180) + 75;
+			bas_b = bas_a - 150;
+			if(bas_b < bas_a){bas_min =bas_b; bas_max =bas_a;}else{bas_min = bas_a; bas_max = bas_b;}
 			
-			fg2 = transform.rotation.eulerAngles.y + 180+80;
-			fg3 = transform.rotation.eulerAngles.y + 20+80;
-			if(fg3 < fg2){fg4 =fg3; fg0 =fg2;}else{fg4 = fg2; fg0 = fg3;}
+			geri_a = transform.rotation.eulerAngles.y + 180+80;
+			geri_b = transform.rotation.eulerAngles.y + 20+80;
+			if(geri_b < geri_a){geri_min =geri_b; geri_max =geri_a;}else{geri_min = geri_a; geri_max = geri_b;}
 			
-			float farkfark1 = 0;
-			if(fbg < fg4)
-			{farkfark1 = (fg4);}else{farkfark1 = (fbg);}
+			float ortak_min = 0;
+			if(bas_min < geri_min)
+			{ortak_min = (geri_min);}else{ortak_min = (bas_min);}
 			
-			float farkfark2 = 0;
-			if(fbk < fg0)
-			{farkfark2 = (fbk);}else{farkfark2 = (fg0);}
+			float ortak_max = 0;
+			if(bas_max < geri_max)
+			{ortak_max = (bas_max);}else{ortak_max = (geri_max);}
 			
-			float ccc;
+			float ac;
 			// When the two ranges do not overlap, only the animal's own window is used.
-			if(farkfark1 < farkfark2)
+			if(ortak_min < ortak_max)
 			{
-				ccc = Random.Range(farkfark1,farkfark2);
+				ac = Random.Range(ortak_min,ortak_max);
 			}
 			else
 			{
-				ccc = Random.Range(fg4,fg0);
+				ac = Random.Range(geri_min,geri_max);
 			}
-			RotEmirVerEuler(ccc,0.9f);
+			RotEmirVerEuler(ac,0.9f);
 			bk = true; bk_c = 0; bk_t = 1;
 			return;
 		}

@@ -424,64 +424,64 @@ public class goril_sc : MonoBehaviour
                 // Picks a heading that lies both within 75 degrees of the player's facing and
                 // roughly opposite our own heading (from +100 to +260 degrees). If these two
                 // ranges do not overlap, the second range alone is used.
-                float iki_safha = transform.rotation.eulerAngles.y + 180f + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180f);
-                float uc_safha = iki_safha + 75f;
-                float bir_safha = iki_safha - 75f;
-                float bas_safha, son_safha;
-                if (bir_safha < uc_safha)
+                float yon_y = transform.rotation.eulerAngles.y + 180f + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180f);
+                float uc_a = yon_y + 75f;
+                float uc_b = yon_y - 75f;
+                float bas_min, bas_max;
+                if (uc_b < uc_a)
                 {
-                    bas_safha = bir_safha;
-                    son_safha = uc_safha;
+                    bas_min = uc_b;
+                    bas_max = uc_a;
                 }
                 else
                 {
-                    bas_safha = uc_safha;
-                    son_safha = bir_safha;
+                    bas_min = uc_a;
+                    bas_max = uc_b;
                 }
-                iki_safha = transform.rotation.eulerAngles.y;
-                uc_safha = iki_safha + 260f;
-                bir_safha = iki_safha + 100f;
-                float ilk, sonrakine;
-                if (bir_safha < uc_safha)
+                yon_y = transform.rotation.eulerAngles.y;
+                uc_a = yon_y + 260f;
+                uc_b = yon_y + 100f;
+                float geri_min, geri_max;
+                if (uc_b < uc_a)
                 {
-                    ilk = bir_safha;
-                    sonrakine = uc_safha;
+                    geri_min = uc_b;
+                    geri_max = uc_a;
                 }
                 else
                 {
-                    ilk = uc_safha;
-                    sonrakine = bir_safha;
+                    geri_min = uc_a;
+                    geri_max = uc_b;
                 }
 
-                float ilk_kar, son_kar;
-                if (bas_safha < ilk)
+                float ortak_min, ortak_max;
+                if (bas_min < geri_min)
                 {
-                    ilk_kar = ilk;
+                    ortak_min = geri_min;
                 }
                 else
                 {
-                    ilk_kar = bas_safha;
+                    ortak_min = bas_min;
                 }
-                if (son_safha < sonrakine)
+                if (bas_max < geri_max)
                 {
-                    son_kar = son_safha;
-                }
-                else
-                {
-                    son_kar = sonrakine;
-                }
-                float ylk;
-                if (ilk_kar < son_kar)
-                {
-                    ylk = UnityEngine.Random.Range(ilk_kar, son_kar);
+                    ortak_max = bas_max;
                 }
                 else
                 {
-                    ylk = UnityEngine.Random.Range(ilk, sonrakine);
+                    ortak_max = geri_max;
+                }
+                float ac;
+                if (ortak_min < ortak_max)
+                {
+                    ac = UnityEngine.Random.Range(ortak_min, ortak_max);
+                }
+                else
+                {
+                    ac = UnityEngine.Random.Range(geri_min, geri_max);
                 }
 
 
-                RotEmirVerEuler(ylk, 0.9f);
+                RotEmirVerEuler(ac, 0.9f);
                 bk = true;
                 bk_c = 0;
                 bk_t = 1.0f;

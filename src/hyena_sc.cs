@@ -342,31 +342,31 @@ public class hyena_sc : MonoBehaviour {
 		}
 
 		if (bsu && carpma) { carpma = false;
-			float ya, yb, ta, tb, c1, c2, yc, tc, af;
+			float bas_min, bas_max, geri_min, geri_max, uc_b, uc_a, ortak_min, ortak_max, ac;
 
 			// While chasing, the new heading must lie within 75 degrees of the player's heading
 			// and 100 to 260 degrees from its own; if those ranges don't overlap, the second one
 			// alone is used.
 			y = transform.rotation.eulerAngles.y + 180f + Ana.Aci180 (Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180f);
-			c2 = y+75;
-			c1 = y-75;
-			if (c1 < c2) { ya = c1; yb = c2; } else { ya = c2; yb = c1; }
+			uc_a = y+75;
+			uc_b = y-75;
+			if (uc_b < uc_a) { bas_min = uc_b; bas_max = uc_a; } else { bas_min = uc_a; bas_max = uc_b; }
 
 			y = transform.rotation.eulerAngles.y;
-			c2 = y+260;
-			c1 = y+100;
-			if (c1 < c2) { ta = c1; tb = c2; } else { ta = c2; tb = c1; }
+			uc_a = y+260;
+			uc_b = y+100;
+			if (uc_b < uc_a) { geri_min = uc_b; geri_max = uc_a; } else { geri_min = uc_a; geri_max = uc_b; }
 
-			if (ya < ta) yc = ta; else yc = ya;
-			if (yb < tb) tc = yb; else tc = tb;
+			if (bas_min < geri_min) ortak_min = geri_min; else ortak_min = bas_min;
+			if (bas_max < geri_max) ortak_max = bas_max; else ortak_max = geri_max;
 
-			if (yc < tc) {
-				af = Random.Range(yc,tc);
+			if (ortak_min < ortak_max) {
+				ac = Random.Range(ortak_min,ortak_max);
 			} else {
-				af = Random.Range (ta, tb);
+				ac = Random.Range (geri_min, geri_max);
 			}
 
-			RotEmirVerEuler(af, 0.9f);
+			RotEmirVerEuler(ac, 0.9f);
 			bk = true; bk_c = 0f; bk_t = 1f;
 			return;
 		}

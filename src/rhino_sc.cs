@@ -375,49 +375,49 @@ private void RotKontrol () {
 				float ac3;
 				ac1 = aaaa_aci + 75;
 				ac2 = aaaa_aci - 75;
-				float ac1_last;
-				float ac2_last;
+				float bas_min;
+				float bas_max;
 
 				if (ac2 < ac1) {
-					ac1_last = ac2;
-					ac2_last = ac1;
+					bas_min = ac2;
+					bas_max = ac1;
 				} else {
-					ac1_last = ac1;
-					ac2_last = ac2;
+					bas_min = ac1;
+					bas_max = ac2;
 				}
 				ac1 = transform.rotation.eulerAngles.y;
 				ac3 = ac1 + 260;
 				ac2 = ac1 + 100;
 
-				float ac4;
-				float ac5;
+				float geri_min;
+				float geri_max;
 
 				if (ac2 < ac3) {
-					ac4 = ac2;
-					ac5 = ac3;
+					geri_min = ac2;
+					geri_max = ac3;
 				} else {
-					ac4 = ac3;
-					ac5 = ac2;
+					geri_min = ac3;
+					geri_max = ac2;
 				}
 
-				float ac6f;
-				float ac7l;
-				if (ac1_last < ac4) {
-					ac6f = ac4;
+				float ortak_min;
+				float ortak_max;
+				if (bas_min < geri_min) {
+					ortak_min = geri_min;
 				} else {
-					ac6f = ac1_last;
+					ortak_min = bas_min;
 				}
-				if (ac2_last < ac5) {
-					ac7l = ac2_last;
+				if (bas_max < geri_max) {
+					ortak_max = bas_max;
 				} else {
-					ac7l = ac5;
+					ortak_max = geri_max;
 				}
-				if (ac6f < ac7l) {
+				if (ortak_min < ortak_max) {
 					//aci aralıklarının kesiştigi birsey var buyuk oldugunda kesisme yoktur durumuna bakıyorum
-					aaaa_aci = Random.Range (ac6f, ac7l);
+					aaaa_aci = Random.Range (ortak_min, ortak_max);
 				} else {
 
-					aaaa_aci = Random.Range (ac4, ac5);
+					aaaa_aci = Random.Range (geri_min, geri_max);
 				}
 
 				RotEmirVerEuler (aaaa_aci, 0.9f);

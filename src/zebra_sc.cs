@@ -499,64 +499,64 @@ public class zebra_sc : MonoBehaviour
                 // The escape arc is the overlap of two ranges: within 75 degrees of the player's
                 // heading, and within 100 to 260 degrees of the zebra's own heading. If the two
                 // ranges do not overlap, only the second one is used.
-                float eyimsi = transform.rotation.eulerAngles.y + 180f + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180f);
-                float minus = eyimsi + 75f;
-                float mas = eyimsi - 75f;
-                float p1, p2;
-                if (mas < minus)
+                float yon_y = transform.rotation.eulerAngles.y + 180f + Ana.Aci180(Ana.aaaaBas.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y - 180f);
+                float uc_a = yon_y + 75f;
+                float uc_b = yon_y - 75f;
+                float bas_min, bas_max;
+                if (uc_b < uc_a)
                 {
-                    p1 = mas;
-                    p2 = minus;
+                    bas_min = uc_b;
+                    bas_max = uc_a;
                 }
                 else
                 {
-                    p1 = minus;
-                    p2 = mas;
+                    bas_min = uc_a;
+                    bas_max = uc_b;
                 }
-                eyimsi = transform.rotation.eulerAngles.y;
-                minus = eyimsi + 260f;
-                mas = eyimsi + 100f;
-                float p3, p4;
-                if (mas < minus)
+                yon_y = transform.rotation.eulerAngles.y;
+                uc_a = yon_y + 260f;
+                uc_b = yon_y + 100f;
+                float geri_min, geri_max;
+                if (uc_b < uc_a)
                 {
-                    p3 = mas;
-                    p4 = minus;
+                    geri_min = uc_b;
+                    geri_max = uc_a;
                 }
                 else
                 {
-                    p3 = minus;
-                    p4 = mas;
+                    geri_min = uc_a;
+                    geri_max = uc_b;
                 }
 
-                float p5, p6;
-                if (p1 < p3)
+                float ortak_min, ortak_max;
+                if (bas_min < geri_min)
                 {
-                    p5 = p3;
+                    ortak_min = geri_min;
                 }
                 else
                 {
-                    p5 = p1;
+                    ortak_min = bas_min;
                 }
-                if (p2 < p4)
+                if (bas_max < geri_max)
                 {
-                    p6 = p2;
+                    ortak_max = bas_max;
                 }
                 else
                 {
-                    p6 = p4;
+                    ortak_max = geri_max;
                 }
 
-                float rndm_c;
-                if (p5 < p6)
+                float ac;
+                if (ortak_min < ortak_max)
                 {
-                    rndm_c = Random.Range(p5, p6);
+                    ac = Random.Range(ortak_min, ortak_max);
                 }
                 else
                 {
-                    rndm_c = Random.Range(p3, p4);
+                    ac = Random.Range(geri_min, geri_max);
                 }
 
-                RotEmirVerEuler(rndm_c, 0.9f);
+                RotEmirVerEuler(ac, 0.9f);
                 bk = true;
                 bk_c = 0f;
                 bk_t = 1f;
