@@ -3,21 +3,21 @@ using UnityEngine.UI;
 
 public class duck_sc : MonoBehaviour
 {
-    private bool rot_sureci_b;                                                             //düşük_kapasite_rot_Sinî7
-    private bool rot_emir_b;                                                               //düşük_kapasite_rot_Sinî
-    private float x_max;                                                                   //gökmenzil
-    private float x_min;                                                                   //gökmenzil
-    private float y_max;                                                                   //gökmenzil
-    private float y_min;                                                                   //gökmenzil
-    private float z_max;                                                                   //gökmenzil
-    private float z_min;                                                                   //gökmenzil
-    private float rot_nihai_x;                                                             //düşük_kapasite_rot_Sinî
-    private float rot_nihai_y;                                                             //düşük_kapasite_rot_Sinî
-    private float rot_hedef_t;                                                             //düşük_kapasite_rot_Sinî
-    private float rot_dx;                                                                  //düşük_kapasite_rot_Sinî
-    private float rot_dy;                                                                  //düşük_kapasite_rot_Sinî
-    private float rot_top_x;                                                               //düşük_kapasite_rot_Sinî
-    private float rot_top_y;                                                               //düşük_kapasite_rot_Sinî
+    private bool rot_sureci_b;
+    private bool rot_emir_b;
+    private float x_max;
+    private float x_min;
+    private float y_max;
+    private float y_min;
+    private float z_max;
+    private float z_min;
+    private float rot_nihai_x;
+    private float rot_nihai_y;
+    private float rot_hedef_t;
+    private float rot_dx;
+    private float rot_dy;
+    private float rot_top_x;
+    private float rot_top_y;
     private int mov_mode;
     private float idle_o;
     private float idle_min_t;
@@ -36,7 +36,7 @@ public class duck_sc : MonoBehaviour
     public float rot_c;
     public float rot_min_t;
     public float rot_max_t;
-    public float rot_denge_o;                                                              //gökmenzil
+    public float rot_denge_o;
     public float roty_sertlik;
     public float roty_genis_min;
     public float roty_genis_max;
@@ -47,7 +47,7 @@ public class duck_sc : MonoBehaviour
     public bool expimp;
 
     private float bk_c;
-    private float bk_t;                                                                    //düşük_kapasite_fix_range_hatasi
+    private float bk_t;
     private bool bk;
     public Rigidbody rb;
     public Texture[] tx;
@@ -58,7 +58,7 @@ public class duck_sc : MonoBehaviour
     private const float LIM_SU = 9f;
     private const float LIM_SU_RED = 6f;
     private const float LIM_KARADAN = 3f;
-    int mode_yilana;                                                               //düşük_kapasite_year1
+    int mode_yilana;
     private Vector3 pos;
     private bool don_b;
     private int mode;
@@ -81,26 +81,26 @@ public class duck_sc : MonoBehaviour
     public float rot_i;
     public float rot_iy;
     public bool rot_yon;
-    private Quaternion q;                                                                  //düşük_kapasite_quat_saklayici
-    private float t_x;                                                                     //düşük_kapasite_target_sertlik
-    private float t_y;                                                                     //düşük_kapasite_target_sertlik
-    private float t_z;                                                                     //düşük_kapasite_target_sertlik
-    private float c_x;                                                                     //düşük_kapasite_target_sertlik
-    private float c_y;                                                                     //düşük_kapasite_target_sertlik
-    private float c_z;                                                                     //düşük_kapasite_target_sertlik
+    private Quaternion q;
+    private float t_x;
+    private float t_y;
+    private float t_z;
+    private float c_x;
+    private float c_y;
+    private float c_z;
     private float ax;
     private float ay;
     private float az;
     private float vv;
-    private float px;                                                                      //düşük_kapasite_Vector3_saklayıcı
-    private float py;                                                                      //düşük_kapasite_Vector3_saklayıcı
-    private float pz;                                                                      //düşük_kapasite_Vector3_saklayıcı
+    private float px;
+    private float py;
+    private float pz;
     private float lx;
     private float ly;
     private float lz;
-    private float cl_x;                                                                          //düşük_kapasite_hit_point
-    private float cl_y;                                                                          //düşük_kapasite_hit_point
-    private float cl_z;                                                                          //düşük_kapasite_hit_point
+    private float cl_x;
+    private float cl_y;
+    private float cl_z;
 
     private bool carptidon_b;
     private bool beyaz_b;
@@ -156,10 +156,10 @@ public class duck_sc : MonoBehaviour
         Radar();
         // While frozen, the duck thaws as soon as it is visible. A dead duck (mode 0) thaws at
         // once, so it can keep falling under gravity.
-        if (don_b)                                                                         //düşük_kapasite_pcount
+        if (don_b)
         {
-            if (rende.isVisible) DonCoz();                                                 //düşük_kapasite_gkmn
-            if (mode != 0) return;                                                         //düşük_kapasite_gkmn
+            if (rende.isVisible) DonCoz();
+            if (mode != 0) return;
             DonCoz();
         }
         else if (mode != 0 & !rende.isVisible)
@@ -168,7 +168,7 @@ public class duck_sc : MonoBehaviour
             // Mid-range or far (mode_yilana 0 or 3) there is no wait; at 1 the wait is 5 seconds;
             // otherwise it is Ana.donma2_t. The duck is frozen only after it has been off screen,
             // and still alive, for longer than that wait.
-            if (mode_yilana == 0 || mode_yilana == 3) dt = 0;                              //düşük_kapasite_idle
+            if (mode_yilana == 0 || mode_yilana == 3) dt = 0;
             else if (mode_yilana == 1) dt = 5;
             else dt = Ana.donma2_t;
             c_don += Time.deltaTime;
@@ -182,7 +182,7 @@ public class duck_sc : MonoBehaviour
 
         if (mode != 0)
         {
-            Yilana();                                                                      //düşük_kapasite_year1
+            Yilana();
             if (mode == 2)
             {
 
@@ -218,19 +218,19 @@ public class duck_sc : MonoBehaviour
         //Yön Kontrol
 
 
-        if (mode != 0)                                                                                    //düşük_kapasite_rbtalk
+        if (mode != 0)
         {
             // While alive, the duck is moved only through its transform, so any velocity from
             // physics contacts is dropped each frame.
-            GetComponent<Rigidbody>().velocity *= 0;                                                      //düşük_kapasite_rbtalk
-            GetComponent<Rigidbody>().angularVelocity = Vector3.zero;                                     //düşük_kapasite_rbtalk
+            GetComponent<Rigidbody>().velocity *= 0;
+            GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
         }
-        else if (GetComponent<Rigidbody>().velocity.y > 0)                                                //düşük_kapasite_rbtalk
+        else if (GetComponent<Rigidbody>().velocity.y > 0)
             GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x * 0, 0, GetComponent<Rigidbody>().velocity.z * 0);
         else
         {
-            GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x * 0, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z * 0);  //düşük_kapasite_rbtalk
-            GetComponent<Rigidbody>().angularVelocity = Vector3.zero;                                     //düşük_kapasite_rbtalk
+            GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x * 0, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z * 0);
+            GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
         }
         Au();
 
@@ -263,7 +263,7 @@ public class duck_sc : MonoBehaviour
         }
     }
 
-    private void Yilana()                                                                      //düşük_kapasite_year1
+    private void Yilana()
     {
         float a = Vector3.Distance(transform.position, Ana.aaaaBas.transform.position);
 
@@ -342,7 +342,7 @@ public class duck_sc : MonoBehaviour
         }
 
         //BASE Seach
-        if (mode_yilana == 1)                                                                     //düşük_kapasite_year1
+        if (mode_yilana == 1)
         {
 
             // A 0.1 unit forward probe tells whether the duck is closing in on aaaaBas. If it is,
@@ -352,7 +352,7 @@ public class duck_sc : MonoBehaviour
             {
                 float dx = Ana.aaaaBas.transform.rotation.eulerAngles.y;
 
-                float d2;                                                                         //düşük_kapasite_denge_özeli
+                float d2;
                 d2 = Random.Range(-75, 75);
                 dx += d2;
 
@@ -371,12 +371,12 @@ public class duck_sc : MonoBehaviour
             //BASE Seach
 
             RotSerbest();
-        }//düşük_kapasite_year1
+        }
     }
 
     private void RotSerbest()
     {
-        bool tt = false;                                                                        //düşük_kapasite_gkmn
+        bool tt = false;
         rot_c += Time.deltaTime;
         // Past THLIM the next free turn comes within 0.5 s, so the duck turns more often near the
         // edge.
@@ -385,7 +385,7 @@ public class duck_sc : MonoBehaviour
             rot_t = 0.5f;
             tt = true;
         }
-        if (rot_c > rot_t)                                                                     //düşük_kapasite_gkmn
+        if (rot_c > rot_t)
         {
             rot_c = 0;
             rot_t = Random.Range(rot_min_t, rot_max_t);
@@ -433,16 +433,16 @@ public class duck_sc : MonoBehaviour
         rot_emir_b = true;
     }
 
-    private void RotSelf()                                                                                  //düşük_kapasite_rot_Sinî5
+    private void RotSelf()
     {
-        rotself_c += Time.deltaTime;                                        //düşük_kapasite_rot_Sinî5
+        rotself_c += Time.deltaTime;
         if (rotself_c > rotself_t)
         {
-            rotself_c = 0;                                //düşük_kapasite_rot_Sinî5
+            rotself_c = 0;
             // The integer overloads give a hold of 1 to 6 seconds and a target roll of 0 to 14
             // degrees. The roll drifts 0.05 to 0.75 degrees per frame until it reaches that
             // target.
-            rotself_t = Random.Range(1, 7);                              //düşük_kapasite_rot_Sinî5
+            rotself_t = Random.Range(1, 7);
             rotself_dz = Random.Range(0.05f, 0.75f);
             rotself_z = Random.Range(0, 15);
             if (Ana.Sans(0.5f))
@@ -453,12 +453,12 @@ public class duck_sc : MonoBehaviour
         }
         if (rotself_dz < 0)
         {
-            if (Ana.Aci180(transform.rotation.eulerAngles.z) > rotself_z) transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z + rotself_dz);                          //düşük_kapasite_rot_Sinî5
+            if (Ana.Aci180(transform.rotation.eulerAngles.z) > rotself_z) transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z + rotself_dz);
 
         }
         else
         {
-            if (Ana.Aci180(transform.rotation.eulerAngles.z) < rotself_z) transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z + rotself_dz);                          //düşük_kapasite_rot_Sinî5
+            if (Ana.Aci180(transform.rotation.eulerAngles.z) < rotself_z) transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z + rotself_dz);
         }
     }
 
@@ -466,7 +466,7 @@ public class duck_sc : MonoBehaviour
     {
         // A new order only starts on the frame after it was given. Starting it resets the
         // turned-so-far totals, so a new order replaces any turn still running.
-        if (!rot_sureci_b && rot_emir_b)                                                       //düşük_kapasite_rot_Sinî7
+        if (!rot_sureci_b && rot_emir_b)
         {
             rot_emir_b = false;
             rot_sureci_b = true;
@@ -496,7 +496,7 @@ public class duck_sc : MonoBehaviour
 
             float x; float y;
             x = transform.rotation.eulerAngles.x; y = transform.rotation.eulerAngles.y;
-            transform.rotation = Quaternion.Euler(x + rot_dx, y + rot_dy, transform.rotation.eulerAngles.z);                     //düşük_kapasite_rot_Sinî5
+            transform.rotation = Quaternion.Euler(x + rot_dx, y + rot_dy, transform.rotation.eulerAngles.z);
             rot_top_x += rot_dx;
             rot_top_y += rot_dy;
         }
@@ -567,7 +567,7 @@ public class duck_sc : MonoBehaviour
         {
             // Within 0.3 units of the ground the dead duck plays its grounded death animation;
             // higher up it plays the in-air one.
-            if ((transform.position.y - Ana.TerHLimitsiz(transform.position.x, transform.position.z)) < 0.3f)                          //düşük_kapasite_year2
+            if ((transform.position.y - Ana.TerHLimitsiz(transform.position.x, transform.position.z)) < 0.3f)
             {
                 if (!GetComponent<Animation>().IsPlaying(an3))
                 {
@@ -585,7 +585,7 @@ public class duck_sc : MonoBehaviour
             olu_c += Time.unscaledDeltaTime;
             if (olu_c > 5)
             {
-                Ana.PuanAdd(200);                                     //düşük_kapasite_multur
+                Ana.PuanAdd(200);
                 Ana.select_gold += 5;
                 Ana.gorev_c++;
                 if (Ana.gorev_c >= Ana.gorev_h) Ana.LevelOk();
@@ -597,10 +597,10 @@ public class duck_sc : MonoBehaviour
         else
         {
             // A pitch above one degree uses the an2 clip at a slower rate.
-            if (Ana.Aci180(transform.rotation.eulerAngles.x) > 1)                                         //düşük_kapasite_year3
+            if (Ana.Aci180(transform.rotation.eulerAngles.x) > 1)
             {
 
-                GetComponent<Animation>()[an2].speed = hiz * 0.2f;                          //düşük_kapasite_sabit_degisken
+                GetComponent<Animation>()[an2].speed = hiz * 0.2f;
                 if (!GetComponent<Animation>().IsPlaying(an2))
                 {
                     GetComponent<Animation>().CrossFade(an2, 0.05f);
@@ -609,7 +609,7 @@ public class duck_sc : MonoBehaviour
             else
             {
                 if (mode_yilana == 1 || mode_yilana == 2 || Ana.ates_kacismasi_b)
-                    GetComponent<Animation>()[an1].speed = hiz * 0.5f;//düşük_kapasite_sabit_degisken
+                    GetComponent<Animation>()[an1].speed = hiz * 0.5f;
                 else
                     GetComponent<Animation>()[an1].speed = hiz * 0.2f;
                 if (!GetComponent<Animation>().IsPlaying(an1))
@@ -697,7 +697,7 @@ public class duck_sc : MonoBehaviour
         if (mode == 0) return;
         if (mode != 0)
         {
-            Ana.PuanAdd((uint)(50 + (2 * Ana.vurus_puan)));                                                 //düşük_kapasite_multur
+            Ana.PuanAdd((uint)(50 + (2 * Ana.vurus_puan)));
         }
         olu_c = 0;
         mode = 0;
@@ -735,54 +735,54 @@ public class duck_sc : MonoBehaviour
         hiz_sinirli = 1f;
         mov_mode = 0;
 
-        idle_o = 0.8f;                                                         //düşük_kapasite_kopyalama7
+        idle_o = 0.8f;
         idle_min_t = 0.5f;
         idle_max_t = 2;
         // Each tuning value below is scaled by r and capped at 1, so zs is in 0..1 for
         // non-negative inputs. For example, man_zorluk 0.5 and hiz_p 0.6 give zs 0.6, hiz_min_t
         // 1.3 s and hiz_max_t 5.2 s.
-        float r = Ana.man_zorluk + 0.5f;                                                  //düşük_kapasite_multur
+        float r = Ana.man_zorluk + 0.5f;
         float hiza;
         float zs;
-        hiza = Ana.levs[level].avlar[index].hiz_p;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].hiz_p;
         zs = r * hiza; if (zs > 1) zs = 1;
         hiz_min_t = 0.5f + 2 * (1 - zs);
         hiz_max_t = hiz_min_t * 4;
         hiz_t = 1;
-        hiza = Ana.levs[level].avlar[index].hiz_v;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].hiz_v;
         zs = r * hiza; if (zs > 1) zs = 1;
         // Cruise speed is 0.6 to 1.3 times Ana.speedrun, with the top of the range 1.5 times the
         // bottom.
-        hiz_min = (0.6f + 0.7f * zs) * Ana.speedrun;                                    //düşük_kapasite_multur
+        hiz_min = (0.6f + 0.7f * zs) * Ana.speedrun;
         hiz_max = hiz_min * 1.5f;
-        hiz = Ana.speedrun;                                                    //düşük_kapasite_multur
+        hiz = Ana.speedrun;
 
-        hiza = Ana.levs[level].avlar[index].rot_p;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].rot_p;
         zs = r * hiza; if (zs > 1) zs = 1;
         rot_min_t = 0.1f + 0.5f * (1 - zs);
         rot_max_t = rot_min_t * 3;
         rot_t = 1;
 
-        hiza = Ana.levs[level].avlar[index].rot_t;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].rot_t;
         zs = r * hiza; if (zs > 1) zs = 1;
         // zs 0 gives 0.2 and zs 1 gives 0.01. RotSerbest multiplies this by 10, so a free turn
         // lasts 2 s down to 0.1 s; harder ducks turn faster.
         roty_sertlik = 0.1f + 1.9f * (1f - zs);
         roty_sertlik *= 0.1f;
-        hiza = Ana.levs[level].avlar[index].rot_y;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].rot_y;
         zs = r * hiza; if (zs > 1) zs = 1;
         roty_genis_min = 5 + 17 * zs;
         roty_genis_max = roty_genis_min * 4;
-        hiza = Ana.levs[level].avlar[index].rot_o;                                                              //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].rot_o;
         // This is the value given to Ana.Sans before the yaw is mirrored. rot_o 0 gives 0.9 and
         // rot_o 1 gives 0.1.
         rot_denge_o = 0.1f + 0.8f * (1f - hiza);
 
-        hiza = Ana.levs[level].avlar[index].ekA;                                                                //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].ekA;
         zs = r * hiza; if (zs > 1) zs = 1;
         rot_genis_min = 1 + 7 * zs;
         rot_genis_max = rot_genis_min * 4;
-        hiza = Ana.levs[level].avlar[index].ekB;                                                                //düşük_kapasite_multur
+        hiza = Ana.levs[level].avlar[index].ekB;
         zs = r * hiza; if (zs > 1) zs = 1;
         zor_x = zs;
 
