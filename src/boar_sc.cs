@@ -330,13 +330,13 @@ public class boar_sc : MonoBehaviour {
 		if (mode==1){return;}
 		
 		
-		bool h = false;
-		bool h2 = false;
-		bool su_coz = false;
-		if (Mathf.Abs(transform.position.x)>Ana.TH){h=true;}else{}
-		if (Mathf.Abs(transform.position.z)>Ana.TH){h=true;}else{}
+		bool sinir_disi = false;
+		bool yilan_yakin = false;
+		bool su_onde = false;
+		if (Mathf.Abs(transform.position.x)>Ana.TH){sinir_disi=true;}else{}
+		if (Mathf.Abs(transform.position.z)>Ana.TH){sinir_disi=true;}else{}
 			
-		if (h){
+		if (sinir_disi){
 			//;TURN LIM RULE
 			rot_t=3;
 			int a=0;
@@ -372,11 +372,11 @@ public class boar_sc : MonoBehaviour {
 		Vector3 t = transform.position + transform.TransformDirection(Vector3.forward*LIM_SU);
 		float teren_h = Ana.TerHLimitsiz(t.x,t.z);
 		if (teren_h<Ana.su_y){
-			su_coz=true;
+			su_onde=true;
 		}
-		if (mode_yilana==1 || mode_yilana==2){h2=true;}
-		if (saldiri_b){h2=false;}
-		if (su_coz){
+		if (mode_yilana==1 || mode_yilana==2){yilan_yakin=true;}
+		if (saldiri_b){yilan_yakin=false;}
+		if (su_onde){
 			// rot_t is stretched five times so a free turn does not follow right after the turn
 			// away from water.
 			rot_t*=5;
@@ -403,7 +403,7 @@ public class boar_sc : MonoBehaviour {
 			bk_t=2;
 			return;
 		}
-				if (h2==false && carpma){
+				if (yilan_yakin==false && carpma){
 					carpma=false;
 					//Saga-Sola donme emri
 					float a = Random.Range(150f,210f);
@@ -411,7 +411,7 @@ public class boar_sc : MonoBehaviour {
 					bk=true;
 					bk_c=0;
 					bk_t=1f;
-				}else if(h2==true && carpma){
+				}else if(yilan_yakin==true && carpma){
 						
 
 						carpma=false;
@@ -469,7 +469,7 @@ public class boar_sc : MonoBehaviour {
 									bk_t=0.45f;
 									return;
 							}
-							if (h2==false){
+							if (yilan_yakin==false){
 									//Rastgele Yüzünü Değiştir   !!!!!!!!!!!!!!!!!!!!!!!
 									Vector3 fPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 									Vector3 downwards = transform.TransformDirection(Vector3.forward*1);

@@ -368,9 +368,9 @@ public class buffalo_sc : MonoBehaviour
 
 
 
-        bool cok_uzak = false;
-        if (Mathf.Abs(transform.position.x) > Ana.TH) cok_uzak = true;
-        if (Mathf.Abs(transform.position.z) > Ana.TH) cok_uzak = true;
+        bool sinir_disi = false;
+        if (Mathf.Abs(transform.position.x) > Ana.TH) sinir_disi = true;
+        if (Mathf.Abs(transform.position.z) > Ana.TH) sinir_disi = true;
 
 
 
@@ -379,7 +379,7 @@ public class buffalo_sc : MonoBehaviour
         // up to 11 times, until a point 9 ahead lies inside ±Ana.TH. buyuk is the object's own
         // transform, so the test rotations turn the creature; its heading is put back before
         // RotEmirVerEuler orders the turn to the yaw found.
-        if (cok_uzak)
+        if (sinir_disi)
         {
             rot_t = 3;
 
@@ -422,7 +422,7 @@ public class buffalo_sc : MonoBehaviour
         float olceklendirilmis;
 
 
-        bool sigamadik = false;
+        bool su_onde = false;
 
         float ac, ac2;
 
@@ -431,18 +431,18 @@ public class buffalo_sc : MonoBehaviour
         test    = transform.position + transform.TransformDirection(Vector3.forward * LIM_SU);//bu noktanın sudan ne kadar yukarıda olduğunu öğrenmek için
         olceklendirilmis = Ana.TerHLimitsiz(test.x, test.z);
 
-        if (olceklendirilmis < Ana.su_y) sigamadik = true;
+        if (olceklendirilmis < Ana.su_y) su_onde = true;
 
 
 
-        bool agac_goruyorsa = false;
-        if (mode_yilana == 1 || mode_yilana == 2) agac_goruyorsa = true;
+        bool yilan_yakin = false;
+        if (mode_yilana == 1 || mode_yilana == 2) yilan_yakin = true;
 
-        if (saldiri_b) agac_goruyorsa = false;
+        if (saldiri_b) yilan_yakin = false;
 
-        if(sigamadik == false)
+        if(su_onde == false)
         {
-            if (agac_goruyorsa == false && carpma)
+            if (yilan_yakin == false && carpma)
             {
                 carpma = false;
 
@@ -453,7 +453,7 @@ public class buffalo_sc : MonoBehaviour
                 bk_t = 1.0f;
                 return;
             }
-            else if (agac_goruyorsa == true && carpma)
+            else if (yilan_yakin == true && carpma)
             {
                 carpma = false;
 
@@ -521,7 +521,7 @@ public class buffalo_sc : MonoBehaviour
 
 
 
-                if (agac_goruyorsa == false)
+                if (yilan_yakin == false)
                 {
                     Vector3 v1 = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                     Vector3 v2 = transform.TransformDirection(Vector3.forward * 1);

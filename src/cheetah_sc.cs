@@ -371,57 +371,57 @@ public class cheetah_sc : MonoBehaviour {
 			return;
 		}
 
-		bool ker = false;
+		bool sinir_disi = false;
 		
 		Vector3 ter;
 		float y1,y;
 		
-		bool ev,hov;
-		hov = ev = ker;
+		bool su_onde,yilan_yakin;
+		yilan_yakin = su_onde = sinir_disi;
 		
-		//ev: su ve kayaya gitmama secenegim var
-		//hov: yilana gitmeme secenegim var
+		//su_onde: su ve kayaya gitmama secenegim var
+		//yilan_yakin: yilana gitmeme secenegim var
 		
 		if(Mathf.Abs(transform.position.x) > Ana.TH)
 		{
-			ker = true;
+			sinir_disi = true;
 		}
 		
 		if(Mathf.Abs(transform.position.z) > Ana.TH)
 		{
-			ker = true;
+			sinir_disi = true;
 		}
 		
 		// The checks run in priority order: map edge, water ahead, a rock or tree collision,
 		// attack, tree ray, then the player direction. The first match issues a turn and returns.
-		if(!ker)
+		if(!sinir_disi)
 		{
 			ter = transform.position + transform.TransformDirection(Vector3.forward * LIM_SU);
 			y1 = Ana.TerHLimitsiz(ter.x,ter.z);
 			if(y1 < Ana.su_y)
 			{
-				ev = true;
+				su_onde = true;
 			}
 			if(mode_yilana == 1 || mode_yilana == 2)
 			{
-				hov = true;
+				yilan_yakin = true;
 			}
 		}
 		
 		// While attacking, the player is not avoided.
-		if(saldiri_b){hov = false;}
+		if(saldiri_b){yilan_yakin = false;}
 		
 		
-		if(!ker)
+		if(!sinir_disi)
 		{
-			if(!ev)
+			if(!su_onde)
 			{
 				
 				{
 					// After a collision the body turns roughly around. If the player is near, it
 					// turns instead to a heading away from the player.
-					if(!hov && carpma){carpma = false;goto _out;}
-					if(hov && carpma)
+					if(!yilan_yakin && carpma){carpma = false;goto _out;}
+					if(yilan_yakin && carpma)
 					{
 						carpma = false;goto _out2;
 					}
@@ -450,7 +450,7 @@ public class cheetah_sc : MonoBehaviour {
 				}
 
 
-				if(!hov)
+				if(!yilan_yakin)
 				{
 				
 					//agac kontrol

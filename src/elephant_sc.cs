@@ -274,17 +274,17 @@ public class elephant_sc : MonoBehaviour
             return;
         }
         if (mode == 1) { return; }
-        bool limit = false;
+        bool sinir_disi = false;
         Vector3 ilksd;
         float y;
-        bool b1 = false;
-        bool b2 = false;
+        bool su_onde = false;
+        bool yilan_yakin = false;
         // Outside the square of half-width Ana.TH, turn to a random heading and step 30 degrees at
         // a time, at most 11 times, until a point 9 units ahead lies inside. If none is found the
         // last heading is kept.
-        if (Mathf.Abs(transform.position.x) > Ana.TH) { limit = true; }
-        if (Mathf.Abs(transform.position.z) > Ana.TH) { limit = true; }
-        if (limit)
+        if (Mathf.Abs(transform.position.x) > Ana.TH) { sinir_disi = true; }
+        if (Mathf.Abs(transform.position.z) > Ana.TH) { sinir_disi = true; }
+        if (sinir_disi)
         {
             rot_t = 3f;
             int oo2 = 0;
@@ -309,13 +309,13 @@ public class elephant_sc : MonoBehaviour
         }
         ilksd = transform.position + transform.TransformDirection(Vector3.forward * LIM_SU);
         y = Ana.TerHLimitsiz(ilksd.x, ilksd.z);
-        if (y < Ana.su_y) { b1 = true; }
-        if (mode_yilana == 1 || mode_yilana == 2) { b2 = true; }
+        if (y < Ana.su_y) { su_onde = true; }
+        if (mode_yilana == 1 || mode_yilana == 2) { yilan_yakin = true; }
         // While charging, the flee branch is skipped so the animal keeps facing the player.
-        if (saldiri_b) { b2 = false; }
-        if (!b1)
+        if (saldiri_b) { yilan_yakin = false; }
+        if (!su_onde)
         {
-            if (!b2)
+            if (!yilan_yakin)
             {
                 // The collision flag is consumed here. A charging or calm animal turns about, and
                 // a fleeing one picks an escape heading.
@@ -339,7 +339,7 @@ public class elephant_sc : MonoBehaviour
                 bk = true; bk_c = 0f; bk_t = 0.45f;
                 return;
             }
-            if (b2)
+            if (yilan_yakin)
             {
                 {
                     ilksd = transform.position + transform.TransformDirection(Vector3.forward * 0.2f);

@@ -339,41 +339,41 @@ public class gazelle_sc : MonoBehaviour {
 			return;
 		}
 		//
-		bool berr=false;
+		bool sinir_disi=false;
 		Vector3 v;
 		float f;
 		float f1;
 		//
 		if(Mathf.Abs(this.transform.position.x)>Ana.TH){
-			berr=true;
+			sinir_disi=true;
 		}
 		if(Mathf.Abs(this.transform.position.z)>Ana.TH){
-			berr=true;
+			sinir_disi=true;
 		}
 		//
-		if(berr==false){
+		if(sinir_disi==false){
 			//
-			bool tih=false;
-			bool agac_b=false;
+			bool su_onde=false;
+			bool yilan_yakin=false;
 			//
 			v=this.transform.position+this.transform.TransformDirection(Vector3.forward*LIM_SU);
 			f=Ana.TerHLimitsiz(v.x,v.z);
 			//
 			if(f<Ana.su_y){
-				tih=true;
+				su_onde=true;
 			}
 			//
 			if(mode_yilana==1 || mode_yilana==2){
-				agac_b=true;
+				yilan_yakin=true;
 			}
 			//
 			if(saldiri_b){
-				agac_b=false;
+				yilan_yakin=false;
 			}
 			//
-			if(tih==false){
+			if(su_onde==false){
 				//
-				if(agac_b==false && carpma){
+				if(yilan_yakin==false && carpma){
 					carpma=false;
 					//
 					f=Random.Range(150f,210f);
@@ -384,7 +384,7 @@ public class gazelle_sc : MonoBehaviour {
 					bk_t=1f;
 					return;
 				}
-				if(agac_b==true && carpma){
+				if(yilan_yakin==true && carpma){
 					carpma=false;
 					//
 					float bas_min,bas_max,geri_min,geri_max,ortak_min,ortak_max,geri_a,geri_b,bas_a,bas_b;
@@ -461,7 +461,7 @@ public class gazelle_sc : MonoBehaviour {
 					//
 					return;
 				}
-				if(agac_b){
+				if(yilan_yakin){
 					//
 					v=this.transform.position+this.transform.TransformDirection(Vector3.forward*0.2f);
 					//

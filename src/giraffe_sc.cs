@@ -295,16 +295,16 @@ public class giraffe_sc : MonoBehaviour
 		
 		if(mode==1)return;
 		
-		bool mim=false,gim = false,dim = false;
+		bool sinir_disi=false,yilan_yakin = false,su_onde = false;
 		if(  Mathf.Abs(transform.position.x)> Ana.TH )
 		{
-			mim = true;
+			sinir_disi = true;
 		}
 		if(  Mathf.Abs(transform.position.z)> Ana.TH )
 		{
-			mim = true;
+			sinir_disi = true;
 		}
-		if(mim)
+		if(sinir_disi)
 		{
 			// Near the map limit, try a random heading, then step it by 30 degrees up to 11 times
 			// until a point LIM_SINIR ahead is back inside.
@@ -336,14 +336,14 @@ public class giraffe_sc : MonoBehaviour
 		float ttt = Ana.TerHLimitsiz(pos.x,pos.z);
 		if( ttt < Ana.su_y )
 		{
-			dim=true;
+			su_onde=true;
 		}
 		if(mode_yilana==1 || mode_yilana==2)
 		{
-			gim=true;
+			yilan_yakin=true;
 		}
-		if(saldiri_b){gim=false;}
-		if(dim)
+		if(saldiri_b){yilan_yakin=false;}
+		if(su_onde)
 		{
 			// Waiting five times longer after a water turn keeps free wandering from turning it
 			// back at once.
@@ -372,7 +372,7 @@ public class giraffe_sc : MonoBehaviour
 			return;
 		}
 		
-		if(gim==false && carpma==true)
+		if(yilan_yakin==false && carpma==true)
 		{
 			carpma = false;
 			float ccc = Random.Range(150f,210f);
@@ -380,7 +380,7 @@ public class giraffe_sc : MonoBehaviour
 			bk = true; bk_c = 0; bk_t = 1;
 			return;
 		}
-		else if(gim==true && carpma==true)
+		else if(yilan_yakin==true && carpma==true)
 		{
 			carpma = false;
 			float bas_min, bas_max, bas_a, bas_b, geri_a, geri_b, geri_min, geri_max;
@@ -429,7 +429,7 @@ public class giraffe_sc : MonoBehaviour
 			bk = true; bk_c = 0; bk_t = 0.45f;
 			return;
 		}
-		else if(gim==false)
+		else if(yilan_yakin==false)
 		{
 			Vector3 pp1 = new Vector3(transform.position.x,transform.position.y,transform.position.z);
 			Vector3 fwd1 = transform.TransformDirection(Vector3.forward*1);

@@ -341,18 +341,18 @@ public class goril_sc : MonoBehaviour
         {
             return;
         }
-        bool h = false;
+        bool sinir_disi = false;
         // Past the map limit Ana.TH, the gorilla picks a random heading. It then steps 30 degrees
         // at a time, at most 11 times, until a probe LIM_SINIR ahead lies inside the limit.
         if(Mathf.Abs(transform.position.x) > Ana.TH)
         {
-            h = true;
+            sinir_disi = true;
         }
         if(Mathf.Abs(transform.position.z) > Ana.TH)
         {
-            h = true;
+            sinir_disi = true;
         }
-        if (h)
+        if (sinir_disi)
         {
             rot_t = 3f;
             int sayac = 0;
@@ -391,24 +391,24 @@ public class goril_sc : MonoBehaviour
         // at the end of this method.
         Vector3 duz = transform.position + transform.TransformDirection(Vector3.forward * LIM_SU);
         float yg_duz = Ana.TerHLimitsiz(duz.x, duz.z);
-        bool lok_su = false;
+        bool su_onde = false;
         if (yg_duz < Ana.su_y)
         {
-            lok_su = true;
+            su_onde = true;
         }
-        bool lok_sin=false;
+        bool yilan_yakin=false;
         if (mode_yilana == 1 || mode_yilana == 2)
         {
-            lok_sin = true;
+            yilan_yakin = true;
         }
         // During an attack, nearness to the player does not drive the steering.
         if (saldiri_b)
         {
-            lok_sin = false;
+            yilan_yakin = false;
         }
-        if (!lok_su)
+        if (!su_onde)
         {
-            if (!lok_sin && carpma)
+            if (!yilan_yakin && carpma)
             {
                 carpma = false;
                 float aci = UnityEngine.Random.Range(150f, 210f);
@@ -418,7 +418,7 @@ public class goril_sc : MonoBehaviour
                 bk_t = 1.0f;
                 return;
             }
-            if (lok_sin && carpma)
+            if (yilan_yakin && carpma)
             {
                 carpma = false;
                 // Picks a heading that lies both within 75 degrees of the player's facing and
@@ -508,7 +508,7 @@ public class goril_sc : MonoBehaviour
                     bk_t = 0.45f;
                     return;
                 }
-                if (lok_sin)
+                if (yilan_yakin)
                 {
                     Vector3 d = transform.position + transform.TransformDirection(Vector3.forward *(0.2f));
                     // When a small step forward brings the gorilla closer to the player, it turns

@@ -276,18 +276,18 @@ public class hyena_sc : MonoBehaviour {
 
 		if (mode == 1) return;
 
-		bool b = false;
+		bool sinir_disi = false;
 
 		// Past the map edge: try a random heading and then up to 11 steps of 30 degrees until a
 		// point 9 units ahead is inside.
-		if (Mathf.Abs(transform.position.x) > Ana.TH) { b = true; }
-		if (Mathf.Abs(transform.position.z) > Ana.TH) { b = true; }
+		if (Mathf.Abs(transform.position.x) > Ana.TH) { sinir_disi = true; }
+		if (Mathf.Abs(transform.position.z) > Ana.TH) { sinir_disi = true; }
 
-		bool bsu = false;
-		if (mode_yilana == 1 || mode_yilana == 2) bsu = true;
-		if (saldiri_b) bsu = false;
+		bool yilan_yakin = false;
+		if (mode_yilana == 1 || mode_yilana == 2) yilan_yakin = true;
+		if (saldiri_b) yilan_yakin = false;
 
-		if (b) {
+		if (sinir_disi) {
 			rot_t = 3f; int ic = 0;
 			float f = Random.Range(10,320);
 			// at is the transform itself, so the trial rotations turn the animal; its heading is
@@ -309,10 +309,10 @@ public class hyena_sc : MonoBehaviour {
 		Vector3 v = transform.position + transform.TransformDirection (Vector3.forward * LIM_SU); 
 		float y = Ana.TerHLimitsiz (v.x, v.z);
 
-		bool su = false;
-		if (y < Ana.su_y) su = true; 
+		bool su_onde = false;
+		if (y < Ana.su_y) su_onde = true; 
 
-		if (su) {
+		if (su_onde) {
 			// Water ahead: longer free turn pause, then the same search for dry ground 7 units
 			// ahead.
 			rot_t *= 5f; int ic = 0;
@@ -334,14 +334,14 @@ public class hyena_sc : MonoBehaviour {
 		}
 
 		// Not chasing and hit a rock or tree: turn back 150 to 210 degrees.
-		if (!bsu && carpma) { carpma = false; // geri döndür
+		if (!yilan_yakin && carpma) { carpma = false; // geri döndür
 			float af = Random.Range(150f,210f);
 			RotEmirVerSagaSola(af, 0.3f);
 			bk = true; bk_c = 0f; bk_t = 1f;
 			return;
 		}
 
-		if (bsu && carpma) { carpma = false;
+		if (yilan_yakin && carpma) { carpma = false;
 			float bas_min, bas_max, geri_min, geri_max, uc_b, uc_a, ortak_min, ortak_max, ac;
 
 			// While chasing, the new heading must lie within 75 degrees of the player's heading
@@ -386,7 +386,7 @@ public class hyena_sc : MonoBehaviour {
 			return;
 		}
 
-		if (!bsu) {
+		if (!yilan_yakin) {
 			Vector3 v3 = new Vector3(transform.position.x,transform.position.y,transform.position.z);
 			Vector3 v4 = transform.TransformDirection(Vector3.forward * 1f);
 			Ray r = new Ray(v3,v4); Debug.DrawRay (v3, v4);

@@ -322,37 +322,37 @@ private void RotKontrol () {
 		return;
 	}
 	// standart rotasyon dummy emir bürada
-	bool t;
-	bool g;
-	bool s;
-	t = false;
-	g = false;
-	s = false;
-	// t means the animal is outside the Ana.TH square, s means water lies LIM_SU ahead, and g
-	// means the player is near and no attack is on.
+	bool sinir_disi;
+	bool yilan_yakin;
+	bool su_onde;
+	sinir_disi = false;
+	yilan_yakin = false;
+	su_onde = false;
+	// sinir_disi means the animal is outside the Ana.TH square, su_onde means water lies LIM_SU
+	// ahead, and yilan_yakin means the player is near and no attack is on.
 	if (Mathf.Abs (transform.position.x) > Ana.TH) {
-		t = true;
+		sinir_disi = true;
 	}
 	if (Mathf.Abs (transform.position.z) > Ana.TH) {
-		t = true;
+		sinir_disi = true;
 	} 
-	if (t) {
+	if (sinir_disi) {
 	} else {
 		Vector3 ileri = transform.position + transform.TransformDirection (Vector3.forward * LIM_SU);
 		float su = Ana.TerHLimitsiz (ileri.x, ileri.z);
 		if (su < Ana.su_y) {
-			s = true;
+			su_onde = true;
 
 		}
 		if (mode_yilana == 1 || mode_yilana == 2) {
-			g = true;
+			yilan_yakin = true;
 		}
 		if (saldiri_b) {
-			g = false;
+			yilan_yakin = false;
 		}
-		if (s) {
+		if (su_onde) {
 		} else {
-			if (!g && carpma) {
+			if (!yilan_yakin && carpma) {
 				carpma = false;
 				//carpmaya baglandi tam da bu an
 				float aci = Random.Range (150f, 210f);
@@ -364,7 +364,7 @@ private void RotKontrol () {
 				bk_t = 1;
 				return;
 			}
-			if (g && carpma) {
+			if (yilan_yakin && carpma) {
 				carpma = false;
 				// This picks a heading inside both the player's facing ±75° and this animal's yaw
 				// +100..+260°, which is behind it. If the two ranges do not overlap, it picks only
@@ -441,7 +441,7 @@ private void RotKontrol () {
 				bk_t = 0.45f;
 				return;
 			}
-			if (g){
+			if (yilan_yakin){
 				//saldiri yok ama cemalediyorsa
 				Vector3 ileri_ileri = transform.position + transform.TransformDirection (Vector3.forward*0.2f);
 				// It only turns away if a small step forward would bring it closer to the player.

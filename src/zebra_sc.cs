@@ -378,17 +378,17 @@ public class zebra_sc : MonoBehaviour
             return;
         }
 
-        bool b_yan = false;
-        bool b_yn_pcek = false;
-        bool saldir_yas = false;
+        bool sinir_disi = false;
+        bool yilan_yakin = false;
+        bool su_onde = false;
 
         if (Mathf.Abs(transform.position.x) > Ana.TH)
         {
-            b_yan = true;
+            sinir_disi = true;
         }
         if (Mathf.Abs(transform.position.z) > Ana.TH)
         {
-            b_yan = true;
+            sinir_disi = true;
         }
         Vector3 pcek;
         float yc;
@@ -402,7 +402,7 @@ public class zebra_sc : MonoBehaviour
         string agac_go;
         int k;
         Transform dumen;
-        if (b_yan)
+        if (sinir_disi)
         {
             // Sinirdan geri donme
             rot_t = 3f;
@@ -441,20 +441,20 @@ public class zebra_sc : MonoBehaviour
             yc = Ana.TerHLimitsiz(pcek.x, pcek.z);
             if (yc < Ana.su_y)
             {
-                saldir_yas = true;
+                su_onde = true;
             }
 
             if (mode_yilana == 1 || mode_yilana == 2)
             {
-                b_yn_pcek = true;
+                yilan_yakin = true;
             }
 
             if (saldiri_b)
             {
-                b_yn_pcek = false;
+                yilan_yakin = false;
             }
 
-            if (saldir_yas)
+            if (su_onde)
             {
                 // The same search, until a point LIM_SU ahead lies above water level plus 0.1.
                 rot_t *= 5f;
@@ -486,7 +486,7 @@ public class zebra_sc : MonoBehaviour
             if (carpma)
             {
                 carpma = false;
-                if (!b_yn_pcek)
+                if (!yilan_yakin)
                 {
                     float dir = Random.Range(150f, 210f);
                     RotEmirVerSagaSola(dir, 0.3f);
@@ -579,7 +579,7 @@ public class zebra_sc : MonoBehaviour
                 return;
             }
 
-            if (b_yn_pcek)
+            if (yilan_yakin)
             {
                 Vector3 pcek2 = transform.position + transform.TransformDirection(Vector3.forward * 0.2f);
                 // If a small step forward brings it closer to the player's head, it turns toward
