@@ -1304,31 +1304,31 @@ public class buffalo_sc : MonoBehaviour
         // slow the creature.
         if (co.collider.name[0] == 'T') return;
 
-        string temp = co.collider.name + "12345";
-        char son = temp[4];
-        temp = temp.Substring(0, 4);
+        string isim = co.collider.name + "12345";
+        char son = isim[4];
+        isim = isim.Substring(0, 4);
 
-        if(temp == "kaya")
+        if(isim == "kaya")
         {
             carpma = true;
         }
-        else if (temp == "agac")
+        else if (isim == "agac")
         {
             carpma = true;
             carpzip = true;
         }
 
-        temp = temp.Substring(0, 2);
-        if (temp == "av") yavaslatma_b = true;
+        isim = isim.Substring(0, 2);
+        if (isim == "av") yavaslatma_b = true;
 
         if (carpma) yavaslatma_b = true;
     }
 
     void OnTriggerEnter(Collider co)
     {
-        string temp = co.name + "abcde";
-        temp = temp.Substring(0, 5);
-        if (temp == "arrow")
+        string isim = co.name + "abcde";
+        isim = isim.Substring(0, 5);
+        if (isim == "arrow")
         {
             Debug.Log("mllll");
             Vuruldun();

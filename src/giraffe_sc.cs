@@ -186,30 +186,30 @@ public class giraffe_sc : MonoBehaviour
 		
 		Vector3 pp = transform.position;
 		pp += transform.TransformDirection(Vector3.forward*0.1f);
-		float mmm = Vector3.Distance(pp,Ana.yilannokta.transform.position);
-		if(mmm < Ana.enkuc_mes)
+		float mes = Vector3.Distance(pp,Ana.yilannokta.transform.position);
+		if(mes < Ana.enkuc_mes)
 		{
-			Ana.enkuc_mes = mmm;
+			Ana.enkuc_mes = mes;
 		}
 		// Only one animal at a time is recorded as the close one, and only while no attack is in
 		// progress.
-		if(mmm < Ana.yakin_mesa){ if(Ana.saldiri_var_b == false){Ana.saldiran_go = gameObject; Ana.zebra_var=true;}}
+		if(mes < Ana.yakin_mesa){ if(Ana.saldiri_var_b == false){Ana.saldiran_go = gameObject; Ana.zebra_var=true;}}
 		else if(Ana.saldiran_go == gameObject)
 		{
 			Ana.zebra_var=false;
 		}
 		// mode_yilana bands: below yakin_mesa is 1, below kova_mesa is 2, beyond uzak_mesa is 3,
 		// otherwise 0.
-		if(mmm < Ana.yakin_mesa)
+		if(mes < Ana.yakin_mesa)
 		{
 			mode_yilana = 1;
 			bk_t=0;
 		}
-		else if( mmm < Ana.kova_mesa )
+		else if( mes < Ana.kova_mesa )
 		{
 			mode_yilana = 2;
 		}
-		else if (mmm > Ana.uzak_mesa )
+		else if (mes > Ana.uzak_mesa )
 		{
 			mode_yilana = 3;
 		}
@@ -424,8 +424,8 @@ public class giraffe_sc : MonoBehaviour
 			k1 += Ana.yilannokta.transform.TransformDirection(Vector3.forward*0);
 			Vector3 k2 = transform.position;
 			k2 += transform.TransformDirection(Vector3.forward*0);
-			Quaternion kk = Quaternion.LookRotation(k1-k2);
-			RotEmirVerQuad(kk,0.4f);
+			Quaternion q = Quaternion.LookRotation(k1-k2);
+			RotEmirVerQuad(q,0.4f);
 			bk = true; bk_c = 0; bk_t = 0.45f;
 			return;
 		}
@@ -457,10 +457,10 @@ public class giraffe_sc : MonoBehaviour
 		}
 		else
 		{
-			Vector3 x1111 = transform.position + transform.TransformDirection(Vector3.forward*0.2f);
+			Vector3 ileri = transform.position + transform.TransformDirection(Vector3.forward*0.2f);
 			// If stepping forward brings it closer to the player, it turns to face within 75
 			// degrees of the player's own heading, which is away from the player.
-			if(Vector3.Distance(x1111,Ana.aaaaBas.transform.position) < Vector3.Distance(transform.position,Ana.aaaaBas.transform.position))
+			if(Vector3.Distance(ileri,Ana.aaaaBas.transform.position) < Vector3.Distance(transform.position,Ana.aaaaBas.transform.position))
 			{
 				float rrr1 = Ana.aaaaBas.transform.rotation.eulerAngles.y;
 				float ppp = Random.Range(-75,75);

@@ -387,7 +387,7 @@ public class pigeon2_sc : MonoBehaviour
 	}
 
 	float gerai;
-	float temp;
+	float sapma;
 	
 	if(transform.position.y<y_min)
 	{
@@ -452,8 +452,8 @@ public class pigeon2_sc : MonoBehaviour
 	if(Vector3.Distance(ileri, Ana.aaaaBas.transform.position)<Vector3.Distance(transform.position, Ana.aaaaBas.transform.position))
 	{
 	gerai=Ana.aaaaBas.transform.rotation.eulerAngles.y;
-	temp=Random.Range(-75, 75);
-	gerai=gerai+temp;
+	sapma=Random.Range(-75, 75);
+	gerai=gerai+sapma;
 	RotEmirVerEuler(0.0f, gerai,  0.1f);
 	bk=true;	
 	bk_c=0.0f;

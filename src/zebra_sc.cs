@@ -983,30 +983,30 @@ public class zebra_sc : MonoBehaviour
         }
         Vector3 pos2 = transform.position + transform.TransformDirection(Vector3.up * 4f);
         Vector3 screenPos = Ana.play_cam.WorldToViewportPoint(pos2); // screen poz
-        float xx;
-        float yy = Screen.height;
-        xx = Screen.width;
+        float w;
+        float h = Screen.height;
+        w = Screen.width;
 
         // Viewport coordinates are mapped into a 1280x720 reference frame widened or heightened to
         // the screen aspect, then centred on the origin.
-        float os = yy / xx;
+        float os = h / w;
         float dez = 9f / 16f;
         float ff = dez / os;
 
         if (os <= dez)
         {
-            xx = 1280f * ff;
-            yy = 720f;
+            w = 1280f * ff;
+            h = 720f;
         }
         else
         {
-            yy = 720f * (1f / ff);
-            xx = 1280f;
+            h = 720f * (1f / ff);
+            w = 1280f;
         }
-        screenPos.x *= xx;
-        screenPos.x -= xx / 2f;
-        screenPos.y *= yy;
-        screenPos.y -= yy / 2f;
+        screenPos.x *= w;
+        screenPos.x -= w / 2f;
+        screenPos.y *= h;
+        screenPos.y -= h / 2f;
     }
 
     private void Anim()
