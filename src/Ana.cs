@@ -77,7 +77,7 @@ public class Ana : MonoBehaviour {
 	//Strike: the attacker, its push, and how long the hunter is held
 	public static bool saldiri_var_b;
 	public static GameObject saldiran_go;
-	public static bool zebra_var;
+	public static bool yakin_av_var;
 	public static bool darbe_direk_b;
 	public static float darbe_c;
 	public static float darbe_t;
@@ -108,7 +108,7 @@ public class Ana : MonoBehaviour {
 		as_muzik=au[1];
 		//
 		m=5;re_b=false;ilk_frame_b=true;game_b=false;lev_i=0;puan=0;select_gold=0;
-		saldiri_var_b=false;zebra_var=false;saldiran_go=null;pause_set_b=false;puan1_b=puan2_b=puan3_b=false;
+		saldiri_var_b=false;yakin_av_var=false;saldiran_go=null;pause_set_b=false;puan1_b=puan2_b=puan3_b=false;
 		ctrl_walk_b=ctrl_attack_b=ctrl_paw_b=attack_onceki_b=false;
 		//
 		set_sound=PlayerPrefs.GetFloat("set_sound",1f);
@@ -164,7 +164,7 @@ public class Ana : MonoBehaviour {
 		}
 		if((attack_onceki_b && ctrl_attack_b==false) || ctrl_paw_b){
 			ctrl_paw_b=false;
-			if(zebra_var && saldiran_go!=null){
+			if(yakin_av_var && saldiran_go!=null){
 				saldiran_go.SendMessage("HitFromAAAA",0.5f);
 			}
 		}

@@ -236,7 +236,7 @@ public class buffalo_sc : MonoBehaviour
 
     /// <summary>
     /// Classifies distance to the player point, probed 0.1 ahead of this creature. It also updates
-    /// shared Ana state: enkuc_mes holds the minimum over all creatures, and saldiran_go/zebra_var
+    /// shared Ana state: enkuc_mes holds the minimum over all creatures, and saldiran_go/yakin_av_var
     /// claim the nearby attacker slot when no attack is active.
     /// </summary>
     void Yilana()
@@ -254,14 +254,14 @@ public class buffalo_sc : MonoBehaviour
             if (Ana.saldiri_var_b == false)
             {
                 Ana.saldiran_go = gameObject;
-                Ana.zebra_var   = true;
+                Ana.yakin_av_var   = true;
             }
         }
         else
         {
-            // Only the creature that owns the slot may clear zebra_var. A far creature must not
+            // Only the creature that owns the slot may clear yakin_av_var. A far creature must not
             // cancel a near one's flag.
-            if(Ana.saldiran_go == gameObject) Ana.zebra_var = false;
+            if(Ana.saldiran_go == gameObject) Ana.yakin_av_var = false;
         }
 
         if (mes < Ana.yakin_mesa)

@@ -239,13 +239,13 @@ public class cheetah_sc : MonoBehaviour {
 			{
     			Ana.saldiran_go = gameObject;
     			
-				Ana.zebra_var = true;
+				Ana.yakin_av_var = true;
 			}
 		}else{
 
 			if(Ana.saldiran_go == gameObject)
 			{
-				Ana.zebra_var = false;
+				Ana.yakin_av_var = false;
 			}
 
 		}

@@ -194,11 +194,11 @@ public class elephant_sc : MonoBehaviour
         if (mes < Ana.enkuc_mes) { Ana.enkuc_mes = mes; }
         if (mes < Ana.yakin_mesa)
         {
-            if (!Ana.saldiri_var_b) { Ana.saldiran_go = gameObject; Ana.zebra_var = true; }
+            if (!Ana.saldiri_var_b) { Ana.saldiran_go = gameObject; Ana.yakin_av_var = true; }
         }
         else
         {
-            if (Ana.saldiran_go == gameObject) { Ana.zebra_var = false; }
+            if (Ana.saldiran_go == gameObject) { Ana.yakin_av_var = false; }
         }
         if (mes < Ana.yakin_mesa)
         {

@@ -233,11 +233,11 @@ public class gazelle_sc : MonoBehaviour {
 			if(Ana.saldiri_var_b==false){
 				//
 				Ana.saldiran_go=this.gameObject;
-				Ana.zebra_var=true;
+				Ana.yakin_av_var=true;
 			}
 		}else{
 			if(Ana.saldiran_go==this.gameObject){
-				Ana.zebra_var=false;
+				Ana.yakin_av_var=false;
 			}
 		}
 		//

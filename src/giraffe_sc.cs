@@ -193,10 +193,10 @@ public class giraffe_sc : MonoBehaviour
 		}
 		// Only one animal at a time is recorded as the close one, and only while no attack is in
 		// progress.
-		if(mes < Ana.yakin_mesa){ if(Ana.saldiri_var_b == false){Ana.saldiran_go = gameObject; Ana.zebra_var=true;}}
+		if(mes < Ana.yakin_mesa){ if(Ana.saldiri_var_b == false){Ana.saldiran_go = gameObject; Ana.yakin_av_var=true;}}
 		else if(Ana.saldiran_go == gameObject)
 		{
-			Ana.zebra_var=false;
+			Ana.yakin_av_var=false;
 		}
 		// mode_yilana bands: below yakin_mesa is 1, below kova_mesa is 2, beyond uzak_mesa is 3,
 		// otherwise 0.

@@ -224,14 +224,14 @@ public class goril_sc : MonoBehaviour
             if (!Ana.saldiri_var_b)
             {
                 Ana.saldiran_go = gameObject;
-                Ana.zebra_var = true;
+                Ana.yakin_av_var = true;
             }
         }
         else
         {
             if (Ana.saldiran_go == gameObject)
             {
-                Ana.zebra_var = false;
+                Ana.yakin_av_var = false;
             }
         }
 

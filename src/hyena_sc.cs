@@ -203,10 +203,10 @@ public class hyena_sc : MonoBehaviour {
 			// it at a time.
 			if (!Ana.saldiri_var_b) {
 				Ana.saldiran_go = gameObject;
-				Ana.zebra_var = true;
+				Ana.yakin_av_var = true;
 			}
 		} else {
-			if (Ana.saldiran_go == gameObject) Ana.zebra_var = false;
+			if (Ana.saldiran_go == gameObject) Ana.yakin_av_var = false;
 		}
 
 		// mode_yilana: 1 very close, 2 in chase range, 3 beyond far range, 0 in between. Order

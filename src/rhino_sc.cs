@@ -218,11 +218,11 @@ private void Yilana () {
 	if (mesafe < Ana.yakin_mesa) {
 		if(!Ana.saldiri_var_b){
 			Ana.saldiran_go = gameObject;
-			Ana.zebra_var = true;
+			Ana.yakin_av_var = true;
 		}
 	} else {
 		if (Ana.saldiran_go == gameObject) {
-			Ana.zebra_var = false;
+			Ana.yakin_av_var = false;
 		}
 	}
 

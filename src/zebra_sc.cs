@@ -229,20 +229,20 @@ public class zebra_sc : MonoBehaviour
         }
 
         // Only one attacker is tracked globally. A zebra claims the slot only when no attack is
-        // running, and clears zebra_var only if it holds the slot.
+        // running, and clears yakin_av_var only if it holds the slot.
         if (mes < Ana.yakin_mesa)
         {
             if (!Ana.saldiri_var_b)
             {
                 Ana.saldiran_go = gameObject;
-                Ana.zebra_var = true;
+                Ana.yakin_av_var = true;
             }
         }
         else
         {
             if (Ana.saldiran_go == gameObject)
             {
-                Ana.zebra_var = false;
+                Ana.yakin_av_var = false;
             }
         }
 

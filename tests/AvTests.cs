@@ -127,10 +127,10 @@ public class AvTests : Sahnede
         Koy(0, bas.x, bas.z + 5f, 180f);
         Komut("frames 1");
         Assert.Same(Av(0), Ana.saldiran_go);
-        Assert.True(Ana.zebra_var);
+        Assert.True(Ana.yakin_av_var);
         Koy(0, bas.x, bas.z + 60f, 0f);
         Komut("frames 1");
-        Assert.False(Ana.zebra_var);
+        Assert.False(Ana.yakin_av_var);
 
         Koy(0, bas.x, bas.z + 20f, 180f);
         Serbest(0);
