@@ -702,14 +702,14 @@ public class boar_sc : MonoBehaviour {
 	
 	//GLOBAL DEGIS
 	void Radar() {
-		float axx = Vector3.Distance(transform.position,Ana.aaaa.transform.position);
+		float mes = Vector3.Distance(transform.position,Ana.aaaa.transform.position);
 		radarnesne rnt = new radarnesne ();
 		// Ana.rn is kept as 10 entries ordered by distance. Inserting and then removing index 10
 		// keeps the count at 10. It must hold at least 10 entries.
 		for (int g=0; g<10; g++){
-			if (Ana.rn[g].mes>axx){
+			if (Ana.rn[g].mes>mes){
 				rnt.tur=0;
-				rnt.mes=axx;
+				rnt.mes=mes;
 				rnt.pos=transform.position;
 				Ana.rn.Insert(g,rnt);
 				Ana.rn.RemoveAt(10);
@@ -1061,11 +1061,11 @@ public class boar_sc : MonoBehaviour {
 		}
 	}
 	
-	void HitFromAAAA(float x) {
+	void HitFromAAAA(float hitpower) {
 		Debug.Log("opo");
 		if (mode==0){return;}
 		if (mode==0){return;}
-		eng=eng-x;
+		eng=eng-hitpower;
 		if (mode!=0){Ana.PuanAdd(10);}
 		// Killing the boar this way adds 5 to Ana.select_gold. Each hit on a living boar adds 10
 		// points.

@@ -1338,12 +1338,12 @@ public class buffalo_sc : MonoBehaviour
     /// <summary>
     /// Uses a different damage path from Vuruldun: an arbitrary damage h and a gold reward on kill.
     /// </summary>
-    void HitFromAAAA(float h)
+    void HitFromAAAA(float hitpower)
     {
         Debug.Log("opo");
         if (mode == 0) return;
         if (mode == 0) return;
-        eng -= h;
+        eng -= hitpower;
         if(mode != 0) Ana.PuanAdd(10);
 
         if (eng <= 0.0f)

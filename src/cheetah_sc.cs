@@ -1313,7 +1313,7 @@ public class cheetah_sc : MonoBehaviour {
 		}
 	}
 	
-	private void HitFromAAAA(float x)
+	private void HitFromAAAA(float hitpower)
 	{
 		Debug.Log("opo");
 		
@@ -1321,7 +1321,7 @@ public class cheetah_sc : MonoBehaviour {
 		
 
 		if(mode == 0){return;}
-		eng -= x;
+		eng -= hitpower;
 		if(mode != 0)
 		{
 			Ana.PuanAdd(10);

@@ -419,10 +419,10 @@ return;}//yukari gidiyorsa
 			//yilanin yanindan geciyorsa yana tepme
 			if(mode_yilana==1){
 
-				Vector3 ppp=transform.position+transform.TransformDirection(Vector3.forward*0.1f);
+				Vector3 ileri=transform.position+transform.TransformDirection(Vector3.forward*0.1f);
 				// The step forward brings the bird nearer the head, so it is approaching. It turns
 				// to roughly the head's heading, ±75 degrees.
-				if( Vector3.Distance(ppp,Ana.aaaaBas.transform.position)<Vector3.Distance(transform.position,Ana.aaaaBas.transform.position))
+				if( Vector3.Distance(ileri,Ana.aaaaBas.transform.position)<Vector3.Distance(transform.position,Ana.aaaaBas.transform.position))
 				{
 					float a=Ana.aaaaBas.transform.rotation.eulerAngles.y;
 					float rr = UnityEngine.Random.Range(-75,75); 
@@ -613,8 +613,8 @@ return;}//yukari gidiyorsa
 			break;
 
 			case 1: 
-			Vector3 xza=transform.position+transform.TransformDirection(Vector3.forward*hiz_sinirli*Time.deltaTime);
-			transform.position=xza;
+			Vector3 ileri=transform.position+transform.TransformDirection(Vector3.forward*hiz_sinirli*Time.deltaTime);
+			transform.position=ileri;
 			break;
 			
 			case 2: 

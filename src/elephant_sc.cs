@@ -1088,11 +1088,11 @@ public class elephant_sc : MonoBehaviour
     /// Only a hit that kills here adds gold, while every hit that lands on a live animal scores 10.
     /// eng starts at 1 in Imp, so a value of 1 or more kills in one hit.
     /// </summary>
-    void HitFromAAAA(float a)
+    void HitFromAAAA(float hitpower)
     {
         Debug.Log("opo");
         if (mode == 0) { return; }
-        eng -= a;
+        eng -= hitpower;
         if (mode != 0)
         {
             Ana.PuanAdd(10);

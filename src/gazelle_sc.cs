@@ -1168,13 +1168,13 @@ public class gazelle_sc : MonoBehaviour {
 		}
 	}
 	//
-	private void HitFromAAAA(float d){
+	private void HitFromAAAA(float hitpower){
 		Debug.Log("opo");
 		if(mode==0){
 			return;
 		}
 		//
-		eng-=d;
+		eng-=hitpower;
 		//
 		if(mode!=0){
 			Ana.PuanAdd(10);

@@ -309,18 +309,18 @@ public class giraffe_sc : MonoBehaviour
 			// Near the map limit, try a random heading, then step it by 30 degrees up to 11 times
 			// until a point LIM_SINIR ahead is back inside.
 			rot_t = 3;
-			int ddd = 0;
-			float rrr = Random.Range(10,320);
+			int sayac = 0;
+			float aci = Random.Range(10,320);
 			// ff is the same Transform, so Rotate turns the animal itself during the search; its
 			// heading is put back before the order turns it to the heading found.
 			Quaternion ilk_rot = transform.rotation;
 			Transform ff = transform;
-			ff.Rotate(0,rrr,0);
+			ff.Rotate(0,aci,0);
 			Vector3 spos = transform.position + ff.TransformDirection(Vector3.forward*LIM_SINIR);
-			while((Mathf.Abs(spos.z) > Ana.TH || Mathf.Abs(spos.x) > Ana.TH) && ddd < 11)
+			while((Mathf.Abs(spos.z) > Ana.TH || Mathf.Abs(spos.x) > Ana.TH) && sayac < 11)
 			{
 				ff.Rotate(0,30,0);
-				ddd++;
+				sayac++;
 				spos = transform.position + ff.TransformDirection(Vector3.forward*LIM_SINIR);
 			}
 			
@@ -348,7 +348,7 @@ public class giraffe_sc : MonoBehaviour
 			// Waiting five times longer after a water turn keeps free wandering from turning it
 			// back at once.
 			rot_t = rot_t * 5f;
-			int ooo = 0;
+			int sayac2 = 0;
 			ttt = Random.Range(10,320);
 			Quaternion ilk_rot = transform.rotation;
 			Transform oo = transform;
@@ -357,10 +357,10 @@ public class giraffe_sc : MonoBehaviour
 			ttt = Ana.TerHLimitsiz(pos.x,pos.z);
 			// Keeps turning by 30 degrees until the point ahead is at least 0.1 above the water
 			// level, or all 11 tries are used.
-			while(ttt < Ana.su_y+0.1f && ooo < 11)
+			while(ttt < Ana.su_y+0.1f && sayac2 < 11)
 			{
 				oo.Rotate(0,30,0);
-				ooo++;
+				sayac2++;
 				pos = transform.position + oo.TransformDirection(Vector3.forward*LIM_SU);
 				ttt = Ana.TerHLimitsiz(pos.x,pos.z);
 			}
@@ -440,12 +440,12 @@ public class giraffe_sc : MonoBehaviour
 			{
 				// The padding keeps Substring(0,4) in range for names shorter than four
 				// characters.
-				string cccaaaaaa = a.collider.name + "12345";
+				string isim = a.collider.name + "12345";
 				
-				if(cccaaaaaa.Substring(0,4)=="agac")
+				if(isim.Substring(0,4)=="agac")
 				{
-					float xxtt1 = Random.Range(10f,30f);
-					RotEmirVerSagaSola(xxtt1,0.3f);
+					float sapma_aci = Random.Range(10f,30f);
+					RotEmirVerSagaSola(sapma_aci,0.3f);
 					bk = true; bk_c = 0; bk_t = 0.35f;
 					return;
 				}
@@ -462,10 +462,10 @@ public class giraffe_sc : MonoBehaviour
 			// degrees of the player's own heading, which is away from the player.
 			if(Vector3.Distance(ileri,Ana.aaaaBas.transform.position) < Vector3.Distance(transform.position,Ana.aaaaBas.transform.position))
 			{
-				float rrr1 = Ana.aaaaBas.transform.rotation.eulerAngles.y;
-				float ppp = Random.Range(-75,75);
-				rrr1 += ppp;
-				RotEmirVerEuler(rrr1,0.9f);
+				float hedef_aci = Ana.aaaaBas.transform.rotation.eulerAngles.y;
+				float sapma = Random.Range(-75,75);
+				hedef_aci += sapma;
+				RotEmirVerEuler(hedef_aci,0.9f);
 				bk = true; bk_c = 0; bk_t = 1.2f;
 				return;
 			}
@@ -534,10 +534,10 @@ public class giraffe_sc : MonoBehaviour
 			
 			// The last step is clamped so the summed turn never overshoots rot_nihai_y, and this
 			// ends the turn.
-			float qqq = Mathf.Abs(rot_nihai_y) - Mathf.Abs(rot_top_y);
-			if(qqq<Mathf.Abs(rot_dy))
+			float kalan = Mathf.Abs(rot_nihai_y) - Mathf.Abs(rot_top_y);
+			if(kalan<Mathf.Abs(rot_dy))
 			{
-				rot_dy = Mathf.Sign(rot_dy)*qqq;
+				rot_dy = Mathf.Sign(rot_dy)*kalan;
 				rot_sureci_b = false;
 			}
 			float old_y = transform.rotation.eulerAngles.y;
@@ -771,7 +771,7 @@ public class giraffe_sc : MonoBehaviour
 		
 		if(!rende.isVisible || mode_yilana==3 || mode_yilana==0)return;
 		Vector3 p = transform.position + transform.TransformDirection(Vector3.up*4);
-		Vector3 ttt = Ana.play_cam.WorldToViewportPoint(p);
+		Vector3 ekran_pos = Ana.play_cam.WorldToViewportPoint(p);
 		float h1=0,w1=0;
 		float ar_y = Screen.height;
 		float ar_x = Screen.width;
@@ -789,10 +789,10 @@ public class giraffe_sc : MonoBehaviour
 			h1 = 720 * (1 / k);
 			w1 = 1280;
 		}
-		ttt.x *= w1;
-		ttt.x -= w1/2;
-		ttt.y *= h1;
-		ttt.y -= h1/2;
+		ekran_pos.x *= w1;
+		ekran_pos.x -= w1/2;
+		ekran_pos.y *= h1;
+		ekran_pos.y -= h1/2;
 	}
 	
 	private void Anim()
@@ -1040,23 +1040,23 @@ public class giraffe_sc : MonoBehaviour
 	{
 		// Collisions with objects named starting with 'T' are ignored.
 		if(co.collider.name[0] == 'T'){return;}
-		string ccccc = co.collider.name + "12345";
+		string isim = co.collider.name + "12345";
 		
-		ccccc = ccccc.Substring(0,4);
-		if(ccccc=="kaya")
+		isim = isim.Substring(0,4);
+		if(isim=="kaya")
 		{
 			carpma = true;
 		}
-		else if(ccccc=="agac")
+		else if(isim=="agac")
 		{
 			carpma = true;
 			carpzip = true;
 		}
 		
-		// ccccc now has four characters, so taking two stays in range.
-		ccccc = ccccc.Substring(0,2);
+		// isim now has four characters, so taking two stays in range.
+		isim = isim.Substring(0,2);
 			
-		if(ccccc=="av")
+		if(isim=="av")
 		{
 			yavaslatma_b = true;
 		}
@@ -1081,11 +1081,11 @@ public class giraffe_sc : MonoBehaviour
 	}
 	#endregion Trigger
 	
-	private void HitFromAAAA(float hssk)
+	private void HitFromAAAA(float hitpower)
 	{
 		Debug.Log("opo");
 		if(mode==0){return;}
-		eng -= hssk;
+		eng -= hitpower;
 		if(mode!=0)
 		{
 			Ana.PuanAdd(10);

@@ -395,8 +395,8 @@ public class hyena_sc : MonoBehaviour {
 				// Padding keeps Substring from throwing on names shorter than 4 characters.
 				string c = h.collider.name + "12345";
 				if (c.Substring(0, 4) == "agac") {
-					float bbb = Random.Range(10f,30f);
-					RotEmirVerSagaSola (bbb, 0.3f); 
+					float sapma_aci = Random.Range(10f,30f);
+					RotEmirVerSagaSola (sapma_aci, 0.3f); 
 					bk = true; bk_c = 0f; bk_t = 0.35f;
 					return;
 				}
@@ -795,11 +795,11 @@ public class hyena_sc : MonoBehaviour {
 		if (s == "arrow") Vuruldun();
 	}
 
-	void HitFromAAAA(float f) {
+	void HitFromAAAA(float hitpower) {
 		Debug.Log ("opo");
 		if (mode == 0) return;
 		if (mode == 0) return;
-		eng -= f; if (mode != 0) Ana.PuanAdd (10);
+		eng -= hitpower; if (mode != 0) Ana.PuanAdd (10);
 		if (eng <= 0.0f) { eng = 0.0f; mode = 0; Ana.select_gold += 5; }
 		if (mode != 0) { hit_b = true; hit_c = 0f; }
 	}

@@ -209,22 +209,22 @@ public class pigeon2_sc : MonoBehaviour
 				
 				// An unseen living bird freezes after a delay set by distance: at once when far or
 				// mid-range, 5 s when very near, Ana.donma2_t otherwise.
-				float xrt;
+				float donma2_t;
 				if(mode_yilana==0 ||mode_yilana==3)
 				{
-				xrt=0.0f;
+				donma2_t=0.0f;
 				}
 				else if(mode_yilana==1)
 				{
-				xrt=5.0f;
+				donma2_t=5.0f;
 				}
 				else
 				{
-				xrt=Ana.donma2_t;
+				donma2_t=Ana.donma2_t;
 				}
 			
 				c_don+=Time.deltaTime;
-				if(c_don>xrt)
+				if(c_don>donma2_t)
 				{
 				c_don=0.0f;
 				Don();
@@ -313,14 +313,14 @@ public class pigeon2_sc : MonoBehaviour
 	void Radar()
 	{
 	
-	float xxMes=Vector3.Distance(transform.position, Ana.aaaa.transform.position);
+	float mesafe=Vector3.Distance(transform.position, Ana.aaaa.transform.position);
 	radarnesne rntemp= new radarnesne();
 	for(int i=0; i<10; i++)
 		{
-		if(Ana.rn[i].mes>xxMes)
+		if(Ana.rn[i].mes>mesafe)
 		{
 		rntemp.tur=1;
-		rntemp.mes=xxMes;
+		rntemp.mes=mesafe;
 		rntemp.pos=transform.position;
 		Ana.rn.Insert(i, rntemp);
 		Ana.rn.RemoveAt(10);
@@ -419,9 +419,9 @@ public class pigeon2_sc : MonoBehaviour
 		if(carpma==true)
 		{
 		carpma=false;
-		float rrr=Random.Range(-30, 30);
-		float rrr2=Random.Range(120, 240);
-		RotEmirVerSagaSolaYukariAsagi(rrr,rrr2,  0.2f);
+		float xAci=Random.Range(-30, 30);
+		float yAci=Random.Range(120, 240);
+		RotEmirVerSagaSolaYukariAsagi(xAci,yAci,  0.2f);
 		bk=true;	
 		bk_c=0.0f;
 		bk_t=0.3f;
@@ -431,9 +431,9 @@ public class pigeon2_sc : MonoBehaviour
 	// Beyond the terrain half-size TH, turn roughly around (120 to 240 degrees of yaw).
 	if(transform.position.x<-Ana.TH || transform.position.z<-Ana.TH || transform.position.x>Ana.TH || transform.position.z>Ana.TH)
 	{
-		float rrr=Random.Range(-30, 30);
-		float rrr2=Random.Range(120, 240);
-		RotEmirVerSagaSolaYukariAsagi(rrr,rrr2,  0.2f);
+		float xAci=Random.Range(-30, 30);
+		float yAci=Random.Range(120, 240);
+		RotEmirVerSagaSolaYukariAsagi(xAci,yAci,  0.2f);
 		bk=true;	
 		bk_c=0.0f;
 		bk_t=0.3f;
@@ -490,10 +490,10 @@ public class pigeon2_sc : MonoBehaviour
 		rot_c=0.0f;
 		rot_t=Random.Range(rot_min_t, rot_max_t);
 
-	float xxx;
+	float sure;
 	
 	// Turn duration; e.g. roty_sertlik 0.1 gives 1 s.
-	xxx=roty_sertlik*10.0f;
+	sure=roty_sertlik*10.0f;
 	float gerai=Random.Range(roty_genis_min,roty_genis_max);
 	if(Ana.Sans(rot_denge_o)==true)
 	{
@@ -506,7 +506,7 @@ public class pigeon2_sc : MonoBehaviour
 	}
 
 	
-	RotEmirVerSagaSolaYukariAsagi(ba, gerai, xxx);
+	RotEmirVerSagaSolaYukariAsagi(ba, gerai, sure);
 	}
 	}
 
@@ -604,29 +604,29 @@ else
 		rot_dx= (Time.deltaTime*rot_nihai_x)/rot_hedef_t ;
 		rot_dy= (Time.deltaTime*rot_nihai_y)/rot_hedef_t ;
 		
-		float bla;
+		float kalan;
 		// The last step is trimmed so the total never overshoots the ordered angle.
-		bla=Mathf.Abs(rot_nihai_x)-Mathf.Abs(rot_top_x);
-		if(bla<Mathf.Abs(rot_dx))
+		kalan=Mathf.Abs(rot_nihai_x)-Mathf.Abs(rot_top_x);
+		if(kalan<Mathf.Abs(rot_dx))
 		{
-		rot_dx=(Mathf.Sign(rot_dx) )*bla;
+		rot_dx=(Mathf.Sign(rot_dx) )*kalan;
 		rot_sureci_b=false;
 		}
 		
-		bla=Mathf.Abs(rot_nihai_y)-Mathf.Abs(rot_top_y);
-		if(bla<Mathf.Abs(rot_dy))
+		kalan=Mathf.Abs(rot_nihai_y)-Mathf.Abs(rot_top_y);
+		if(kalan<Mathf.Abs(rot_dy))
 		{
-		rot_dy=(Mathf.Sign(rot_dy) )*bla;
+		rot_dy=(Mathf.Sign(rot_dy) )*kalan;
 		rot_sureci_b=false;
 		}
-		float xsa;
-		float xse;
+		float x;
+		float y;
 		
-		xsa=transform.rotation.eulerAngles.x;
-		xse=transform.rotation.eulerAngles.y;
+		x=transform.rotation.eulerAngles.x;
+		y=transform.rotation.eulerAngles.y;
 		
 		
-		transform.rotation=Quaternion.Euler(xsa+rot_dx,xse+ rot_dy, transform.rotation.eulerAngles.z);
+		transform.rotation=Quaternion.Euler(x+rot_dx,y+ rot_dy, transform.rotation.eulerAngles.z);
 		rot_top_x+=rot_dx;
 		rot_top_y+=rot_dy;
 	
@@ -1000,92 +1000,92 @@ else
 	
 	
 	
-	float xxx;
-	float son;
+	float ham;
+	float oran;
 	// Each stat is scaled by difficulty plus 0.5 and capped at 1, so higher values give faster,
 	// more erratic birds.
-	float xpw= Ana.man_zorluk+0.5f;
+	float carpan= Ana.man_zorluk+0.5f;
 	
 	
-	xxx=Ana.levs[level].avlar[index].hiz_p;
-	son=xpw*xxx;
-	if(son>1.0f)
+	ham=Ana.levs[level].avlar[index].hiz_p;
+	oran=carpan*ham;
+	if(oran>1.0f)
 	{
-		son=1.0f;	
+		oran=1.0f;	
 	}
 	//(0.5+2.0*(1-x));
-	hiz_min_t=0.5f+2.0f*(1.0f-son);
+	hiz_min_t=0.5f+2.0f*(1.0f-oran);
 	hiz_max_t=hiz_min_t*4.0f;
 	hiz_t=1.0f;
 	
 	
-	xxx=Ana.levs[level].avlar[index].hiz_v;
-	son=xpw*xxx;
-	if(son>1.0f)
+	ham=Ana.levs[level].avlar[index].hiz_v;
+	oran=carpan*ham;
+	if(oran>1.0f)
 	{
-		son=1.0f;	
+		oran=1.0f;	
 	}
 	//(0.6+0.7*x)*Ana.speedrun
-	hiz_min=(0.6f+0.7f*son)*Ana.speedrun;
+	hiz_min=(0.6f+0.7f*oran)*Ana.speedrun;
 	hiz_max=hiz_min*1.5f;
 	hiz=Ana.speedrun;
 
 
-	xxx=Ana.levs[level].avlar[index].rot_p;
-	son=xpw*xxx;
-	if(son>1.0f)
+	ham=Ana.levs[level].avlar[index].rot_p;
+	oran=carpan*ham;
+	if(oran>1.0f)
 	{
-		son=1.0f;	
+		oran=1.0f;	
 	}
 	//(0.1+0.5*(1-x));
-	rot_min_t=0.1f+0.5f*(1.0f-son);
+	rot_min_t=0.1f+0.5f*(1.0f-oran);
 	rot_max_t=rot_min_t*3.0f;
 	rot_t=1.0f;
 	
 	
-	xxx=Ana.levs[level].avlar[index].rot_t;
-	son=xpw*xxx;
-	if(son>1.0f)
+	ham=Ana.levs[level].avlar[index].rot_t;
+	oran=carpan*ham;
+	if(oran>1.0f)
 	{
-		son=1.0f;	
+		oran=1.0f;	
 	}
 	//(0.1+1.9*(1-x))*0.1;
-	roty_sertlik=0.1f+1.9f*(1.0f-son);
+	roty_sertlik=0.1f+1.9f*(1.0f-oran);
 	roty_sertlik*=0.1f;
 	
 	
-	xxx=Ana.levs[level].avlar[index].rot_y;
-	son=xpw*xxx;
-	if(son>1.0f)
+	ham=Ana.levs[level].avlar[index].rot_y;
+	oran=carpan*ham;
+	if(oran>1.0f)
 	{
-		son=1.0f;	
+		oran=1.0f;	
 	}
 	//(5+17*x);
-	roty_genis_min=5.0f+17.0f*son;
+	roty_genis_min=5.0f+17.0f*oran;
 	roty_genis_max=roty_genis_min*4.0f;
 	
-	xxx=Ana.levs[level].avlar[index].rot_o;
-	rot_denge_o=0.1f+0.8f*(1.0f-xxx);// taklalar icin bu farkli
+	ham=Ana.levs[level].avlar[index].rot_o;
+	rot_denge_o=0.1f+0.8f*(1.0f-ham);// taklalar icin bu farkli
 	
 	
 	
-	xxx=Ana.levs[level].avlar[index].ekA;
-	son=xpw*xxx;
-	if(son>1.0f)
+	ham=Ana.levs[level].avlar[index].ekA;
+	oran=carpan*ham;
+	if(oran>1.0f)
 	{
-		son=1.0f;	
+		oran=1.0f;	
 	}
 	//(1.0+7*x);
-	rot_genis_min=1.0f+7.0f*son;
+	rot_genis_min=1.0f+7.0f*oran;
 	rot_genis_max=rot_genis_min*4.0f;
 	
-	xxx=Ana.levs[level].avlar[index].ekB;
-	son=xpw*xxx;
-	if(son>1.0f)
+	ham=Ana.levs[level].avlar[index].ekB;
+	oran=carpan*ham;
+	if(oran>1.0f)
 	{
-		son=1.0f;	
+		oran=1.0f;	
 	}
-	zor_x=son;
+	zor_x=oran;
 	
 	if(alev_ps.isPlaying)
 	{

@@ -715,8 +715,8 @@ private void Mov () {
 				if ((Ana.saldiri_var_b && Ana.saldiran_go == gameObject && Ana.darbe_c < 0.35f)) {
 					break;
 				}
-				Vector3 narey6 = transform.position + transform.TransformDirection (Vector3.forward * hiz * Time.deltaTime);
-				transform.position = narey6;
+				Vector3 ileri = transform.position + transform.TransformDirection (Vector3.forward * hiz * Time.deltaTime);
+				transform.position = ileri;
 				ykn_b = true;
 				
 			} else {
@@ -817,8 +817,8 @@ private void EngBar () {
 		return;
 	}
 
-	Vector3 _eng_yer_ = transform.position + (transform.TransformDirection((Vector3.up) * (4.0f)));
-	Vector3 eng_yer_ = Ana.play_cam.WorldToViewportPoint (_eng_yer_);
+	Vector3 eng_yer = transform.position + (transform.TransformDirection((Vector3.up) * (4.0f)));
+	Vector3 ekran_yer = Ana.play_cam.WorldToViewportPoint (eng_yer);
 	float gen;
 	float yuk = Screen.height;
 	gen = Screen.width;
@@ -832,10 +832,10 @@ private void EngBar () {
 		yuk = 720f * (1f / kat);
 		gen = 1280f;
 	}
-	eng_yer_.x *= gen;
-	eng_yer_.x -= gen / 2f;
-	eng_yer_.y *= yuk;
-	eng_yer_.y -= yuk / 2f;
+	ekran_yer.x *= gen;
+	ekran_yer.x -= gen / 2f;
+	ekran_yer.y *= yuk;
+	ekran_yer.y -= yuk / 2f;
 }
 
 

@@ -1328,7 +1328,7 @@ public class zebra_sc : MonoBehaviour
         }
     }
 
-    private void HitFromAAAA(float gelendegis)
+    private void HitFromAAAA(float hitpower)
     {
         Debug.Log("opo");
         if (mode == 0)
@@ -1341,7 +1341,7 @@ public class zebra_sc : MonoBehaviour
             return;
         }
 
-        eng -= gelendegis;
+        eng -= hitpower;
         // Puan
         if (mode != 0)
         {
