@@ -471,7 +471,7 @@ public class boar_sc : MonoBehaviour {
 							}
 							if (yilan_yakin==false){
 									//Rastgele Yüzünü Değiştir   !!!!!!!!!!!!!!!!!!!!!!!
-									Vector3 fPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+									Vector3 fPos = transform.position;
 									Vector3 downwards = transform.TransformDirection(Vector3.forward*1);
 									Ray ray = new Ray(fPos, downwards);
 									Debug.DrawRay(fPos, downwards);

@@ -523,7 +523,7 @@ public class buffalo_sc : MonoBehaviour
 
                 if (yilan_yakin == false)
                 {
-                    Vector3 v1 = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                    Vector3 v1 = transform.position;
                     Vector3 v2 = transform.TransformDirection(Vector3.forward * 1);
                     Ray r = new Ray(v1, v2);
 

@@ -454,7 +454,7 @@ public class cheetah_sc : MonoBehaviour {
 				{
 				
 					//agac kontrol
-					Vector3 fw = new Vector3(transform.position.x,transform.position.y,transform.position.z);
+					Vector3 fw = transform.position;
 					Vector3 fwdir = transform.TransformDirection(Vector3.forward * 1.0f);
 					Ray ray = new Ray(fw, fwdir);
 					Debug.DrawRay (fw, fwdir);

@@ -364,7 +364,7 @@ public class elephant_sc : MonoBehaviour
             Ray ray;
             RaycastHit hit0;
             {
-                Vector3 or = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                Vector3 or = transform.position;
                 Vector3 di = transform.TransformDirection(Vector3.forward * 1f);
                 ray = new Ray(or, di);
                 Debug.DrawRay(or, di);

@@ -484,7 +484,7 @@ public class gazelle_sc : MonoBehaviour {
 					return;
 				}
 				//
-				Vector3 v4=new Vector3(this.transform.position.x,this.transform.position.y,this.transform.position.z);
+				Vector3 v4=this.transform.position;
 				Vector3 v5=this.transform.TransformDirection(Vector3.forward*1f);
 				Ray r=new Ray(v4,v5);
 				//

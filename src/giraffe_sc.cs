@@ -431,7 +431,7 @@ public class giraffe_sc : MonoBehaviour
 		}
 		else if(yilan_yakin==false)
 		{
-			Vector3 pp1 = new Vector3(transform.position.x,transform.position.y,transform.position.z);
+			Vector3 pp1 = transform.position;
 			Vector3 fwd1 = transform.TransformDirection(Vector3.forward*1);
 			Ray ry = new Ray(pp1,fwd1);
 			Debug.DrawRay(pp1, fwd1);

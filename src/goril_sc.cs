@@ -536,7 +536,7 @@ public class goril_sc : MonoBehaviour
                 }
 
 
-                Vector3 pos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                Vector3 pos = transform.position;
                 Vector3 dir = transform.TransformDirection(Vector3.forward * 1);
                 Ray ray = new Ray(pos, dir);
 

@@ -387,7 +387,7 @@ public class hyena_sc : MonoBehaviour {
 		}
 
 		if (!yilan_yakin) {
-			Vector3 v3 = new Vector3(transform.position.x,transform.position.y,transform.position.z);
+			Vector3 v3 = transform.position;
 			Vector3 v4 = transform.TransformDirection(Vector3.forward * 1f);
 			Ray r = new Ray(v3,v4); Debug.DrawRay (v3, v4);
 			RaycastHit h;

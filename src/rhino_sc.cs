@@ -461,7 +461,7 @@ private void RotKontrol () {
 				return;
 			}
 
-			Vector3 ray_bas = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+			Vector3 ray_bas = transform.position;
 			Vector3 ray_yon = transform.TransformDirection (Vector3.forward * 1);
 			Ray ray = new Ray (ray_bas, ray_yon);
 			Debug.DrawRay (ray_bas, ray_yon);

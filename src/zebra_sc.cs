@@ -604,7 +604,7 @@ public class zebra_sc : MonoBehaviour
                 }
             }
 
-            origin = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+            origin = transform.position;
             direction = transform.TransformDirection(Vector3.forward);
             ray = new Ray(origin, direction);
             Debug.DrawRay(origin, direction);
