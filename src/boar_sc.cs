@@ -1129,42 +1129,42 @@ public class boar_sc : MonoBehaviour {
 		idle_max_t=2f;
 		
 		//---INZIBAT SPEED
-		float a,b;
-		// Each level factor b below is x times the table value, capped at 1. A higher b gives
+		float ham,oran;
+		// Each level factor oran below is carpan times the table value, capped at 1. A higher oran gives
 		// shorter waits and wider turns.
-		float x = Ana.man_zorluk+0.5f;
-		a = Ana.levs[level].avlar[index].hiz_p; b=x*a; if (b>1f){b=1f;}
-		// Example with b = 0.5: hiz_min_t = 0.5 + (2 - 1) = 1.5 s and hiz_max_t = 6 s. With b = 1
+		float carpan = Ana.man_zorluk+0.5f;
+		ham = Ana.levs[level].avlar[index].hiz_p; oran=carpan*ham; if (oran>1f){oran=1f;}
+		// Example with oran = 0.5: hiz_min_t = 0.5 + (2 - 1) = 1.5 s and hiz_max_t = 6 s. With oran = 1
 		// the minimum is 0.5 s.
-		hiz_min_t=0.5f+(2f-2f*b);
+		hiz_min_t=0.5f+(2f-2f*oran);
 		hiz_max_t=hiz_min_t*4;hiz_t=1;	
 
-		a = Ana.levs[level].avlar[index].hiz_v; b=x*a; if (b>1f){b=1f;}
-		// Example with b = 0.5: hiz_min = 0.75 * speedrun and hiz_max = 1.125 * speedrun. hiz
+		ham = Ana.levs[level].avlar[index].hiz_v; oran=carpan*ham; if (oran>1f){oran=1f;}
+		// Example with oran = 0.5: hiz_min = 0.75 * speedrun and hiz_max = 1.125 * speedrun. hiz
 		// starts at speedrun, so the first run uses that speed.
-		hiz_min=(0.4f+0.7f*b)*Ana.speedrun;
+		hiz_min=(0.4f+0.7f*oran)*Ana.speedrun;
 		hiz_max=hiz_min*1.5f;	hiz=Ana.speedrun; //Ilk turu hizli geciriyoruz flagi
 		
 		//---ROTASAYON SPEED
-		a = Ana.levs[level].avlar[index].rot_p; b=x*a; if (b>1f){b=1f;}
-		// Example with b = 0.5: rot_min_t = 0.1 + 0.8 = 0.9 s and rot_max_t = 2.7 s between free
+		ham = Ana.levs[level].avlar[index].rot_p; oran=carpan*ham; if (oran>1f){oran=1f;}
+		// Example with oran = 0.5: rot_min_t = 0.1 + 0.8 = 0.9 s and rot_max_t = 2.7 s between free
 		// turns.
-		rot_min_t=0.1f+(1.6f-1.6f*b);
+		rot_min_t=0.1f+(1.6f-1.6f*oran);
 		rot_max_t=rot_min_t*3;rot_t=1;
 
-		a = Ana.levs[level].avlar[index].rot_t; b=x*a; if (b>1f){b=1f;}
-		// Example with b = 0.5: (0.1 + 0.95) * 0.1 = 0.105. RotSerbest multiplies this by 10, so
+		ham = Ana.levs[level].avlar[index].rot_t; oran=carpan*ham; if (oran>1f){oran=1f;}
+		// Example with oran = 0.5: (0.1 + 0.95) * 0.1 = 0.105. RotSerbest multiplies this by 10, so
 		// each free turn takes 1.05 s.
-		roty_sertlik = 0.1f+(1.9f-1.9f*b);
+		roty_sertlik = 0.1f+(1.9f-1.9f*oran);
 		roty_sertlik *= 0.1f;
-		a = Ana.levs[level].avlar[index].rot_y; b=x*a; if (b>1f){b=1f;}
-		// Example with b = 0.5: turns of 13.5 to 54 degrees.
-		roty_genis_min = 5+17*b;
+		ham = Ana.levs[level].avlar[index].rot_y; oran=carpan*ham; if (oran>1f){oran=1f;}
+		// Example with oran = 0.5: turns of 13.5 to 54 degrees.
+		roty_genis_min = 5+17*oran;
 		roty_genis_max = roty_genis_min*4;
 		
 		// rot_o is not capped. rot_o = 0.5 gives a 0.5 chance of turning the other way, and rot_o
 		// = 0 gives 0.9.
-		a = Ana.levs[level].avlar[index].rot_o; rot_denge_o = 0.1f+(0.8f-0.8f*a);
+		ham = Ana.levs[level].avlar[index].rot_o; rot_denge_o = 0.1f+(0.8f-0.8f*ham);
 
 		transform.rotation=Quaternion.Euler(Vector3.zero);
 		GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x,

@@ -1446,47 +1446,47 @@ public class buffalo_sc : MonoBehaviour
         idle_o                       = 0.8f;
         idle_min_t                   = 0.5f;
         idle_max_t                   = 2f;
-        float adata, zorlukk;
-        float zorluk                 = Ana.man_zorluk + 0.5f;
-        adata                        = Ana.levs[level].avlar[index].hiz_p;
-        zorlukk                      = zorluk * adata;
-        if (zorlukk > 1) zorlukk     = 1;
-        hiz_min_t                    = 0.5f + 2.0f * (1.0f - zorlukk);
+        float ham, oran;
+        float carpan                 = Ana.man_zorluk + 0.5f;
+        ham                        = Ana.levs[level].avlar[index].hiz_p;
+        oran                      = carpan * ham;
+        if (oran > 1) oran     = 1;
+        hiz_min_t                    = 0.5f + 2.0f * (1.0f - oran);
         hiz_max_t                    = hiz_min_t * 4.0f;
         hiz_t                        = 1;
 
 
 
-        adata                        = Ana.levs[level].avlar[index].hiz_v;
-        zorlukk                      = zorluk * adata;
-        if (zorlukk > 1) zorlukk     = 1;
-        hiz_min                      = (0.4f + 0.7f * (zorlukk)) * Ana.speedrun;
+        ham                        = Ana.levs[level].avlar[index].hiz_v;
+        oran                      = carpan * ham;
+        if (oran > 1) oran     = 1;
+        hiz_min                      = (0.4f + 0.7f * (oran)) * Ana.speedrun;
         hiz_max                      = hiz_min * 1.5f;
         hiz                          = Ana.speedrun;
-        adata                        = Ana.levs[level].avlar[index].rot_p;
-        zorlukk                      = zorluk * adata;
-        if (zorlukk > 1) zorlukk     = 1;
-        rot_min_t                    = 0.1f + 1.6f * (1.0f - zorlukk);
+        ham                        = Ana.levs[level].avlar[index].rot_p;
+        oran                      = carpan * ham;
+        if (oran > 1) oran     = 1;
+        rot_min_t                    = 0.1f + 1.6f * (1.0f - oran);
         rot_max_t                    = rot_min_t * 3.0f;
         rot_t                        = 1.0f;
 
 
 
-        adata                        = Ana.levs[level].avlar[index].rot_t;
-        zorlukk                      = zorluk * adata;
-        if (zorlukk > 1) zorlukk     = 1;
-        roty_sertlik                 = 0.1f + 1.9f * (1.0f - zorlukk);
+        ham                        = Ana.levs[level].avlar[index].rot_t;
+        oran                      = carpan * ham;
+        if (oran > 1) oran     = 1;
+        roty_sertlik                 = 0.1f + 1.9f * (1.0f - oran);
         roty_sertlik                *= 0.1f;
         
-        adata                        = Ana.levs[level].avlar[index].rot_y;
-        zorlukk                      = zorluk * adata;
-        if (zorlukk > 1) zorlukk     = 1;
-        roty_genis_min               = 5.0f + 17.0f * zorlukk;
+        ham                        = Ana.levs[level].avlar[index].rot_y;
+        oran                      = carpan * ham;
+        if (oran > 1) oran     = 1;
+        roty_genis_min               = 5.0f + 17.0f * oran;
         roty_genis_max               = roty_genis_min * 4.0f;
         
 
-        adata                        = Ana.levs[level].avlar[index].rot_o;
-        rot_denge_o                  = 0.1f + 0.8f*(1.0f-adata);
+        ham                        = Ana.levs[level].avlar[index].rot_o;
+        rot_denge_o                  = 0.1f + 0.8f*(1.0f-ham);
 
         transform.rotation      = Quaternion.Euler(Vector3.zero);
         // The strong downward velocity drops the respawned creature onto the terrain at once.

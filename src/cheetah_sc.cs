@@ -1427,55 +1427,55 @@ public class cheetah_sc : MonoBehaviour {
 		idle_max_t = 2.0f;
 		
 		
-		float bagil,h;
+		float ham,oran;
 		// Each tuning value is scaled by difficulty and capped at 1. For example, man_zorluk 0.5
-		// and hiz_p 0.5 give h = 0.5, hiz_min_t = 1.5 s and hiz_max_t = 6 s.
-		float pl = Ana.man_zorluk + 0.5f;
-		bagil = Ana.levs[level].avlar[index].hiz_p;
-		h = pl * bagil;
-		if(h > 1)
-		{h = 1f;}
-		hiz_min_t = 0.5f + 2.0f * (1.0f-h);
+		// and hiz_p 0.5 give oran = 0.5, hiz_min_t = 1.5 s and hiz_max_t = 6 s.
+		float carpan = Ana.man_zorluk + 0.5f;
+		ham = Ana.levs[level].avlar[index].hiz_p;
+		oran = carpan * ham;
+		if(oran > 1)
+		{oran = 1f;}
+		hiz_min_t = 0.5f + 2.0f * (1.0f-oran);
 		hiz_max_t = hiz_min_t * 4.0f;
 		hiz_t = 1;
 		
-		bagil = Ana.levs[level].avlar[index].hiz_v;
-		h = pl * bagil;
-		if(h > 1)
-		{h = 1f;}
-		hiz_min = (0.4f + 0.7f*h) * Ana.speedrun;
+		ham = Ana.levs[level].avlar[index].hiz_v;
+		oran = carpan * ham;
+		if(oran > 1)
+		{oran = 1f;}
+		hiz_min = (0.4f + 0.7f*oran) * Ana.speedrun;
 		hiz_max = hiz_min * 1.5f;
 		hiz = Ana.speedrun;
 		
-		bagil = Ana.levs[level].avlar[index].rot_p;
-		h = pl * bagil;
-		if(h > 1)
-		{h = 1f;}
-		rot_min_t = 0.1f + 1.6f * (1.0f-h);
+		ham = Ana.levs[level].avlar[index].rot_p;
+		oran = carpan * ham;
+		if(oran > 1)
+		{oran = 1f;}
+		rot_min_t = 0.1f + 1.6f * (1.0f-oran);
 		rot_max_t = rot_min_t * 3.0f;
 		rot_t = 1.0f;
 
-		bagil = Ana.levs[level].avlar[index].rot_t;
-		h = pl * bagil;
-		if(h > 1)
-		{h = 1f;}
-		roty_sertlik = 0.1f + 1.9f * (1.0f-h);
+		ham = Ana.levs[level].avlar[index].rot_t;
+		oran = carpan * ham;
+		if(oran > 1)
+		{oran = 1f;}
+		roty_sertlik = 0.1f + 1.9f * (1.0f-oran);
 		roty_sertlik *= 0.1f;
 
 		
-		bagil = Ana.levs[level].avlar[index].rot_y;
-		h = pl * bagil;
-		if(h > 1)
-		{h = 1f;}
-		// A larger h gives wider random turns. With h = 0.5 the range is 13.5 to 54 degrees.
-		roty_genis_min = 5 + 17.0f * h;
+		ham = Ana.levs[level].avlar[index].rot_y;
+		oran = carpan * ham;
+		if(oran > 1)
+		{oran = 1f;}
+		// A larger oran gives wider random turns. With oran = 0.5 the range is 13.5 to 54 degrees.
+		roty_genis_min = 5 + 17.0f * oran;
 		roty_genis_max = roty_genis_min * 4;
 		
 		
-		bagil = Ana.levs[level].avlar[index].rot_o;
+		ham = Ana.levs[level].avlar[index].rot_o;
 		// This is the chance of flipping a random turn to the other side. rot_o of 0 gives 0.9 and
 		// rot_o of 1 gives 0.1.
-		rot_denge_o = 0.1f + 0.8f * (1.0f-bagil);
+		rot_denge_o = 0.1f + 0.8f * (1.0f-ham);
 		
 		
 		transform.rotation = Quaternion.Euler(Vector3.zero);

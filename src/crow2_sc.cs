@@ -816,58 +816,58 @@ return;}//yukari gidiyorsa
 		idle_min_t=0.5f;
 		idle_max_t=2f;
 
-		float v,pp;
-		float z=Ana.man_zorluk+0.5f;
+		float ham,oran;
+		float carpan=Ana.man_zorluk+0.5f;
 
 		//hiz
-		v=Ana.levs[level].avlar[index].hiz_p;
-		// pp is the difficulty-scaled parameter, capped at 1.
-		pp=z*v;	if(pp>1)pp=1;
-		// Higher pp means shorter speed-change intervals. For example, pp 1 gives 0.5 to 2 s.
-		hiz_min_t=0.5f+2*(1-pp);
+		ham=Ana.levs[level].avlar[index].hiz_p;
+		// oran is the difficulty-scaled parameter, capped at 1.
+		oran=carpan*ham;	if(oran>1)oran=1;
+		// Higher oran means shorter speed-change intervals. For example, oran 1 gives 0.5 to 2 s.
+		hiz_min_t=0.5f+2*(1-oran);
 		hiz_max_t=hiz_min_t*4;
 		hiz_t=1;
 
-		v=Ana.levs[level].avlar[index].hiz_v;
-		pp=z*v;	if(pp>1)pp=1;
-		// For example, pp 0.5 gives a minimum of 0.95 times speedrun and a maximum of 1.425 times.
-		hiz_min=(0.6f+0.7f*pp)*Ana.speedrun;
+		ham=Ana.levs[level].avlar[index].hiz_v;
+		oran=carpan*ham;	if(oran>1)oran=1;
+		// For example, oran 0.5 gives a minimum of 0.95 times speedrun and a maximum of 1.425 times.
+		hiz_min=(0.6f+0.7f*oran)*Ana.speedrun;
 		hiz_max=hiz_min*1.5f;
 		hiz=Ana.speedrun;
 
 
 		//rot
-		v=Ana.levs[level].avlar[index].rot_p;
-		pp=z*v;	if(pp>1)pp=1;
-		rot_min_t=0.1f+0.5f*(1-pp);
+		ham=Ana.levs[level].avlar[index].rot_p;
+		oran=carpan*ham;	if(oran>1)oran=1;
+		rot_min_t=0.1f+0.5f*(1-oran);
 		rot_max_t=rot_min_t*3;
 		rot_t=1;
 
 		//rot y
-		v=Ana.levs[level].avlar[index].rot_t;
-		pp=z*v;	if(pp>1)pp=1;
-		roty_sertlik=0.1f+1.9f*(1-pp);
+		ham=Ana.levs[level].avlar[index].rot_t;
+		oran=carpan*ham;	if(oran>1)oran=1;
+		roty_sertlik=0.1f+1.9f*(1-oran);
 		roty_sertlik*=0.1f;
 
-		v=Ana.levs[level].avlar[index].rot_y;
-		pp=z*v;	if(pp>1)pp=1;
-		roty_genis_min=5f+17*pp;
+		ham=Ana.levs[level].avlar[index].rot_y;
+		oran=carpan*ham;	if(oran>1)oran=1;
+		roty_genis_min=5f+17*oran;
 		roty_genis_max=roty_genis_min*4;
 
 		//rot denge
-		v=Ana.levs[level].avlar[index].rot_o;
+		ham=Ana.levs[level].avlar[index].rot_o;
 		// The rot_o value is used unscaled and uncapped, unlike the others.
-		rot_denge_o=0.1f+0.8f*(1-v);
+		rot_denge_o=0.1f+0.8f*(1-ham);
 		//rot
-		v=Ana.levs[level].avlar[index].ekA;
-		pp=z*v;	if(pp>1)pp=1;
-		rot_genis_min=1f+7*pp;
+		ham=Ana.levs[level].avlar[index].ekA;
+		oran=carpan*ham;	if(oran>1)oran=1;
+		rot_genis_min=1f+7*oran;
 		rot_genis_max=rot_genis_min*4;
 
 
-		v=Ana.levs[level].avlar[index].ekB;
-		pp=z*v;	if(pp>1)pp=1;
-		zor_x=pp;
+		ham=Ana.levs[level].avlar[index].ekB;
+		oran=carpan*ham;	if(oran>1)oran=1;
+		zor_x=oran;
 
 
 

@@ -738,53 +738,53 @@ public class duck_sc : MonoBehaviour
         idle_o = 0.8f;
         idle_min_t = 0.5f;
         idle_max_t = 2;
-        // Each tuning value below is scaled by r and capped at 1, so zs is in 0..1 for
-        // non-negative inputs. For example, man_zorluk 0.5 and hiz_p 0.6 give zs 0.6, hiz_min_t
+        // Each tuning value below is scaled by carpan and capped at 1, so oran is in 0..1 for
+        // non-negative inputs. For example, man_zorluk 0.5 and hiz_p 0.6 give oran 0.6, hiz_min_t
         // 1.3 s and hiz_max_t 5.2 s.
-        float r = Ana.man_zorluk + 0.5f;
-        float hiza;
-        float zs;
-        hiza = Ana.levs[level].avlar[index].hiz_p;
-        zs = r * hiza; if (zs > 1) zs = 1;
-        hiz_min_t = 0.5f + 2 * (1 - zs);
+        float carpan = Ana.man_zorluk + 0.5f;
+        float ham;
+        float oran;
+        ham = Ana.levs[level].avlar[index].hiz_p;
+        oran = carpan * ham; if (oran > 1) oran = 1;
+        hiz_min_t = 0.5f + 2 * (1 - oran);
         hiz_max_t = hiz_min_t * 4;
         hiz_t = 1;
-        hiza = Ana.levs[level].avlar[index].hiz_v;
-        zs = r * hiza; if (zs > 1) zs = 1;
+        ham = Ana.levs[level].avlar[index].hiz_v;
+        oran = carpan * ham; if (oran > 1) oran = 1;
         // Cruise speed is 0.6 to 1.3 times Ana.speedrun, with the top of the range 1.5 times the
         // bottom.
-        hiz_min = (0.6f + 0.7f * zs) * Ana.speedrun;
+        hiz_min = (0.6f + 0.7f * oran) * Ana.speedrun;
         hiz_max = hiz_min * 1.5f;
         hiz = Ana.speedrun;
 
-        hiza = Ana.levs[level].avlar[index].rot_p;
-        zs = r * hiza; if (zs > 1) zs = 1;
-        rot_min_t = 0.1f + 0.5f * (1 - zs);
+        ham = Ana.levs[level].avlar[index].rot_p;
+        oran = carpan * ham; if (oran > 1) oran = 1;
+        rot_min_t = 0.1f + 0.5f * (1 - oran);
         rot_max_t = rot_min_t * 3;
         rot_t = 1;
 
-        hiza = Ana.levs[level].avlar[index].rot_t;
-        zs = r * hiza; if (zs > 1) zs = 1;
-        // zs 0 gives 0.2 and zs 1 gives 0.01. RotSerbest multiplies this by 10, so a free turn
+        ham = Ana.levs[level].avlar[index].rot_t;
+        oran = carpan * ham; if (oran > 1) oran = 1;
+        // oran 0 gives 0.2 and oran 1 gives 0.01. RotSerbest multiplies this by 10, so a free turn
         // lasts 2 s down to 0.1 s; harder ducks turn faster.
-        roty_sertlik = 0.1f + 1.9f * (1f - zs);
+        roty_sertlik = 0.1f + 1.9f * (1f - oran);
         roty_sertlik *= 0.1f;
-        hiza = Ana.levs[level].avlar[index].rot_y;
-        zs = r * hiza; if (zs > 1) zs = 1;
-        roty_genis_min = 5 + 17 * zs;
+        ham = Ana.levs[level].avlar[index].rot_y;
+        oran = carpan * ham; if (oran > 1) oran = 1;
+        roty_genis_min = 5 + 17 * oran;
         roty_genis_max = roty_genis_min * 4;
-        hiza = Ana.levs[level].avlar[index].rot_o;
+        ham = Ana.levs[level].avlar[index].rot_o;
         // This is the value given to Ana.Sans before the yaw is mirrored. rot_o 0 gives 0.9 and
         // rot_o 1 gives 0.1.
-        rot_denge_o = 0.1f + 0.8f * (1f - hiza);
+        rot_denge_o = 0.1f + 0.8f * (1f - ham);
 
-        hiza = Ana.levs[level].avlar[index].ekA;
-        zs = r * hiza; if (zs > 1) zs = 1;
-        rot_genis_min = 1 + 7 * zs;
+        ham = Ana.levs[level].avlar[index].ekA;
+        oran = carpan * ham; if (oran > 1) oran = 1;
+        rot_genis_min = 1 + 7 * oran;
         rot_genis_max = rot_genis_min * 4;
-        hiza = Ana.levs[level].avlar[index].ekB;
-        zs = r * hiza; if (zs > 1) zs = 1;
-        zor_x = zs;
+        ham = Ana.levs[level].avlar[index].ekB;
+        oran = carpan * ham; if (oran > 1) oran = 1;
+        zor_x = oran;
 
         if (alev_ps.isPlaying) alev_ps.Stop();
         if (patla_ps.isPlaying) patla_ps.Stop();

@@ -717,60 +717,60 @@ const float LIM_KARADAN = 3f;
 	idle_min_t=0.5f;
 	idle_max_t=2f;
 
-	float v_o,v_m,v_z;
-	// The difficulty factor starts at 0.5, so with man_zorluk 0 a value of 0.8 gives v_z 0.4.
-	float v_ef=Ana.man_zorluk+0.5f;
+	float ham,v_m,oran;
+	// The difficulty factor starts at 0.5, so with man_zorluk 0 a value of 0.8 gives oran 0.4.
+	float carpan=Ana.man_zorluk+0.5f;
 	{//hiz
-	v_o=Ana.levs[level].avlar[index].hiz_p;
-	v_z=v_ef*v_o;
-	if(v_z>1f) v_z=1f;
-	// v_z 0 gives speed changes every 2.5 to 10 s; v_z 1 gives every 0.5 to 2 s.
-	hiz_min_t=0.5f+2.0f*(1.0f-v_z);
+	ham=Ana.levs[level].avlar[index].hiz_p;
+	oran=carpan*ham;
+	if(oran>1f) oran=1f;
+	// oran 0 gives speed changes every 2.5 to 10 s; oran 1 gives every 0.5 to 2 s.
+	hiz_min_t=0.5f+2.0f*(1.0f-oran);
 	hiz_max_t=hiz_min_t*4f;
 	hiz_t=1;
-	v_o=Ana.levs[level].avlar[index].hiz_v;
-	v_z=v_ef*v_o;
-	if(v_z>1f) v_z=1f;
+	ham=Ana.levs[level].avlar[index].hiz_v;
+	oran=carpan*ham;
+	if(oran>1f) oran=1f;
 	// Cruise speed runs from 0.6 to 1.3 times speedrun at the low end, with the top 1.5 times
-	// that, e.g. 1.95*speedrun when v_z is 1.
-	hiz_min=(0.6f+0.7f*v_z)*Ana.speedrun;
+	// that, e.g. 1.95*speedrun when oran is 1.
+	hiz_min=(0.6f+0.7f*oran)*Ana.speedrun;
 	hiz_max=hiz_min*1.5f;
 	hiz=Ana.speedrun;
 	}
 	{//rot
-	v_o=Ana.levs[level].avlar[index].rot_p;
-	v_z=v_ef*v_o;
-	if(v_z>1f) v_z=1f;
+	ham=Ana.levs[level].avlar[index].rot_p;
+	oran=carpan*ham;
+	if(oran>1f) oran=1f;
 	// Each value read from the hunt entry is scaled by difficulty and clamped to 1, so each range
-	// below has fixed ends. Turn interval: v_z 0 gives 0.6 to 1.8 s, v_z 1 gives 0.1 to 0.3 s.
-	rot_min_t=0.1f+0.5f*(1.0f-v_z);
+	// below has fixed ends. Turn interval: oran 0 gives 0.6 to 1.8 s, oran 1 gives 0.1 to 0.3 s.
+	rot_min_t=0.1f+0.5f*(1.0f-oran);
 	rot_max_t=rot_min_t*3f;
 	rot_t=1;
-	v_o=Ana.levs[level].avlar[index].rot_t;
-	v_z=v_ef*v_o;
-	if(v_z>1f) v_z=1f;
+	ham=Ana.levs[level].avlar[index].rot_t;
+	oran=carpan*ham;
+	if(oran>1f) oran=1f;
 	// Ends between 0.01 and 0.2; RotSerbest multiplies it by 10, so a free turn takes 0.1 to 2 s.
-	roty_sertlik=0.1f+1.9f*(1.0f-v_z);
+	roty_sertlik=0.1f+1.9f*(1.0f-oran);
 	roty_sertlik*=0.1f;	
-	v_o=Ana.levs[level].avlar[index].rot_y;
-	v_z=v_ef*v_o;
-	if(v_z>1f) v_z=1f;
+	ham=Ana.levs[level].avlar[index].rot_y;
+	oran=carpan*ham;
+	if(oran>1f) oran=1f;
 	// Pitch swing of 5 to 22 degrees at the low end, up to four times that.
-	roty_genis_min=5.0f+17.0f*v_z;
+	roty_genis_min=5.0f+17.0f*oran;
 	roty_genis_max=roty_genis_min*4f;	
-	v_o=Ana.levs[level].avlar[index].rot_o;
+	ham=Ana.levs[level].avlar[index].rot_o;
 	// Chance that RotSerbest flips the pitch sign, from 0.1 to 0.9; rot_o is not clamped, so
 	// values above 1 push this below 0.1.
-	rot_denge_o=0.1f+0.8f*(1.0f-v_o);
-	v_o=Ana.levs[level].avlar[index].ekA;
-	v_z=v_ef*v_o;
-	if(v_z>1f) v_z=1f;
-	rot_genis_min=1f+7f*v_z;
+	rot_denge_o=0.1f+0.8f*(1.0f-ham);
+	ham=Ana.levs[level].avlar[index].ekA;
+	oran=carpan*ham;
+	if(oran>1f) oran=1f;
+	rot_genis_min=1f+7f*oran;
 	rot_genis_max=rot_genis_min*4f;
-	v_o=Ana.levs[level].avlar[index].ekB;
-	v_z=v_ef*v_o;
-	if(v_z>1f) v_z=1f;
-	zor_x=v_z;
+	ham=Ana.levs[level].avlar[index].ekB;
+	oran=carpan*ham;
+	if(oran>1f) oran=1f;
+	zor_x=oran;
 	}
 	if(alev_ps.isPlaying==true) alev_ps.Stop();
 	if(patla_ps.isPlaying==true) patla_ps.Stop();

@@ -1177,47 +1177,47 @@ public class elephant_sc : MonoBehaviour
             idle_o = 0.8f;
             idle_min_t = 0.5f;
             idle_max_t = 2f;
-            float d, f;
-            // Each tuning value is scaled by difficulty (man_zorluk + 0.5) and clamped to 1, so f
+            float ham, oran;
+            // Each tuning value is scaled by difficulty (man_zorluk + 0.5) and clamped to 1, so oran
             // stays at or below 1 and the formulas below stay in range. With man_zorluk 0.5 and
-            // hiz_p 0.6, f = 0.6 and hiz_min_t = 0.5 + 2 * 0.4 = 1.3, hiz_max_t = 5.2.
-            float mn = Ana.man_zorluk + 0.5f;
-            d = Ana.levs[level].avlar[index].hiz_p;
-            f = mn * d;
-            if (f > 1f) { f = 1f; }
-            hiz_min_t = 0.5f + 2f * (1f - f);
+            // hiz_p 0.6, oran = 0.6 and hiz_min_t = 0.5 + 2 * 0.4 = 1.3, hiz_max_t = 5.2.
+            float carpan = Ana.man_zorluk + 0.5f;
+            ham = Ana.levs[level].avlar[index].hiz_p;
+            oran = carpan * ham;
+            if (oran > 1f) { oran = 1f; }
+            hiz_min_t = 0.5f + 2f * (1f - oran);
             hiz_max_t = hiz_min_t * 4f;
             hiz_t = 1f;
-            d = Ana.levs[level].avlar[index].hiz_v;
-            f = mn * d;
-            if (f > 1f) { f = 1f; }
-            // With f = 1 and speedrun 10, hiz_min = 11 and hiz_max = 16.5. Vuruldun later sets hiz
+            ham = Ana.levs[level].avlar[index].hiz_v;
+            oran = carpan * ham;
+            if (oran > 1f) { oran = 1f; }
+            // With oran = 1 and speedrun 10, hiz_min = 11 and hiz_max = 16.5. Vuruldun later sets hiz
             // to hiz_max + 4, 20.5 in this case.
-            hiz_min = (0.4f + 0.7f * f) * Ana.speedrun;
+            hiz_min = (0.4f + 0.7f * oran) * Ana.speedrun;
             hiz_max = hiz_min * 1.5f;
             hiz = Ana.speedrun;
-            d = Ana.levs[level].avlar[index].rot_p;
-            f = mn * d;
-            if (f > 1f) { f = 1f; }
-            rot_min_t = 0.1f + 1.6f * (1f - f);
+            ham = Ana.levs[level].avlar[index].rot_p;
+            oran = carpan * ham;
+            if (oran > 1f) { oran = 1f; }
+            rot_min_t = 0.1f + 1.6f * (1f - oran);
             rot_max_t = rot_min_t * 3f;
             rot_t = 1f;
-            d = Ana.levs[level].avlar[index].rot_t;
-            f = mn * d;
-            if (f > 1f) { f = 1f; }
+            ham = Ana.levs[level].avlar[index].rot_t;
+            oran = carpan * ham;
+            if (oran > 1f) { oran = 1f; }
             // The final value lies in 0.01 to 0.2. RotSerbest multiplies it by 10, giving a turn
             // duration of 0.1 to 2 seconds.
-            roty_sertlik = 0.1f + 1.9f * (1f - f);
+            roty_sertlik = 0.1f + 1.9f * (1f - oran);
             roty_sertlik *= 0.1f;
-            d = Ana.levs[level].avlar[index].rot_y;
-            f = mn * d;
-            if (f > 1f) { f = 1f; }
-            roty_genis_min = 5f + 17f * f;
+            ham = Ana.levs[level].avlar[index].rot_y;
+            oran = carpan * ham;
+            if (oran > 1f) { oran = 1f; }
+            roty_genis_min = 5f + 17f * oran;
             roty_genis_max = roty_genis_min * 4f;
-            d = Ana.levs[level].avlar[index].rot_o;
+            ham = Ana.levs[level].avlar[index].rot_o;
             // rot_o is not clamped, so values outside 0..1 push the chance of a left turn outside
             // 0.1..0.9.
-            rot_denge_o = 0.1f + 0.8f * (1f - d);
+            rot_denge_o = 0.1f + 0.8f * (1f - ham);
             transform.rotation = Quaternion.Euler(Vector3.zero);
             // A strong downward velocity drops the respawned body onto the terrain at once instead
             // of letting it float in.

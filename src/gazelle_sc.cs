@@ -1258,57 +1258,57 @@ public class gazelle_sc : MonoBehaviour {
 		idle_min_t=0.5f;
 		idle_max_t=2f;
 		//
-		float rr,rr1;
+		float ham,oran;
 		//
-		float manz=Ana.man_zorluk+0.5f;
+		float carpan=Ana.man_zorluk+0.5f;
 		//
 		//
-		rr=Ana.levs[level].avlar[index].hiz_p;
-		rr1=manz*rr;
-		if(rr1>1f){
-			rr1=1f;
+		ham=Ana.levs[level].avlar[index].hiz_p;
+		oran=carpan*ham;
+		if(oran>1f){
+			oran=1f;
 		}
-		hiz_min_t=0.5f+2f*(1-rr1);//0.5..2.5
+		hiz_min_t=0.5f+2f*(1-oran);//0.5..2.5
 		hiz_max_t=hiz_min_t*4;//2..10
 		hiz_t=1f;
 		//
-		rr=Ana.levs[level].avlar[index].hiz_v;
-		rr1=manz*rr;
-		if(rr1>1f){
-			rr1=1f;
+		ham=Ana.levs[level].avlar[index].hiz_v;
+		oran=carpan*ham;
+		if(oran>1f){
+			oran=1f;
 		}
-		hiz_min=(0.4f+0.7f*rr1)*Ana.speedrun*2.1f;
+		hiz_min=(0.4f+0.7f*oran)*Ana.speedrun*2.1f;
 		hiz_max=hiz_min*1.5f;
 		hiz=Ana.speedrun*2.1f;
 		//
-		rr=Ana.levs[level].avlar[index].rot_p;
-		rr1=manz*rr;
-		if(rr1>1f){
-			rr1=1f;
+		ham=Ana.levs[level].avlar[index].rot_p;
+		oran=carpan*ham;
+		if(oran>1f){
+			oran=1f;
 		}
-		rot_min_t=0.1f+1.6f*(1-rr1);//0.1..1.7
+		rot_min_t=0.1f+1.6f*(1-oran);//0.1..1.7
 		rot_max_t=rot_min_t*3;//0.3..5
 		rot_t=1f;
 		//
-		rr=Ana.levs[level].avlar[index].rot_t;
-		rr1=manz*rr;
-		if(rr1>1f){
-			rr1=1f;
+		ham=Ana.levs[level].avlar[index].rot_t;
+		oran=carpan*ham;
+		if(oran>1f){
+			oran=1f;
 		}
-		roty_sertlik=0.1f+1.9f*(1-rr1);//0.1..2
+		roty_sertlik=0.1f+1.9f*(1-oran);//0.1..2
 		roty_sertlik*=0.1f;//0.01..0.2
 		//
 		//
-		rr=Ana.levs[level].avlar[index].rot_y;
-		rr1=manz*rr;
-		if(rr1>1f){
-			rr1=1f;
+		ham=Ana.levs[level].avlar[index].rot_y;
+		oran=carpan*ham;
+		if(oran>1f){
+			oran=1f;
 		}
-		roty_genis_min=5+17*(rr1);//5..22
+		roty_genis_min=5+17*(oran);//5..22
 		roty_genis_max=roty_genis_min*4;//20..88
 		//
-		rr=Ana.levs[level].avlar[index].rot_o;
-		rot_denge_o=0.1f+0.8f*(1-rr);
+		ham=Ana.levs[level].avlar[index].rot_o;
+		rot_denge_o=0.1f+0.8f*(1-ham);
 		//
 		this.transform.rotation=Quaternion.Euler(Vector3.zero);
 		// The animal is pushed down so it drops onto the terrain right after spawning.

@@ -1165,62 +1165,62 @@ public class giraffe_sc : MonoBehaviour
 		idle_min_t = 0.5f;
 		idle_max_t = 2;
 		
-		float p, hhh;
+		float ham, oran;
 		// Each factor below is scaled by this and capped at 1, so with man_zorluk 0.5 and hiz_p
 		// 0.6 the effective value is 1 * 0.6 = 0.6.
-		float manzorluk = Ana.man_zorluk + 0.5f;
+		float carpan = Ana.man_zorluk + 0.5f;
 		
 		
-		p = Ana.levs[level].avlar[index].hiz_p;//0 ile 1 arasinda olan zorluk faktorlerini
-		hhh = manzorluk * p;//manzorlugun bu deger ile caprarak etkin zorluk derecesini almak
-		if(hhh>1){hhh=1;}
+		ham = Ana.levs[level].avlar[index].hiz_p;//0 ile 1 arasinda olan zorluk faktorlerini
+		oran = carpan * ham;//manzorlugun bu deger ile caprarak etkin zorluk derecesini almak
+		if(oran>1){oran=1;}
 		
-		// Higher difficulty shortens the move interval: hhh 0 gives 2.5 to 10 seconds, hhh 1 gives
+		// Higher difficulty shortens the move interval: oran 0 gives 2.5 to 10 seconds, oran 1 gives
 		// 0.5 to 2 seconds.
-		hiz_min_t = 0.5f + 2f*(1-hhh);
+		hiz_min_t = 0.5f + 2f*(1-oran);
 		hiz_max_t = hiz_min_t * 4;
 		hiz_t = 1;
 		
-		p = Ana.levs[level].avlar[index].hiz_v;
-		hhh = manzorluk * p;
-		if(hhh>1){hhh=1;}
+		ham = Ana.levs[level].avlar[index].hiz_v;
+		oran = carpan * ham;
+		if(oran>1){oran=1;}
 		
-		// With hhh 0.6 and speedrun 10, hiz_min is (0.4 + 0.42) * 10 = 8.2 and hiz_max is 12.3.
-		hiz_min = (0.4f + 0.7f*hhh)*Ana.speedrun;
+		// With oran 0.6 and speedrun 10, hiz_min is (0.4 + 0.42) * 10 = 8.2 and hiz_max is 12.3.
+		hiz_min = (0.4f + 0.7f*oran)*Ana.speedrun;
 		hiz_max = hiz_min * 1.5f;
 		hiz = Ana.speedrun;
 		
 		
-		p = Ana.levs[level].avlar[index].rot_p;
-		hhh = manzorluk * p;
-		if(hhh>1){hhh=1;}
+		ham = Ana.levs[level].avlar[index].rot_p;
+		oran = carpan * ham;
+		if(oran>1){oran=1;}
 		
-		// hhh 1 gives turn intervals of 0.1 to 0.3 seconds; hhh 0 gives 1.7 to 5.1 seconds.
-		rot_min_t = 0.1f + 1.6f*(1-hhh);
+		// oran 1 gives turn intervals of 0.1 to 0.3 seconds; oran 0 gives 1.7 to 5.1 seconds.
+		rot_min_t = 0.1f + 1.6f*(1-oran);
 		rot_max_t = rot_min_t * 3;
 		rot_t = 1;
 		
-		p = Ana.levs[level].avlar[index].rot_t;
-		hhh = manzorluk * p;
-		if(hhh>1){hhh=1;}
+		ham = Ana.levs[level].avlar[index].rot_t;
+		oran = carpan * ham;
+		if(oran>1){oran=1;}
 		
 		// RotSerbest multiplies this by 10 for the turn duration, so it ranges from 0.2 seconds
-		// (hhh 1) to 2 seconds (hhh 0).
-		roty_sertlik =  0.1f + 1.9f*(1-hhh);
+		// (oran 1) to 2 seconds (oran 0).
+		roty_sertlik =  0.1f + 1.9f*(1-oran);
 		roty_sertlik *= 0.1f;
 		
-		p = Ana.levs[level].avlar[index].rot_y;
-		hhh = manzorluk * p;
-		if(hhh>1){hhh=1;}
+		ham = Ana.levs[level].avlar[index].rot_y;
+		oran = carpan * ham;
+		if(oran>1){oran=1;}
 		
-		// Turn width runs from 5 to 20 degrees at hhh 0 up to 22 to 88 degrees at hhh 1.
-		roty_genis_min = 5f + 17f*hhh;
+		// Turn width runs from 5 to 20 degrees at oran 0 up to 22 to 88 degrees at oran 1.
+		roty_genis_min = 5f + 17f*oran;
 		roty_genis_max = roty_genis_min * 4;
 		
-		p = Ana.levs[level].avlar[index].rot_o;
+		ham = Ana.levs[level].avlar[index].rot_o;
 		
 		// Probability of turning the other way; rot_o 0 gives 0.9 and rot_o 1 gives 0.1.
-		rot_denge_o = 0.1f+0.8f*(1-p);
+		rot_denge_o = 0.1f+0.8f*(1-ham);
 		
 		
 		

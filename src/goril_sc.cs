@@ -1395,13 +1395,13 @@ public class goril_sc : MonoBehaviour
     private void Imp(uint renk_zorluk)
     {
         meco_go.SendMessage("Imp");
-        uint kat = renk_zorluk / 1000;
-        uint eleman = renk_zorluk % 1000;
+        uint level = renk_zorluk / 1000;
+        uint index = renk_zorluk % 1000;
 
         // Energy restarts at 1.0. Each arrow in Vuruldun removes 1.6, so a single arrow hit brings
         // it to zero.
         eng = 1.0f;
-        rende.material.mainTexture = tx[Ana.levs[kat].avlar[eleman].renk];
+        rende.material.mainTexture = tx[Ana.levs[level].avlar[index].renk];
         cldr.enabled = true;
         gameObject.GetComponent<Rigidbody>().useGravity = true;
         expimp = true;
@@ -1413,73 +1413,73 @@ public class goril_sc : MonoBehaviour
         idle_o = 0.8f;
         idle_min_t = 0.5f;
         idle_max_t = 2f;
-        float a;
-        float b;
+        float ham;
+        float oran;
 
-        // zb scales each table factor by the manual difficulty, and every product is clamped to 1.
-        // With man_zorluk 0.5 and hiz_p 0.5, zb is 1 and b is 0.5, so hiz_min_t = 1.5 s and
+        // carpan scales each table factor by the manual difficulty, and every product is clamped to 1.
+        // With man_zorluk 0.5 and hiz_p 0.5, carpan is 1 and oran is 0.5, so hiz_min_t = 1.5 s and
         // hiz_max_t = 6 s.
-        float zb = Ana.man_zorluk + 0.5f;
+        float carpan = Ana.man_zorluk + 0.5f;
 
-        a = Ana.levs[kat].avlar[eleman].hiz_p;
-        b = zb * a;
-        if (b > 1)
+        ham = Ana.levs[level].avlar[index].hiz_p;
+        oran = carpan * ham;
+        if (oran > 1)
         {
-            b = 1;
+            oran = 1;
         }
-        hiz_min_t = 0.5f + 2.0f * (1.0f - b);
+        hiz_min_t = 0.5f + 2.0f * (1.0f - oran);
         hiz_max_t = hiz_min_t * 4.0f;
         hiz_t = 1.0f;
 
-        a = Ana.levs[kat].avlar[eleman].hiz_v;
-        b = zb * a;
-        if (b > 1)
+        ham = Ana.levs[level].avlar[index].hiz_v;
+        oran = carpan * ham;
+        if (oran > 1)
         {
-            b = 1;
+            oran = 1;
         }
-        // With b = 1 and speedrun 1, hiz_min is 1.1 and hiz_max is 1.65. Higher difficulty gives a
+        // With oran = 1 and speedrun 1, hiz_min is 1.1 and hiz_max is 1.65. Higher difficulty gives a
         // faster walk.
-        hiz_min = (0.4f + 0.7f * b) * Ana.speedrun;
+        hiz_min = (0.4f + 0.7f * oran) * Ana.speedrun;
         hiz_max = hiz_min * 1.5f;
         hiz = Ana.speedrun;
 
-        a = Ana.levs[kat].avlar[eleman].rot_p;
-        b = zb * a;
-        if (b > 1)
+        ham = Ana.levs[level].avlar[index].rot_p;
+        oran = carpan * ham;
+        if (oran > 1)
         {
-            b = 1;
+            oran = 1;
         }
-        // Higher rot_p shortens the wait between random turns: b = 0 gives 1.7 to 5.1 s, and b = 1
+        // Higher rot_p shortens the wait between random turns: oran = 0 gives 1.7 to 5.1 s, and oran = 1
         // gives 0.1 to 0.3 s.
-        rot_min_t = 0.1f + 1.6f * (1.0f - b);
+        rot_min_t = 0.1f + 1.6f * (1.0f - oran);
         rot_max_t = rot_min_t * 3f;
         rot_t = 1f;
 
-        a = Ana.levs[kat].avlar[eleman].rot_t;
-        b = zb * a;
-        if (b > 1)
+        ham = Ana.levs[level].avlar[index].rot_t;
+        oran = carpan * ham;
+        if (oran > 1)
         {
-            b = 1;
+            oran = 1;
         }
         // This is stored at a tenth here and multiplied by 10 again in RotSerbest, so the turn
         // duration ends up between 0.1 s and 2.0 s.
-        roty_sertlik = 0.1f + 1.9f * (1.0f - b);
+        roty_sertlik = 0.1f + 1.9f * (1.0f - oran);
         roty_sertlik *= 0.1f;
-        a = Ana.levs[kat].avlar[eleman].rot_y;
-        b = zb * a;
-        if (b > 1)
+        ham = Ana.levs[level].avlar[index].rot_y;
+        oran = carpan * ham;
+        if (oran > 1)
         {
-            b = 1;
+            oran = 1;
         }
-        // Random turn width runs from 5 to 20 degrees at b = 0, and from 22 to 88 degrees at b =
+        // Random turn width runs from 5 to 20 degrees at oran = 0, and from 22 to 88 degrees at oran =
         // 1.
-        roty_genis_min = 5f + 17f * b;
+        roty_genis_min = 5f + 17f * oran;
         roty_genis_max = roty_genis_min * 4f;
 
-        a = Ana.levs[kat].avlar[eleman].rot_o;
+        ham = Ana.levs[level].avlar[index].rot_o;
         // rot_o is not scaled by difficulty. Its value sets how often a random turn is mirrored to
         // the other side.
-        rot_denge_o = 0.1f + 0.8f * (1.0f - a);
+        rot_denge_o = 0.1f + 0.8f * (1.0f - ham);
 
         transform.rotation = Quaternion.Euler(Vector3.zero);
 
@@ -1488,8 +1488,8 @@ public class goril_sc : MonoBehaviour
         GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, -20, GetComponent<Rigidbody>().velocity.z);
 
         // The hit hold time handed to Ana.darbe_t runs from 0.7 (ekA = 1) to 2.7 (ekA = 0).
-        anger = 0.7f + (1f-Ana.levs[kat].avlar[eleman].ekA) * 2f;
-        courage = Ana.levs[kat].avlar[eleman].ekB;
+        anger = 0.7f + (1f-Ana.levs[level].avlar[index].ekA) * 2f;
+        courage = Ana.levs[level].avlar[index].ekB;
 
         rb.mass = 2f * transform.lossyScale.x;
     }

@@ -842,22 +842,22 @@ public class hyena_sc : MonoBehaviour {
 		gameObject.GetComponent<Rigidbody>().useGravity = true; expimp = true; carpma = false; don_b = false; 
 		mode = 2; hiz_sinirli = 1f;
 		mov_mode = 0; idle_o = 0.8f; idle_min_t = 0.5f; idle_max_t = 2;
-		// Each tuning value is scaled by fsath = 0.5 + Ana.man_zorluk and clamped to 1. Example:
-		// with man_zorluk 0.5 and hiz_p 0.8, f = 0.8 and hiz_min_t = 0.5 + 2 * 0.2 = 0.9,
+		// Each tuning value is scaled by carpan = 0.5 + Ana.man_zorluk and clamped to 1. Example:
+		// with man_zorluk 0.5 and hiz_p 0.8, oran = 0.8 and hiz_min_t = 0.5 + 2 * 0.2 = 0.9,
 		// hiz_max_t = 3.6.
-		float[] fs = new float[40]; float fsath = 0.5f + Ana.man_zorluk; float f;
-		fs[0] = Ana.levs[level].avlar[index].hiz_p; f = fsath * fs[0]; if (f > 1f) f = 1;
-		hiz_min_t = 0.5f + 2f * (1-f); hiz_max_t = hiz_min_t * 4f; hiz_t = 1f;
-		fs[0] = Ana.levs[level].avlar[index].hiz_v; f = fsath * fs[0]; if (f > 1f) f = 1;
-		hiz_min = (0.4f + 0.7f * f) * Ana.speedrun; hiz_max = hiz_min * 1.5f; hiz = Ana.speedrun;
-		fs[0] = Ana.levs[level].avlar[index].rot_p; f = fsath * fs[0]; if (f > 1f) f = 1;	
-		rot_min_t = 0.1f + 1.6f * (1-f); rot_max_t = rot_min_t * 3f; rot_t = 1f;
-		fs[0] = Ana.levs[level].avlar[index].rot_t; f = fsath * fs[0]; if (f > 1f) f = 1;
+		float[] fs = new float[40]; float carpan = 0.5f + Ana.man_zorluk; float oran;
+		fs[0] = Ana.levs[level].avlar[index].hiz_p; oran = carpan * fs[0]; if (oran > 1f) oran = 1;
+		hiz_min_t = 0.5f + 2f * (1-oran); hiz_max_t = hiz_min_t * 4f; hiz_t = 1f;
+		fs[0] = Ana.levs[level].avlar[index].hiz_v; oran = carpan * fs[0]; if (oran > 1f) oran = 1;
+		hiz_min = (0.4f + 0.7f * oran) * Ana.speedrun; hiz_max = hiz_min * 1.5f; hiz = Ana.speedrun;
+		fs[0] = Ana.levs[level].avlar[index].rot_p; oran = carpan * fs[0]; if (oran > 1f) oran = 1;	
+		rot_min_t = 0.1f + 1.6f * (1-oran); rot_max_t = rot_min_t * 3f; rot_t = 1f;
+		fs[0] = Ana.levs[level].avlar[index].rot_t; oran = carpan * fs[0]; if (oran > 1f) oran = 1;
 		// The multiply by 0.1 undoes the later *10 in RotSerbest, so a turn lasts 0.1 to 2
-		// seconds. Example: f = 1 gives 0.01 here and 0.1 s there.
-		roty_sertlik = 0.1f + 1.9f * (1f - f); roty_sertlik *= 0.1f;
-		fs[0] =  Ana.levs[level].avlar[index].rot_y;	f = fsath * fs[0]; if (f > 1f) f = 1;
-		roty_genis_min = 5f + 17f * f; roty_genis_max = roty_genis_min * 4f; 
+		// seconds. Example: oran = 1 gives 0.01 here and 0.1 s there.
+		roty_sertlik = 0.1f + 1.9f * (1f - oran); roty_sertlik *= 0.1f;
+		fs[0] =  Ana.levs[level].avlar[index].rot_y;	oran = carpan * fs[0]; if (oran > 1f) oran = 1;
+		roty_genis_min = 5f + 17f * oran; roty_genis_max = roty_genis_min * 4f; 
 		fs[0] =  Ana.levs[level].avlar[index].rot_o;
 		// Chance that a free turn goes negative; rot_o 0 gives 0.9, rot_o 1 gives 0.1, so rot_o
 		// biases turning direction.

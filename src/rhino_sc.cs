@@ -1175,55 +1175,55 @@ private void Imp (uint renk_zorluk) {
 	idle_max_t = 2f;
 
 
-	float ex = Ana.man_zorluk+0.5f;
+	float carpan = Ana.man_zorluk+0.5f;
 
-	float dng = Ana.levs[level].avlar[index].hiz_p;
-	// Each difficulty factor is ra = min(1, (man_zorluk+0.5) * level value). For example, with ra
+	float ham = Ana.levs[level].avlar[index].hiz_p;
+	// Each difficulty factor is oran = min(1, (man_zorluk+0.5) * level value). For example, with oran
 	// 0.5, hiz_min_t is 1.5 s and hiz_max_t is 6 s.
-	float ra = ex * dng;
-	if (ra > 1) {
-		ra = 1;
+	float oran = carpan * ham;
+	if (oran > 1) {
+		oran = 1;
 	}
-	hiz_min_t = 0.5f + 2f * (1f - ra);
+	hiz_min_t = 0.5f + 2f * (1f - oran);
 	hiz_max_t = (hiz_min_t * 4);
 	hiz_t = 1;
-	dng = Ana.levs[level].avlar[index].hiz_v;
-	ra = ex * dng;
-	if (ra > 1) {
-		ra = 1;
+	ham = Ana.levs[level].avlar[index].hiz_v;
+	oran = carpan * ham;
+	if (oran > 1) {
+		oran = 1;
 	}
-	hiz_min = (0.4f+0.7f*ra)*Ana.speedrun;
+	hiz_min = (0.4f+0.7f*oran)*Ana.speedrun;
 	hiz_max = hiz_min * 1.5f;
 	hiz = Ana.speedrun;
-	dng = Ana.levs[level].avlar[index].rot_p;
-	ra = ex * dng;
-	if (ra > 1) {
-		ra = 1;
+	ham = Ana.levs[level].avlar[index].rot_p;
+	oran = carpan * ham;
+	if (oran > 1) {
+		oran = 1;
 	}
-	rot_min_t = 0.1f + 1.6f*(1-ra);
+	rot_min_t = 0.1f + 1.6f*(1-oran);
 	rot_max_t = (rot_min_t * 3);
 	rot_t = 1;
-	dng = Ana.levs[level].avlar[index].rot_t;
-	ra = ex * dng;
-	if (ra > 1) {
-		ra = 1;
+	ham = Ana.levs[level].avlar[index].rot_t;
+	oran = carpan * ham;
+	if (oran > 1) {
+		oran = 1;
 	}
 	// The result is multiplied by 10 again in RotSerbest, so each free turn lasts between 0.1 s
-	// (ra 1) and 2 s (ra 0).
-	roty_sertlik = 0.1f + 1.9f*(1-ra);
+	// (oran 1) and 2 s (oran 0).
+	roty_sertlik = 0.1f + 1.9f*(1-oran);
 	roty_sertlik *= 0.1f;
-	dng = Ana.levs[level].avlar[index].rot_y;
-	ra = ex * dng;
-	if (ra > 1) {
-		ra = 1;
+	ham = Ana.levs[level].avlar[index].rot_y;
+	oran = carpan * ham;
+	if (oran > 1) {
+		oran = 1;
 	}
-	// The free turn width runs from 5–20° at ra 0 to 22–88° at ra 1.
-	roty_genis_min = 5 + 17f*ra;
+	// The free turn width runs from 5–20° at oran 0 to 22–88° at oran 1.
+	roty_genis_min = 5 + 17f*oran;
 	roty_genis_max = roty_genis_min * 4;
-	dng = Ana.levs[level].avlar[index].rot_o;
+	ham = Ana.levs[level].avlar[index].rot_o;
 	// This is the chance that a free turn is mirrored to the other side. It ranges from 0.1 to 0.9
 	// as rot_o goes from 1 to 0.
-	rot_denge_o=0.1f+0.8f*(1f-dng);
+	rot_denge_o=0.1f+0.8f*(1f-ham);
 	transform.rotation = Quaternion.Euler (Vector3.zero);
 	// This drops it onto the terrain at once after respawn.
 	GetComponent<Rigidbody> ().velocity = new Vector3 (GetComponent<Rigidbody> ().velocity.x, -20, GetComponent<Rigidbody> ().velocity.z);

@@ -1438,75 +1438,75 @@ public class zebra_sc : MonoBehaviour
         idle_min_t = 0.5f;
         idle_max_t = 2.0f;
 
-        float orn_var_ya;
-        float orn_zorluk = 0.5f + Ana.man_zorluk;
+        float ham;
+        float carpan = 0.5f + Ana.man_zorluk;
 
-        orn_var_ya = Ana.levs[level].avlar[index].hiz_p;
+        ham = Ana.levs[level].avlar[index].hiz_p;
         // Each tuning value is scaled by difficulty (0.5 + man_zorluk) and capped at 1. Example:
         // hiz_p 0.8 with man_zorluk 0.5 gives 0.8; with man_zorluk 1.0 it gives 1.2, capped to 1.
-        float sansli_desen = orn_zorluk * orn_var_ya;
-        if (sansli_desen > 1f)
+        float oran = carpan * ham;
+        if (oran > 1f)
         {
-            sansli_desen = 1f;
+            oran = 1f;
         }
         // A higher scaled value shortens the speed-change interval. At 1 it gives 0.5 to 2
         // seconds; at 0 it gives 2.5 to 10 seconds.
-        hiz_min_t = 0.5f + 2.0f * (1f - sansli_desen);
+        hiz_min_t = 0.5f + 2.0f * (1f - oran);
         hiz_max_t = hiz_min_t * 4f;
         hiz_t = 1f;
 
-        orn_var_ya = Ana.levs[level].avlar[index].hiz_v;
-        sansli_desen = orn_zorluk * orn_var_ya;
-        if (sansli_desen > 1f)
+        ham = Ana.levs[level].avlar[index].hiz_v;
+        oran = carpan * ham;
+        if (oran > 1f)
         {
-            sansli_desen = 1f;
+            oran = 1f;
         }
         // Base speed runs from 0.4 to 1.1 times Ana.speedrun, and the maximum is 1.5 times that
         // base.
-        hiz_min = (0.4f + 0.7f * sansli_desen) * Ana.speedrun;
+        hiz_min = (0.4f + 0.7f * oran) * Ana.speedrun;
         hiz_max = hiz_min * 1.5f;
 
         hiz = Ana.speedrun;
 
-        orn_var_ya = Ana.levs[level].avlar[index].rot_p;
-        sansli_desen = orn_zorluk * orn_var_ya;
-        if (sansli_desen > 1f)
+        ham = Ana.levs[level].avlar[index].rot_p;
+        oran = carpan * ham;
+        if (oran > 1f)
         {
-            sansli_desen = 1f;
+            oran = 1f;
         }
         // A higher value makes free turns come more often. At 1 it gives 0.1 to 0.3 seconds; at 0
         // it gives 1.7 to 5.1 seconds.
-        rot_min_t = 0.1f + 1.6f * (1f - sansli_desen);
+        rot_min_t = 0.1f + 1.6f * (1f - oran);
         rot_max_t = rot_min_t * 3f;
         rot_t = 1f;
 
-        orn_var_ya = Ana.levs[level].avlar[index].rot_t;
-        sansli_desen = orn_zorluk * orn_var_ya;
-        if (sansli_desen > 1f)
+        ham = Ana.levs[level].avlar[index].rot_t;
+        oran = carpan * ham;
+        if (oran > 1f)
         {
-            sansli_desen = 1f;
+            oran = 1f;
         }
-        roty_sertlik = 0.1f + 1.9f * (1f - sansli_desen);
+        roty_sertlik = 0.1f + 1.9f * (1f - oran);
         // roty_sertlik ends up between 0.01 and 0.2. RotSerbest multiplies it by 10, so a free
         // turn lasts 0.1 to 2 seconds.
         roty_sertlik *= 0.1f;
 
-        orn_var_ya = Ana.levs[level].avlar[index].rot_y;
-        sansli_desen = orn_zorluk * orn_var_ya;
-        if (sansli_desen > 1f)
+        ham = Ana.levs[level].avlar[index].rot_y;
+        oran = carpan * ham;
+        if (oran > 1f)
         {
-            sansli_desen = 1f;
+            oran = 1f;
         }
         // Free turn width runs from 5 to 22 degrees, and the upper bound is four times that. At a
         // scaled value of 1 this gives 22 to 88 degrees.
-        roty_genis_min = 5f + 17f * sansli_desen;
+        roty_genis_min = 5f + 17f * oran;
         roty_genis_max = roty_genis_min * 4f;
 
-        orn_var_ya = Ana.levs[level].avlar[index].rot_o;
-        sansli_desen = orn_var_ya;
+        ham = Ana.levs[level].avlar[index].rot_o;
+        oran = ham;
         // rot_o is not scaled by difficulty. It sets the chance of a turn going the negative way,
         // from 0.9 (rot_o 0) down to 0.1 (rot_o 1).
-        rot_denge_o = 0.1f + 0.8f * (1f - sansli_desen);
+        rot_denge_o = 0.1f + 0.8f * (1f - oran);
 
         transform.rotation = Quaternion.Euler(Vector3.zero);
         // A strong downward velocity drops the respawned zebra onto the ground at once.
